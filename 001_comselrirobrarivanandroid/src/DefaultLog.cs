@@ -1,0 +1,41 @@
+using System;
+using android.util;
+using com.selriro.brarivan.cloud.app;
+
+namespace com.selriro.brarivan.android
+{
+    public sealed class DefaultLogHelper : LogHelper
+    {
+        private readonly FoodApp _foodapp;
+
+        public DefaultLogHelper(FoodApp foodapp)
+        {
+            _foodapp = foodapp;
+            try
+            {
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        public void d(string str1, string str2)
+        {
+            int processID = _foodapp.getCurrentProcessID();
+            int threadID = _foodapp.getCurrentThreadID();
+        }
+
+
+        public void e(string str1, string str2, Exception t)
+        {
+            int processID = _foodapp.getCurrentProcessID();
+            int threadID = _foodapp.getCurrentThreadID();
+        }
+    }
+    public class DefaultLog : Log    {
+        public DefaultLog(FoodApp foodapp)
+            : base(new DefaultLogHelper(foodapp))
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using com.selriro.brarivan.cloud.app;
+
+namespace com.selriro.brarivan.android
+{
+    public class MyDummyActivity : DefaultXamarinActivity
+    {
+        public MyDummyActivity(FoodApp sellyapp) : base(sellyapp)
+        {
+        }
+    }
+}

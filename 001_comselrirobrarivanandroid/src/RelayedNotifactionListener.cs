@@ -1,0 +1,7 @@
+namespace com.selriro.brarivan.android
+{
+    public interface RelayedNotifactionListener
+    {
+        void relayedDataSetChanged(string[] changedproperties);
+    }
+}

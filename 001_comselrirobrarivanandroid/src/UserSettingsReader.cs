@@ -1,0 +1,12 @@
+namespace com.selriro.brarivan.android
+{
+    public class UserSettingsReader
+    {
+        protected string _encryptionKey;
+
+        public UserSettingsReader(string encryptionKey)
+        {
+            _encryptionKey = encryptionKey;
+        }
+    }
+}

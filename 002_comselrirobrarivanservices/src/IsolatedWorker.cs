@@ -1,0 +1,7 @@
+namespace com.selriro.brarivan.services
+{
+	public interface IsolatedWorker
+	{
+		DefaultIntentSerializable OnHandleIntent(DefaultIntentSerializable i);
+	}
+}

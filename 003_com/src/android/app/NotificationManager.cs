@@ -1,0 +1,7 @@
+namespace android.app
+{
+    public abstract class NotificationManager
+    {
+        public abstract void notify(int id, Notification notification);
+    }
+}

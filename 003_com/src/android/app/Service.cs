@@ -1,0 +1,7 @@
+namespace android.app
+{
+	public abstract class Service : android.content.ContextWrapper
+	{
+	}
+
+}

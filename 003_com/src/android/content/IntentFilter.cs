@@ -1,0 +1,11 @@
+using System;
+
+namespace android.content
+{
+	public class IntentFilter
+	{
+		public IntentFilter(String action)
+		{
+		}
+	}
+}

@@ -1,0 +1,21 @@
+namespace android.database.sqlite
+{
+	public class SQLiteStatement
+	{
+		private SQLite.Net.SQLiteCommand cmd;
+
+		public SQLiteStatement(SQLite.Net.SQLiteCommand cmd)
+		{
+			this.cmd = cmd;
+		}
+
+		public long simpleQueryForLong()
+		{
+			return 0L;
+		}
+
+		public void close()
+		{
+		}
+	}
+}

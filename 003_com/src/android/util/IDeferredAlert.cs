@@ -1,0 +1,7 @@
+namespace android.util
+{
+    public interface IDeferredAlert
+    {
+        void showAlert(string title, string msg);
+    }
+}

@@ -1,0 +1,9 @@
+using android.net;
+
+namespace android.util
+{
+    public interface IDeferredConnectivity
+    {
+        NetworkInfo ActiveNetworkInfo { get; }
+    } 
+}

@@ -1,0 +1,11 @@
+namespace android.util
+{
+    public interface IDeferredProgress
+    {
+        void showProgress();
+        void hideProgress();
+        bool isVisible();
+
+        void showNetworkActivityStatus(bool state);
+    }
+}

@@ -1,0 +1,9 @@
+using android.view;
+
+namespace android.view
+{
+	public interface WindowManager
+	{
+		Display DefaultDisplay { get; }
+	}
+}

@@ -1,0 +1,25 @@
+using OnClickListener = android.view.View.OnClickListenerIf;
+using View = android.view.View;
+using ViewGroup = android.view.ViewGroup;
+using LayoutParams = android.view.ViewGroup.LayoutParams;
+using WidgetAttributes = android.util.WidgetAttributes;
+using PropertyHelper = android.util.PropertyHelper;
+using ContextHelper = android.util.ContextHelper;
+using Context = android.content.Context;
+
+namespace android.widget
+{
+	/*
+	 * This is a view wrapper around ViewSwitcher.
+	 * 
+	 */
+	public abstract class ViewSwitcher : View
+	{
+		public abstract void showPrevious();
+
+		public abstract void showNext();
+
+		public abstract View CurrentView {get;}
+
+	}
+}

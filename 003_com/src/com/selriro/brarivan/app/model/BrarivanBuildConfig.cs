@@ -1,0 +1,11 @@
+namespace com.selriro.brarivan.app.model
+{
+	public sealed class BrarivanBuildConfig
+	{
+
+		public BrarivanBuildConfig()
+		{
+			
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace com.selriro.brarivan.cloud
+{
+	public abstract class DashboardActivity :  DefaultActivity
+	{
+
+		protected DashboardActivity()
+		{
+		}
+
+		
+	}
+}

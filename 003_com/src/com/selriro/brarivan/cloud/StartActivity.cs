@@ -1,0 +1,7 @@
+namespace com.selriro.brarivan.cloud
+{
+	public abstract class StartActivity : DefaultActivity
+	{
+	}
+
+}

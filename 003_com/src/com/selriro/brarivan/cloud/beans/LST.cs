@@ -1,0 +1,107 @@
+using System;
+
+namespace com.selriro.brarivan.cloud.beans
+{
+	using Parcel = android.os.Parcel;
+	using Parcelable_CreatorIf = android.os.Parcelable_CreatorIf;
+
+	using ContentValues = android.content.ContentValues;
+	using SQLiteStatement = android.database.sqlite.SQLiteStatement;
+	using Parcelable = android.os.Parcelable;
+	using Parcelable_Creator = android.os.Parcelable_Creator;
+	using BigDecimal = com.selriro.brarivan.j2pcl.math.BigDecimal;
+
+	public class LST : DefaultDataBean<LST>
+	{
+
+		public static readonly Parcelable_Creator<LST> CREATOR = new Parcelable_CreatorAnonymousInnerClassHelper();
+
+		private class Parcelable_CreatorAnonymousInnerClassHelper : Parcelable_Creator<LST>, Parcelable_CreatorIf
+		{
+			public Parcelable_CreatorAnonymousInnerClassHelper()
+			{
+			}
+
+			public virtual LST createFromParcel(Parcel source)
+			{
+				return new LST(source);
+			}
+
+			public virtual LST[] newArray(int size)
+			{
+				return new LST[size];
+			}
+
+			public virtual Parcelable createFromParcel0(Parcel source)
+			{
+				return createFromParcel(source);
+			}
+
+			public virtual Parcelable[] newArray0(int size)
+			{
+				return newArray(size);
+			}
+		}
+
+		public readonly BigDecimal id;
+		public readonly string name;
+
+		public LST(BigDecimal id, string name)
+		{
+			this.id = id != null ? id : BigDecimal.ZERO;
+			this.name = name;
+		}
+
+		public LST(Parcel @in) : base(@in)
+		{
+			id = new BigDecimal(@in.readString());
+			name = @in.readString();
+		}
+
+		public override void writeToParcel(Parcel dest, int flags)
+		{
+			base.writeToParcel(dest, flags);
+			dest.writeString(id.toPlainString());
+			dest.writeString(name);
+		}
+
+		public override int GetHashCode()
+		{
+			int result = 1;
+			result = 31 * result + ((id == null) ? 0 : id.GetHashCode());
+			return result;
+		}
+
+		public override bool Equals(object obj)
+		{
+			if (this == obj)
+			{
+				return true;
+			}
+			if (obj == null)
+			{
+				return false;
+			}
+			if (this.GetType() != obj.GetType())
+			{
+				return false;
+			}
+			LST other = (LST) obj;
+			if (id == null)
+			{
+				if (other.id != null)
+				{
+					return false;
+				}
+			}
+			else if (!id.Equals(other.id))
+			{
+				return false;
+			}
+			return true;
+		}
+
+
+	}
+
+}

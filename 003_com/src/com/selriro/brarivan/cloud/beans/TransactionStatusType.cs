@@ -1,0 +1,9 @@
+namespace com.selriro.brarivan.cloud.beans
+{
+	public enum TransactionStatusType
+	{
+		INFO,
+		WARN,
+		ERROR
+	}
+}

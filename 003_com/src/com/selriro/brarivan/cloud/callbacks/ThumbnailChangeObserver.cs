@@ -1,0 +1,7 @@
+namespace com.selriro.brarivan.cloud.callbacks
+{
+    public interface ThumbnailChangeObserver
+    {
+        void onNotifyThumbnailsChanged();
+    }
+}

@@ -1,0 +1,24 @@
+/*
+ * Binds DefaultSearchModel to WUG records, with WGR as the second type argument, and declares no
+ * members.
+ */
+using com.selriro.brarivan.toolkit;
+using com.norridor.ffwds.pcl.Text;
+using com.selriro.brarivan.cloud.forms;
+using com.norridor.ffwds.pcl.Text.Html;
+using com.selriro.brarivan.cloud.app;
+using com.selriro.brarivan.cloud.beans;
+
+namespace com.selriro.brarivan.cloud.lists
+{
+	public class WUGSearchModel : DefaultSearchModel<WUG , WGR>
+    {
+        /// <summary>
+        /// Forwards the app and data bean context untouched, so any state this search uses lives in
+        /// the base.
+        /// </summary>
+        public WUGSearchModel(FoodApp foodApp, IBrarivanDataBeanContext _dataBeanContext) : base(foodApp, _dataBeanContext)
+        {
+        }
+    }
+}

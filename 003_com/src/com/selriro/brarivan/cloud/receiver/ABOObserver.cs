@@ -1,0 +1,7 @@
+namespace com.selriro.brarivan.cloud.receiver
+{
+    public interface ABOObserver 
+    {
+        void onNotifyABOChanged();
+    }
+}

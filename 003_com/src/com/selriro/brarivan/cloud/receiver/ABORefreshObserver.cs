@@ -1,0 +1,7 @@
+namespace com.selriro.brarivan.cloud.receiver
+{
+    public interface ABORefreshObserver 
+    {
+        void onNotifyABOChanged();
+    }
+}

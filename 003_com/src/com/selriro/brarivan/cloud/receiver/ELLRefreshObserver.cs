@@ -1,0 +1,8 @@
+namespace com.selriro.brarivan.cloud.receiver
+{
+    public interface ELLRefreshObserver 
+    {
+        void onNotifyELLChanged();
+    }
+
+}

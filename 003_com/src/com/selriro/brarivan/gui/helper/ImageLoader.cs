@@ -1,0 +1,10 @@
+namespace com.selriro.brarivan.gui.helper
+{
+	public class ImageLoader
+	{
+
+		public ImageLoader (android.content.Context applicationContext, string defPlaceholderImage)
+		{
+		}
+	}
+}

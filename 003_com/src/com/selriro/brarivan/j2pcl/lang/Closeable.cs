@@ -1,0 +1,7 @@
+namespace com.selriro.brarivan.j2pcl.lang
+{
+    public interface Closeable {
+    
+        void close();
+    }
+}

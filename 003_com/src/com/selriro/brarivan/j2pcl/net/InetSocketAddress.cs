@@ -1,0 +1,6 @@
+namespace com.selriro.brarivan.j2pcl.net
+{
+    public class InetSocketAddress : SocketAddress
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+using weldedex.brarivan.toolkit;
+
+using com.selriro.brarivan.j2pcl.net;
+
+namespace com.selriro.brarivan.j2pcl.net
+{
+    public interface URLStreamHandlerFactory {
+       URLStreamHandler createURLStreamHandler(String protocol);
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+
+using weldedex.brarivan.toolkit;
+
+namespace weldedex.brarivan.transfer
+{
+    public interface RPCEvent
+    {
+        Exception RpcException { get; }
+        Boolean ReturnOk { get; }
+    }
+
+}

@@ -1,0 +1,7 @@
+namespace weldedex.brarivan.transfer
+{
+    public interface RPCRunnableListener
+    {
+        void onRPCPostExecute();
+    }
+}

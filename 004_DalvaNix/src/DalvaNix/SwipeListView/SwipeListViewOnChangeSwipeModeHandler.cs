@@ -1,0 +1,3 @@
+namespace DalvaNix.SwipeListView {
+	public delegate int SwipeListViewOnChangeSwipeModeHandler (int position);
+}
