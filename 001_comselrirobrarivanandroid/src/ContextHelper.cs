@@ -9,7 +9,6 @@ using android.os;
 using android.preference;
 using com.selriro.brarivan.cloud.app;
 using com.selriro.brarivan.j2pcl.lang;
-using com.selriro.brarivan.cloud.@base;
 using com.selriro.brarivan.j2pcl.util;
 using com.selriro.brarivan.services;
 

@@ -1,5 +1,4 @@
 using android.os;
-using com.selriro.brarivan.cloud.@base.ext;
 using com.selriro.brarivan.j2pcl.lang;
 using com.selriro.brarivan.j2pcl.util;
 

@@ -1,4 +1,3 @@
-using com.selriro.brarivan.cloud.networking;
 using global::android.net;
 using global::android.os;
 

@@ -32,6 +32,12 @@ namespace com.selriro.brarivan.android
             }
         }
 
+        public override void startActivity(Intent intent)
+        {
+            base.startActivity(intent);
+            DefaultPageCreationManager.getDeferredPageCreator()?.create(intent.Component.ClassType, intent);
+        }
+
         public static FoodApp getFoodApp()
         {
 			return STATIC_FOODAPP_INSTANCE0;

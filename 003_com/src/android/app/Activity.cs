@@ -6,8 +6,6 @@ using android.os;
 using android.util;
 using android.view;
 
-using com.selriro.brarivan.lcdui;
-using javax.microedition.lcdui.game;
 
 namespace android.app
 {

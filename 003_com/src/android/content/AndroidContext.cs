@@ -2,7 +2,6 @@ using android.content.res;
 using android.util;
 using android.content.pm;
 using android.os;
-using com.selriro.brarivan.enums;
 
 namespace android.content
 {

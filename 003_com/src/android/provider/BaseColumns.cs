@@ -1,5 +1,4 @@
 using ContentValues = android.content.ContentValues;
-using HashSet = com.selriro.brarivan.j2pcl.util.HashSet;
 using ArrayList = System.Collections.ArrayList;
 using Color = android.graphics.Color;
 using Log = android.util.Log;

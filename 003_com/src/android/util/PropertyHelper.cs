@@ -1,4 +1,3 @@
-using CRCAlgorithm = weldedex.brarivan.transfer.CRCAlgorithm;
 using Property = weldedex.brarivan.transfer.Property;
 
 namespace android.util

@@ -1,8 +1,4 @@
-using ContextHelper = android.util.ContextHelper;
-using PlatformHandler = android.util.PlatformHandler;
 using PropertyHelper = android.util.PropertyHelper;
-using AttributeSet = android.util.AttributeSet;
-using WidgetAttributes = android.util.WidgetAttributes;
 using Canvas = android.graphics.Canvas;
 using Context = android.content.Context;
 

@@ -1,10 +1,6 @@
 using OnClickListener = android.view.View.OnClickListenerIf;
 using View = android.view.View;
-using ViewGroup = android.view.ViewGroup;
-using LayoutParams = android.view.ViewGroup.LayoutParams;
-using WidgetAttributes = android.util.WidgetAttributes;
 using PropertyHelper = android.util.PropertyHelper;
-using ContextHelper = android.util.ContextHelper;
 using Context = android.content.Context;
 
 namespace android.widget

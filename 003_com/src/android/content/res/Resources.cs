@@ -13,6 +13,10 @@ namespace android.content.res
 		public abstract android.graphics.drawable.BitmapDrawable getDrawable(int ic_launcher);
 		public abstract DisplayMetrics DisplayMetrics { get; }
 		public abstract double[] GetBoundingRect(double width, double height, string teststring);
+
+		public class Theme
+		{
+		}
 	}
 
     #endregion

@@ -11,7 +11,7 @@ namespace android.database.sqlite
 
 		public long simpleQueryForLong()
 		{
-			return 0L;
+			return cmd.ExecuteScalar<long>();
 		}
 
 		public void close()

@@ -6,7 +6,7 @@ using com.selriro.brarivan.j2pcl;
 using com.selriro.brarivan.j2pcl.lang;
 using com.selriro.brarivan.j2pcl.math;
 using com.selriro.brarivan.j2pcl.util;
-using weldedex.brarivan._brarivan.gui.util;
+using _brarivan.gui.util;
 using weldedex.brarivan.transfer;
 
 namespace weldedex.brarivan.toolkit

@@ -174,6 +174,12 @@ namespace weldedex.brarivan.transfer
 		}
         /// <summary>Creates a new instance of Property</summary>
         /// <seealso cref='Property'/>
+        public Property(String aRemoteObjectReference, Object aParam)
+			: this(null, aRemoteObjectReference, aParam, null)
+		{
+		}
+        /// <summary>Creates a new instance of Property</summary>
+        /// <seealso cref='Property'/>
         public Property(String aTargetApp, String aRemoteObjectReference, Object aParam, Object aValue)
 		{
             targetApp = aTargetApp;

@@ -1,5 +1,3 @@
-using com.selriro.brarivan.toolkit.pcl;
-using com.selriro.brarivan.toolkit.db;
 
 namespace com.selriro.brarivan.cloud
 {

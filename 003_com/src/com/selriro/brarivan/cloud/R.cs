@@ -2747,6 +2747,24 @@ namespace com.selriro.brarivan.cloud {
 			
 			public const int scanner_DEFAULT_YES = 2131296551;
 			
+			public const int sellyapp_fc_day_hours_1 = 2131296569;
+			
+			public const int sellyapp_fc_day_hours_2 = 2131296570;
+			
+			public const int sellyapp_fc_day_hours_3 = 2131296571;
+			
+			public const int sellyapp_fc_hours_minutes_1 = 2131296572;
+			
+			public const int sellyapp_fc_hours_minutes_2 = 2131296573;
+			
+			public const int sellyapp_fc_hours_minutes_3 = 2131296574;
+			
+			public const int sellyapp_fc_minutes_1 = 2131296575;
+			
+			public const int sellyapp_fc_minutes_2 = 2131296576;
+			
+			public const int sellyapp_fc_minutes_3 = 2131296577;
+			
 			public const int title_activity_bsp_result = 2131296278;
 			
 			public const int title_activity_bst_result = 2131296275;

@@ -3,7 +3,7 @@ using System;
 namespace com.selriro.brarivan.app.transfer
 {
 
-	using J2CVector = com.selriro.brarivan.j2pcl.util.J2CVector;
+	using com.selriro.brarivan.j2pcl.util;
 	using IfDataConsumer = weldedex.brarivan.transfer.IfDataConsumer;
 
 	/// <summary>

@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections;
 using com.selriro.brarivan.cloud.app;
-using com.selriro.brarivan.cloud.presenter;
 using weldedex.brarivan.toolkit;
 using weldedex.brarivan.transfer;
 using com.selriro.brarivan.j2pcl.lang;

@@ -7,8 +7,8 @@ namespace com.selriro.brarivan.cloud.beans
 	using Parcel = android.os.Parcel;
 	using Parcelable = android.os.Parcelable;
 
-	using J2CList = com.selriro.brarivan.j2pcl.util.J2CList;
-	using J2CVector = com.selriro.brarivan.j2pcl.util.J2CVector;
+	using com.selriro.brarivan.j2pcl.util;
+	using com.selriro.brarivan.j2pcl.util;
 
 	public abstract class DefaultArticleBean<E> : DefaultDataBean<E>, BrarivanArticleIf<E> where E : BrarivanDataBean<E>
 	{
@@ -116,7 +116,7 @@ namespace com.selriro.brarivan.cloud.beans
 				{
 					return;
 				}
-				if (prd == this)
+				if ((object) prd == this)
 				{
 					return;
 				}

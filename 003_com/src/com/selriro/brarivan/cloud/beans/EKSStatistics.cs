@@ -4,12 +4,11 @@ using System.Text;
 using com.selriro.brarivan.j2pcl;
 using com.selriro.brarivan.j2pcl.math;
 using com.selriro.brarivan.j2pcl.util;
-using com.selriro.brarivan.cloud.beans.abstracts;
 
 namespace com.selriro.brarivan.cloud.beans
 {
 	using Parcel = android.os.Parcel;
-	using Parcelable_Creator = android.os.Parcelable_Creator;
+	using android.os;
 	using Parcelable_CreatorIf = android.os.Parcelable_CreatorIf;
 	using SharedPreferences = android.content.SharedPreferences;
 	using Editor = android.content.SharedPreferences.Editor;

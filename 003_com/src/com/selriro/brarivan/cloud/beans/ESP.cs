@@ -1,11 +1,10 @@
 using com.selriro.brarivan.j2pcl.math;
-using com.selriro.brarivan.cloud.beans.abstracts;
 
 namespace com.selriro.brarivan.cloud.beans
 {
 
 	using Parcel = android.os.Parcel;
-	using Parcelable_Creator = android.os.Parcelable_Creator;
+	using android.os;
 	using Parcelable_CreatorIf = android.os.Parcelable_CreatorIf;
 
 	public class ESP : DefaultDataBean<ESP>

@@ -1,12 +1,11 @@
 using System;
 using com.selriro.brarivan.j2pcl.math;
-using com.selriro.brarivan.cloud.beans.abstracts;
 
 namespace com.selriro.brarivan.cloud.beans
 {
 
 	using Parcel = android.os.Parcel;
-	using Parcelable_Creator = android.os.Parcelable_Creator;
+	using android.os;
 	using Parcelable_CreatorIf = android.os.Parcelable_CreatorIf;
 
 	using FoodAppUtils = com.selriro.brarivan.cloud.model.FoodAppUtils;

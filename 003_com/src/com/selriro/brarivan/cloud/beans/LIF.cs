@@ -3,9 +3,7 @@ using System;
 using com.selriro.brarivan.j2pcl.math;
 using com.selriro.brarivan.j2pcl.util;
 
-using ConvertX = com.selriro.brarivan.j2pcl.utilx.ConvertX;
 
-using DateTimeMillis = com.selriro.brarivan.cloud.jackson.DateTimeMillis;
 
 namespace com.selriro.brarivan.cloud.beans
 {
@@ -13,10 +11,9 @@ namespace com.selriro.brarivan.cloud.beans
 	using Parcelable_CreatorIf = android.os.Parcelable_CreatorIf;
 
 	using Parcelable = android.os.Parcelable;
-	using Parcelable_Creator = android.os.Parcelable_Creator;
+	using android.os;
 	using BigDecimal = com.selriro.brarivan.j2pcl.math.BigDecimal;
-	using J2CVector = com.selriro.brarivan.j2pcl.util.J2CVector;
-	using ConvertX = com.selriro.brarivan.j2pcl.utilx.ConvertX;
+	using com.selriro.brarivan.j2pcl.util;
 
 	public class LIF : DefaultDataBean<LIF>
 	{

@@ -8,7 +8,7 @@ namespace com.selriro.brarivan.cloud.beans
 	using ContentValues = android.content.ContentValues;
 	using SQLiteStatement = android.database.sqlite.SQLiteStatement;
 	using Parcelable = android.os.Parcelable;
-	using Parcelable_Creator = android.os.Parcelable_Creator;
+	using android.os;
 	using BigDecimal = com.selriro.brarivan.j2pcl.math.BigDecimal;
 
 	public class LKD : DefaultDataBean<LKD>

@@ -1,4 +1,3 @@
-using selriro.brarivan.toolkit.pcl.main.@internal.library;
 namespace com.selriro.brarivan.cloud.beans
 {
 	using BigDecimal = com.selriro.brarivan.j2pcl.math.BigDecimal;

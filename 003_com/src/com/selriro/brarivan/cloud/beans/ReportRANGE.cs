@@ -2,7 +2,7 @@ namespace com.selriro.brarivan.cloud.beans
 {
 	using Parcel = android.os.Parcel;
 	using Parcelable = android.os.Parcelable;
-	using Parcelable_Creator = android.os.Parcelable_Creator;
+	using android.os;
 	using Parcelable_CreatorIf = android.os.Parcelable_CreatorIf;
 	using BigDecimal = com.selriro.brarivan.j2pcl.math.BigDecimal;
 

@@ -1,7 +1,7 @@
-using selriro.brarivan.toolkit.pcl.main.@internal.library;
 namespace com.selriro.brarivan.cloud.beans
 {
 	using BigDecimal = com.selriro.brarivan.j2pcl.math.BigDecimal;
+	using DateTimeMillis = com.selriro.brarivan.j2pcl.util.DateTimeMillis;
 
 	using Parcel = android.os.Parcel;
 	using Parcelable = android.os.Parcelable;

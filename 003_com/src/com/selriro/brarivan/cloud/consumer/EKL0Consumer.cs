@@ -6,7 +6,6 @@ using com.selriro.brarivan.j2pcl.math;
 using com.selriro.brarivan.j2pcl.util;
 using weldedex.brarivan.toolkit;
 using weldedex.brarivan.transfer;
-using TypeHelper = com.selriro.brarivan.cloud.@internal.TypeHelper;
 namespace com.selriro.brarivan.cloud.consumer
 {
 

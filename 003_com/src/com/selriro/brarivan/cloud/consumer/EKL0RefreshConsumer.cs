@@ -3,7 +3,6 @@ using com.selriro.brarivan.cloud.model;
 using com.selriro.brarivan.j2pcl.math;
 using weldedex.brarivan.toolkit;
 using weldedex.brarivan.transfer;
-using TypeHelper = com.selriro.brarivan.cloud.@internal.TypeHelper;
 namespace com.selriro.brarivan.cloud.consumer
 {
 

@@ -5,8 +5,6 @@ using android.text;
 
 using com.selriro.brarivan.j2pcl.math;
 using com.selriro.brarivan.j2pcl.util;
-using com.selriro.brarivan.j2pcl.net.http;
-using com.selriro.brarivan.j2pcl.text.resources;
 
 using com.selriro.brarivan.cloud.app;
 using com.selriro.brarivan.cloud.lists;

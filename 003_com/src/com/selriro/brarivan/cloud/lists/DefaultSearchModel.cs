@@ -8,7 +8,6 @@ using com.selriro.brarivan.j2pcl.util;
 using com.selriro.brarivan.cloud.beans;
 using com.selriro.brarivan.cloud.consumer;
 using com.selriro.brarivan.cloud.model;
-using com.selriro.brarivan.j2pcl.collections;
 using com.selriro.brarivan.cloud.app;
 using System.ComponentModel;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using com.selriro.brarivan.cloud.app;
 using com.selriro.brarivan.cloud.beans;
 using com.selriro.brarivan.cloud.lists;
-using com.selriro.brarivan.cloud.lists.search;
 using com.selriro.brarivan.cloud.model;
 using com.selriro.brarivan.j2pcl.math;
 using com.selriro.brarivan.j2pcl.util;

@@ -3,8 +3,6 @@
  * members of its own.
  */
 using com.selriro.brarivan.toolkit;
-using com.norridor.ffwds.pcl.Text;
-using com.selriro.brarivan.cloud.forms;
 using com.selriro.brarivan.cloud.app;
 using com.selriro.brarivan.cloud.beans;
 

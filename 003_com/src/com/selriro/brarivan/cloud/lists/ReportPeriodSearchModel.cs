@@ -3,9 +3,6 @@
  * parent type.
  */
 using com.selriro.brarivan.toolkit;
-using com.norridor.ffwds.pcl.Text;
-using com.selriro.brarivan.cloud.forms;
-using com.norridor.ffwds.pcl.Text.Html;
 using com.selriro.brarivan.cloud.app;
 using com.selriro.brarivan.cloud.beans;
 

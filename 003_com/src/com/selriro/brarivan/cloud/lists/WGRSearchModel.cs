@@ -1,15 +1,9 @@
 using com.selriro.brarivan.cloud.beans;
-using com.selriro.brarivan.cloud.database;
 using com.selriro.brarivan.cloud.model;
-using com.selriro.brarivan.cloud.json;
-using com.selriro.brarivan.cloud.utils;
-using com.selriro.brarivan.cloud.io;
 using com.selriro.brarivan.cloud.consumer;
 using com.selriro.brarivan.j2pcl.util;
-using com.selriro.brarivan.j2pcl.collections;
 using com.selriro.brarivan.cloud.app;
 using com.selriro.brarivan.j2pcl.lang;
-using com.selriro.brarivan.cloud.data;
 
 namespace com.selriro.brarivan.cloud.lists
 {

@@ -2,7 +2,7 @@ namespace com.selriro.brarivan.cloud.model
 {
 	public enum FoodAppDistributionChannel
 	{
-		UNDEFINED = 0,
+		UNDEFINED = 0, UNDEF = UNDEFINED,
 		GOOGLEPLAYSTORE = 1,
 		AMAZONAPPSTORE = 2,
 		SELLYDOWNLOAD = 3,

@@ -1,4 +1,5 @@
 using System;
+using com.selriro.brarivan.j2pcl.util;
 using com.selriro.brarivan.j2pcl.math;
 using android.content;
 using com.selriro.brarivan.j2pcl.net;
@@ -263,7 +264,7 @@ namespace com.selriro.brarivan.cloud.model
         private static String getAppNameByPID(Context context, int pid)
         {
             ActivityManager manager = (ActivityManager) context.getSystemService(Context.ACTIVITY_SERVICE);
-            List<ActivityManager.RunningAppProcessInfo> tasks = manager.getRunningAppProcesses();
+            ActivityManager.RunningAppProcessInfo[] tasks = manager.getRunningAppProcesses();
             
             foreach(ActivityManager.RunningAppProcessInfo processInfo in tasks)
             {

@@ -13,8 +13,6 @@ using com.selriro.brarivan.toolkit.com.selriro.brarivan.j2pcl.text;
 using weldedex.brarivan.toolkit;
 using weldedex.brarivan.transfer;
 using com.selriro.brarivan.app.model;
-using com.selriro.brarivan.toolkit.app;
-using com.selriro.brarivan.toolkit.midlet.service;
 using com.selriro.brarivan.cloud.model;
 using com.selriro.brarivan.cloud.app;
 using com.selriro.brarivan.cloud.lists;

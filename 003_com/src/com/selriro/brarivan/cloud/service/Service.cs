@@ -3,6 +3,7 @@ using System.Threading;
 
 using android.app;
 using android.content;
+using android.content.pm;
 using android.content.res;
 using android.graphics;
 using android.util;
@@ -49,7 +50,7 @@ namespace com.selriro.brarivan.cloud.service
 
 		public abstract void handleException(Exception exc);
 
-		protected internal sealed override void onHandleIntent(Intent intent)
+		protected internal override void onHandleIntent(Intent intent)
 		{
 			onHandleIntent0(intent);
 		}

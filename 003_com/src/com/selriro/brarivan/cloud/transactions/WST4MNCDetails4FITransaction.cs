@@ -17,15 +17,12 @@ namespace com.selriro.brarivan.cloud.transactions
 	using LKD = com.selriro.brarivan.cloud.beans.LKD;
 	using LRZ = com.selriro.brarivan.cloud.beans.LRZ;
 	using WGR = com.selriro.brarivan.cloud.beans.WGR;
-	using BrarivanAppDBOpenHelper = com.selriro.brarivan.cloud.app.FoodAppDBOpenHelper;
 	using FoodApp = com.selriro.brarivan.cloud.app.FoodApp;
 	using BrarivanArticle = com.selriro.brarivan.cloud.beans.BrarivanArticle;
 	using WST7FISearch = com.selriro.brarivan.cloud.beans.WST7FISearch;
 	using BigDecimal = com.selriro.brarivan.j2pcl.math.BigDecimal;
-	using TransactionType4FoodApp = com.selriro.brarivan.cloud.lists.TransactionType4FoodApp;
-	using SearchModelIf = com.selriro.brarivan.cloud.lists.SearchModelIf;
-	using BeanTransporter = com.selriro.brarivan.cloud.lists.BeanTransporter;
-	using Logger = com.selriro.brarivan.j2pcl.log.Logger;
+	using com.selriro.brarivan.cloud.lists;
+	using com.selriro.brarivan.cloud.lists;
 	using ELLSearchModel = com.selriro.brarivan.cloud.lists.ELLSearchModel;
 	using FoodAppUtils = com.selriro.brarivan.cloud.model.FoodAppUtils;
 	using LRZSearchModel = com.selriro.brarivan.cloud.lists.LRZSearchModel;
@@ -34,7 +31,7 @@ namespace com.selriro.brarivan.cloud.transactions
 	using PropertyChangedEventHandler = System.ComponentModel.PropertyChangedEventHandler;
 	using INotifyPropertyChanged = System.ComponentModel.INotifyPropertyChanged;
 	using Exception = System.Exception;
-	using J2CList = com.selriro.brarivan.j2pcl.util.J2CList;
+	using com.selriro.brarivan.j2pcl.util;
 
 	public class WST4MNCDetails4FITransaction : WST4WGRDetailsTransaction<MNC, LIF,BrarivanArticle>, INotifyPropertyChanged
 	{

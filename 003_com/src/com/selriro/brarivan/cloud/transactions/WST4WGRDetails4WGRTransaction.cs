@@ -11,17 +11,12 @@
  */
 using android.text;
 using android.widget;
-using com.selriro.brarivan.app.definitions;
 using com.selriro.brarivan.app.transfer;
 using com.selriro.brarivan.j2pcl.lang;
 using com.selriro.brarivan.j2pcl.math;
 using com.selriro.brarivan.j2pcl.util;
 using com.selriro.brarivan.cloud.app;
 using com.selriro.brarivan.cloud.beans;
-using com.selriro.brarivan.cloud.definitions;
-using com.selriro.brarivan.cloud.device;
-using com.selriro.brarivan.cloud.ext.lang;
-using com.selriro.brarivan.cloud.ext.ui;
 using com.selriro.brarivan.cloud.lists;
 using com.selriro.brarivan.cloud.model;
 using System;
@@ -32,7 +27,6 @@ using weldedex.brarivan.transfer;
 namespace com.selriro.brarivan.cloud.transactions
 {
 
-	using lang = com.selriro.brarivan.cloud.ext.lang;
 
 	public class WST4WGRDetails4WGRTransaction : WST4WGRDetailsTransaction<WGR, LST, WST>, INotifyPropertyChanged
 	{

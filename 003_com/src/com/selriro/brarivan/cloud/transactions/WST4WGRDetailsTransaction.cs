@@ -6,7 +6,6 @@ using com.selriro.brarivan.cloud.lists;
 using com.selriro.brarivan.cloud.model;
 using com.selriro.brarivan.cloud.beans;
 using com.selriro.brarivan.cloud.consumer;
-using com.selriro.brarivan.cloud.producer;
 using com.selriro.brarivan.cloud.app;
 using com.selriro.brarivan.cloud.receiver;
 using weldedex.brarivan.transfer;

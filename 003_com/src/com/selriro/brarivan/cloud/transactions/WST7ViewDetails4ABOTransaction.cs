@@ -4,10 +4,8 @@ using System.Collections.Generic;
 using  com.selriro.brarivan.cloud.lists;
 using com.selriro.brarivan.cloud.model;
 using  com.selriro.brarivan.cloud.beans;
-using com.selriro.brarivan.cloud.producer;
 using com.selriro.brarivan.cloud.consumer;
 using com.selriro.brarivan.cloud.app;
-using com.selriro.brarivan.cloud.sys;
 
 using com.selriro.brarivan.j2pcl.util;
 

@@ -26,21 +26,20 @@ namespace com.selriro.brarivan.cloud.transactions
 	using BSP4MNCSearchModel = com.selriro.brarivan.cloud.lists.BSP4MNCSearchModel;
 	using ELLSearchModel = com.selriro.brarivan.cloud.lists.ELLSearchModel;
 	using LRZSearchModel = com.selriro.brarivan.cloud.lists.LRZSearchModel;
-	using SearchModelIf = com.selriro.brarivan.cloud.lists.SearchModelIf;
+	using com.selriro.brarivan.cloud.lists;
 	using WGRSearchModel = com.selriro.brarivan.cloud.lists.WGRSearchModel;
 	using WSTSearchModel = com.selriro.brarivan.cloud.lists.WSTSearchModel;
 	using ServerEventType4FoodApp = com.selriro.brarivan.cloud.model.ServerEventType4FoodApp;
 	using ServerEventType4FoodAppConst = com.selriro.brarivan.cloud.model.ServerEventType4FoodAppConst;
 	using ServerEventType4FoodAppEnum = com.selriro.brarivan.cloud.model.ServerEventType4FoodAppEnum;
-	using TransactionType4FoodApp = com.selriro.brarivan.cloud.model.TransactionType4FoodApp;
 	using IFoodAppMenueAction = com.selriro.brarivan.cloud.model.IFoodAppMenueAction;
 	using FoodAppMenueAction = com.selriro.brarivan.cloud.model.FoodAppMenueAction;
 	using MenuActionDescriptor = com.selriro.brarivan.cloud.model.MenuActionDescriptor;
 	using PLBObserver = com.selriro.brarivan.cloud.receiver.PLBObserver;
 	using FoodAppUtils = com.selriro.brarivan.cloud.model.FoodAppUtils;
 	using BigDecimal = com.selriro.brarivan.j2pcl.math.BigDecimal;
-	using J2CList = com.selriro.brarivan.j2pcl.util.J2CList;
-	using J2CVector = com.selriro.brarivan.j2pcl.util.J2CVector;
+	using com.selriro.brarivan.j2pcl.util;
+	using com.selriro.brarivan.j2pcl.util;
 	using TextUtils = android.text.TextUtils;
 	using Property = weldedex.brarivan.transfer.Property;
 

@@ -5,7 +5,6 @@ using com.selriro.brarivan.cloud.model;
 using com.selriro.brarivan.cloud.receiver;
 using com.selriro.brarivan.j2pcl.math;
 using com.selriro.brarivan.j2pcl.util;
-using com.selriro.brarivan.j2pcl.util.concurrency;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -19,13 +18,11 @@ namespace com.selriro.brarivan.cloud.transactions
     using LKD = com.selriro.brarivan.cloud.beans.LKD;
     using BSPTGroupSelectable = com.selriro.brarivan.cloud.db.BSPTContract.BSTTGroupSelectable;
     using BSPSearchModel = com.selriro.brarivan.cloud.lists.BSPSearchModel;
-    using ISearchModelIfObserverEx = com.selriro.brarivan.cloud.lists.ISearchModelIfObserverEx;
     using FoodAppMenueAction = com.selriro.brarivan.cloud.model.FoodAppMenueAction;
     using IFoodAppMenueAction = com.selriro.brarivan.cloud.model.IFoodAppMenueAction;
     using MenuActionDescriptor = com.selriro.brarivan.cloud.model.MenuActionDescriptor;
     using ServerEventType4FoodAppConst = com.selriro.brarivan.cloud.model.ServerEventType4FoodAppConst;
     using QuickOrderObserver = com.selriro.brarivan.cloud.receiver.QuickOrderObserver;
-    using IMapViewQuerySupport = com.selriro.brarivan.cloud.storage.IMapViewQuerySupport;
     public class WST7ViewDetails4ColdStoreTransaction : WST7ViewDetails2Transaction<BSP, BST>, INotifyPropertyChanged, IBrarivanDataBeanContext, IDataBeanMenuActionHandler, IObservedBrarivanDataBeanPropertyChannel, QuickOrderObserverEx
     {
 

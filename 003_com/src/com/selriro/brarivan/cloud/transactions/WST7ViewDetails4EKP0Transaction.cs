@@ -6,7 +6,6 @@ using com.selriro.brarivan.cloud.beans;
 using com.selriro.brarivan.cloud.lists;
 using com.selriro.brarivan.cloud.model;
 using com.selriro.brarivan.j2pcl.util;
-using com.selriro.brarivan.toolkit.pcl;
 using Type = System.Type;
 
 namespace com.selriro.brarivan.cloud.transactions

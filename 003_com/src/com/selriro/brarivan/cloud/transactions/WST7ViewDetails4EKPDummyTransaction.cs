@@ -9,18 +9,12 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 
 
-using Environment = weldedex.brarivan.transfer.Environment;
 
 using ArrayList = com.selriro.brarivan.j2pcl.util.J2CVector<object>;
 using HashMap = com.selriro.brarivan.j2pcl.util.Hashtable<object, object>;
-using LinkedHashMap = com.selriro.brarivan.j2pcl.util.J2CLinkedHashMap;
-using LinkedList = com.selriro.brarivan.j2pcl.util.J2CLinkedList<Object>;
 using List = System.Collections.IList;
-using Queue = com.selriro.brarivan.j2pcl.util.LinkedListQueue<object>;
 using Vector = com.selriro.brarivan.j2pcl.util.J2CVector<object>;
 
-using array = com.selriro.brarivan.j2pcl.util.Arrays;
-using util = com.selriro.brarivan.j2pcl.util.J2CSystem.Util;
 
 namespace com.selriro.brarivan.cloud.transactions{
 	using com.selriro.brarivan.j2pcl.util;

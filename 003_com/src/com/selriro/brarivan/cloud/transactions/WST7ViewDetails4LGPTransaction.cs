@@ -28,13 +28,13 @@ namespace com.selriro.brarivan.cloud.transactions
 	using FoodAppMenueAction = com.selriro.brarivan.cloud.model.FoodAppMenueAction;
 	using MenuActionDescriptor = com.selriro.brarivan.cloud.model.MenuActionDescriptor;
 	using DefaultServerEvent = com.selriro.brarivan.app.transfer.DefaultServerEvent;
-	using BeanTransporter = com.selriro.brarivan.cloud.lists.BeanTransporter;
+	using com.selriro.brarivan.cloud.lists;
 	using BrarivanArticle = com.selriro.brarivan.cloud.beans.BrarivanArticle;
 	using LGB = com.selriro.brarivan.cloud.beans.LGB;
 	using WST = com.selriro.brarivan.cloud.beans.WST;
 	using ELLSearchModel = com.selriro.brarivan.cloud.lists.ELLSearchModel;
 	using LRZSearchModel = com.selriro.brarivan.cloud.lists.LRZSearchModel;
-	using SearchModelIf = com.selriro.brarivan.cloud.lists.SearchModelIf;
+	using com.selriro.brarivan.cloud.lists;
 	using WGRSearchModel = com.selriro.brarivan.cloud.lists.WGRSearchModel;
 	using FoodApp = com.selriro.brarivan.cloud.app.FoodApp;
 	using LIF = com.selriro.brarivan.cloud.beans.LIF;

@@ -9,8 +9,6 @@ using com.selriro.brarivan.cloud.model;
 using com.selriro.brarivan.cloud.lists;
 using com.selriro.brarivan.j2pcl.math;
 using com.selriro.brarivan.j2pcl.util;
-using com.selriro.brarivan.cloud.balance;
-using com.selriro.brarivan.cloud.transactions.crouton;
 using System.ComponentModel;
 
 namespace com.selriro.brarivan.cloud.transactions

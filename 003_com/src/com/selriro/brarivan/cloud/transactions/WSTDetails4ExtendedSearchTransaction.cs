@@ -12,26 +12,21 @@ namespace com.selriro.brarivan.cloud.transactions
 {
 
 	using System.Collections.ObjectModel;
-	using IBrarivanArticle = com.selriro.brarivan.cloud.beans.IBrarivanArticle;
-	using IBrarivanArticle4WST = com.selriro.brarivan.cloud.beans.IBrarivanArticle4WST;
 	using LIF = com.selriro.brarivan.cloud.beans.LIF;
 	using LKD = com.selriro.brarivan.cloud.beans.LKD;
 	using LRZ = com.selriro.brarivan.cloud.beans.LRZ;
 	using LST = com.selriro.brarivan.cloud.beans.LST;
-	using WFA = com.selriro.brarivan.cloud.beans.WFA;
 	using WGR = com.selriro.brarivan.cloud.beans.WGR;
 	using WST = com.selriro.brarivan.cloud.beans.WST;
 	using WST7FISearch = com.selriro.brarivan.cloud.beans.WST7FISearch;
 	using FoodApp = com.selriro.brarivan.cloud.app.FoodApp;
-	using ServerEventHandler = com.selriro.brarivan.cloud.app.ServerEventHandler;
 	using ELLSearchModel = com.selriro.brarivan.cloud.lists.ELLSearchModel;
-	using SearchModelIf = com.selriro.brarivan.cloud.lists.SearchModelIf;
+	using com.selriro.brarivan.cloud.lists;
 	using LRZSearchModel = com.selriro.brarivan.cloud.lists.LRZSearchModel;
 	using WGRSearchModel = com.selriro.brarivan.cloud.lists.WGRSearchModel;
 	using FoodAppUtils = com.selriro.brarivan.cloud.model.FoodAppUtils;
 	using DefaultServerEvent = com.selriro.brarivan.app.transfer.DefaultServerEvent;
-	using BrarivanException = com.selriro.brarivan.j2pcl.io.BrarivanException;
-	using J2CList = com.selriro.brarivan.j2pcl.util.J2CList;
+	using com.selriro.brarivan.j2pcl.util;
 
 	using BigDecimal = com.selriro.brarivan.j2pcl.math.BigDecimal;
 

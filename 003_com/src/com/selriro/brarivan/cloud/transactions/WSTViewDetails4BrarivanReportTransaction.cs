@@ -12,7 +12,6 @@ using com.selriro.brarivan.j2pcl.math;
 using com.selriro.brarivan.j2pcl.util;
 using Activity = android.app.Activity;
 using Bundle = android.os.Bundle;
-using TextView = android.widget.TextView;
 using IntentFilter = android.content.IntentFilter;
 using System.ComponentModel;
 using System.Collections.ObjectModel;
@@ -20,14 +19,12 @@ using System.Collections.ObjectModel;
 namespace com.selriro.brarivan.cloud.transactions
 {
 
-	using ActivityParadigm = com.selriro.brarivan.cloud.model.ActivityParadigm4FoodAppEnum;
 	using ReportPERIOD = com.selriro.brarivan.cloud.beans.ReportPERIOD;
 	using ReportREPORT = com.selriro.brarivan.cloud.beans.ReportREPORT;
 	using ReportQUERY = com.selriro.brarivan.cloud.beans.ReportQUERY;
 	using BrarivanDataBeanIf = com.selriro.brarivan.cloud.beans.BrarivanDataBeanIf;
 	using PRD = com.selriro.brarivan.cloud.beans.PRD;
 	using BrarivanArticle = com.selriro.brarivan.cloud.beans.BrarivanArticle;
-	using OShop = com.selriro.brarivan.cloud.beans.OShop;
 	using IFoodAppMenueAction = com.selriro.brarivan.cloud.model.IFoodAppMenueAction;
 	using BrarivanReportServiceBroadcastReceiver = com.selriro.brarivan.cloud.receiver.BrarivanReportServiceBroadcastReceiver;
 	using ServerEventType4FoodAppEnum = com.selriro.brarivan.cloud.model.ServerEventType4FoodAppEnum;

@@ -412,7 +412,7 @@ namespace com.selriro.brarivan.cloud.transactions
 		  {
 			if (this.eklSelectSearchModel == null)
 			{
-				this.eklSelectSearchModel = new EKLSearchModel(sellyapp, (BeanIf)null);
+				this.eklSelectSearchModel = new EKLSearchModel(sellyapp, (IBrarivanDataBeanContext)null);
 				this._EKLSelect4DedicatedSupplierConsumer = new EKLSelect4DedicatedSupplierConsumer(sellyapp, this.eklSelectSearchModel);
 				this._EKLClear4DedicatedSupplierConsumer = new EKLClear4DedicatedSupplierConsumer(sellyapp);
 			  sellyapp.PresentationModel.registerServerEventConsumer(this._EKLSelect4DedicatedSupplierConsumer, EVENTS4EKLSELECTRefresh);

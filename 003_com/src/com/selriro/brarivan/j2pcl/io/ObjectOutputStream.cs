@@ -1,4 +1,5 @@
 using System;
+using com.selriro.brarivan.j2pcl.util;
 using System.Runtime.Serialization.Json;
 using weldedex.brarivan.transfer;
 

@@ -16,6 +16,7 @@ namespace com.selriro.brarivan.j2pcl.util
         void add(int location, E @object);
 
         bool Empty { get; }
+        int size();
         E remove(int location);
         bool remove(E @object);
         E[] toArray(E[] arr);

@@ -34,6 +34,10 @@ namespace com.selriro.brarivan.j2pcl.util
         {
             AddRange(collection);
         }
+        public virtual int size()
+        {
+            return Count;
+        }
         public virtual bool Empty
         {
             get

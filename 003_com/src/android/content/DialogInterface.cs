@@ -1,0 +1,6 @@
+namespace android.content
+{
+	public interface DialogInterface
+	{
+	}
+}

@@ -1,0 +1,34 @@
+namespace FoodAppHost
+{
+	public partial class Host
+	{
+		// sign in, sign in as guest, sign out: each prints the page that opened and the signed-in user
+		private void SessionCommands()
+		{
+			commands["login"] = w =>
+			{
+				App.doLogin(w[1], w.Length > 2 ? w[2] : "", w.Length > 3 && w[3] == "auto");
+				Platform.Settle();
+				PrintUser();
+			};
+			commands["guest"] = w =>
+			{
+				App.doLoginGuest();
+				Platform.Settle();
+				PrintUser();
+			};
+			commands["logout"] = w =>
+			{
+				App.doLogout();
+				Platform.Settle();
+				PrintUser();
+			};
+			commands["user"] = w => PrintUser();
+		}
+
+		private void PrintUser()
+		{
+			Platform.Print("user: " + (App.UserCredentials != null ? App.UserCredentials.usr : "(none)"));
+		}
+	}
+}

@@ -1,0 +1,42 @@
+using System;
+using System.IO;
+using FoodAppHost;
+using FoodAppServer;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace FoodApp.Tests
+{
+	/// <summary>The server stand-in on a free 127.0.0.1 port, and a host started against it the way its users start it.</summary>
+	public sealed class Run : IDisposable
+	{
+		public readonly Server Server;
+		public readonly Host Host;
+		public readonly StringWriter Output = new StringWriter();
+		public readonly string DataDir = Path.Combine(Path.GetTempPath(), "foodapp-test-" + Guid.NewGuid().ToString("N"));
+
+		public Run()
+		{
+			Server = new Server(Path.Combine(AppContext.BaseDirectory, "data.json"));
+			Server.Start(0);
+			Host = new Host(Server.BaseUrl, DataDir, TextWriter.Synchronized(Output));
+		}
+
+		/// <summary>Runs host command lines and returns what they printed.</summary>
+		public string Do(params string[] lines)
+		{
+			int start = Output.ToString().Length;
+			foreach (string line in lines)
+			{
+				Host.Run(line);
+			}
+			return Output.ToString().Substring(start);
+		}
+
+		public void Dispose()
+		{
+			Server.Stop();
+		}
+	}
+}
