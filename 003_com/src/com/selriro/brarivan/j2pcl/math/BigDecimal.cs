@@ -82,6 +82,16 @@ namespace com.selriro.brarivan.j2pcl.math
 			return value;
 		}
 
+		public static explicit operator long(BigDecimal d)
+		{
+			return d.longValue();
+		}
+
+		public static explicit operator int(BigDecimal d)
+		{
+			return d.intValue();
+		}
+
 		public override bool Equals(object obj)
 		{
 			BigDecimal other = obj as BigDecimal;
