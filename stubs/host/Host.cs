@@ -138,6 +138,19 @@ namespace FoodAppHost
 			commands["help"] = w => Platform.Print("commands: " + string.Join(", ", commands.Keys.OrderBy(k => k)) + ", quit");
 			commands["pages"] = w => Platform.Print("current page: " + (Platform.CurrentPage != null ? Platform.CurrentPage.PageType.Name : "none"));
 			SessionCommands();
+			AssortmentCommands();
+			ListsCommands();
+			PriceUpdatesCommands();
+			SearchCommands();
+			CatalogueCommands();
+			BasketCommands();
+			ColdStoreCommands();
+			InspectionCommands();
+			ProductInfoCommands();
+			WatchedCommands();
+			MonitoringCommands();
+			StorageCommands();
+			ReportsCommands();
 		}
 	}
 }

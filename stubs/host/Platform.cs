@@ -13,6 +13,7 @@ using android.content;
 using android.net;
 using android.util;
 using com.selriro.brarivan.android;
+using com.selriro.brarivan.cloud;
 using com.selriro.brarivan.cloud.app;
 using com.selriro.brarivan.j2pcl.lang;
 using Thread = System.Threading.Thread;
@@ -142,8 +143,9 @@ namespace FoodAppHost
 
 		public void executeThread(Runnable runnable)
 		{
-			// the looper cycles and the server connector wait for work: only other threads count as busy
-			bool counts = !runnable.GetType().Name.Contains("CycleRunnable") && !runnable.GetType().Name.Contains("ServerConnectorThread");
+			// the looper cycles, the server connector and the timed connection wait for work: only other threads count as busy
+			string name = runnable.GetType().Name;
+			bool counts = !name.Contains("CycleRunnable") && name != "ServerConnectorThread" && name != "TimedConnection";
 			if (counts)
 			{
 				Interlocked.Increment(ref busy);
@@ -268,6 +270,12 @@ namespace FoodAppHost
 		{
 			onCreate(null);
 			onResume();
+			// the loading screen switches to the page it was started for
+			Intent next = PageType == typeof(LoadingActivity) ? intent.getParcelableExtra(LoadingActivity.ACTIVITY_SWITCH_TO_INTENT) as Intent : null;
+			if (next != null)
+			{
+				startActivity(next);
+			}
 		}
 	}
 

@@ -28,6 +28,10 @@ namespace FoodAppHost
 
 		private void PrintUser()
 		{
+			if (Platform.CurrentPage != null && Platform.CurrentPage.PageType == typeof(com.selriro.brarivan.cloud.LoginActivity2))
+			{
+				Platform.Print("trials exceeded: " + Platform.CurrentPage.Intent.getBooleanExtra("activity.login2.login.trials.exceeded", false));
+			}
 			Platform.Print("user: " + (App.UserCredentials != null ? App.UserCredentials.usr : "(none)"));
 		}
 	}

@@ -57,6 +57,19 @@ namespace FoodAppServer
 			data = JsonNode.Parse(File.ReadAllText(dataFile)).AsObject();
 			EnvironmentElements();
 			Login();
+			Assortment();
+			Lists();
+			PriceUpdates();
+			Search();
+			Catalogue();
+			Basket();
+			ColdStore();
+			Inspection();
+			ProductInfo();
+			Watched();
+			Monitoring();
+			Storage();
+			Reports();
 		}
 
 		/// <summary>Starts listening on 127.0.0.1 at the port (0: a free one) and returns that port.</summary>

@@ -1,0 +1,10 @@
+namespace FoodAppHost
+{
+	public partial class Host
+	{
+		// issue 21: reports
+		private void ReportsCommands()
+		{
+		}
+	}
+}
