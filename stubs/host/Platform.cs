@@ -270,6 +270,11 @@ namespace FoodAppHost
 		{
 			onCreate(null);
 			onResume();
+			// the start screen asks to go on: to the dashboard when signed in (or again by itself), else to the login page
+			if (PageType == typeof(StartActivity))
+			{
+				brarivanApp.executeRequest(new com.selriro.brarivan.app.transfer.DefaultServerEvent(null, com.selriro.brarivan.cloud.model.ServerEventType4FoodAppConst.START_NEXT_ACTIVITY), true);
+			}
 			// the loading screen switches to the page it was started for
 			Intent next = PageType == typeof(LoadingActivity) ? intent.getParcelableExtra(LoadingActivity.ACTIVITY_SWITCH_TO_INTENT) as Intent : null;
 			if (next != null)
