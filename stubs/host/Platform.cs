@@ -88,7 +88,7 @@ namespace FoodAppHost
 			while (Environment.TickCount64 < end)
 			{
 				Thread.Sleep(100);
-				if (Volatile.Read(ref busy) == 0 && !((HostApp)App).Requesting && Environment.TickCount64 - Interlocked.Read(ref lastEvent) > 700)
+				if (Volatile.Read(ref busy) == 0 && !((App as HostApp)?.Requesting ?? false) && Environment.TickCount64 - Interlocked.Read(ref lastEvent) > 700)
 				{
 					return;
 				}
