@@ -14,10 +14,16 @@ namespace FoodApp.Tests
 		public readonly Server Server;
 		public readonly Host Host;
 		public readonly StringWriter Output = new StringWriter();
-		public readonly string DataDir = Path.Combine(Path.GetTempPath(), "foodapp-test-" + Guid.NewGuid().ToString("N"));
+		public readonly string DataDir;
 
-		public Run()
+		public Run() : this(Path.Combine(Path.GetTempPath(), "foodapp-test-" + Guid.NewGuid().ToString("N")))
 		{
+		}
+
+		/// <summary>Starts again on a data folder of an earlier run, as the phone keeps its settings.</summary>
+		public Run(string dataDir)
+		{
+			DataDir = dataDir;
 			Server = new Server(Path.Combine(AppContext.BaseDirectory, "data.json"));
 			Server.Start(0);
 			Host = new Host(Server.BaseUrl, DataDir, TextWriter.Synchronized(Output));
