@@ -65,7 +65,7 @@ namespace FoodAppHost
 
 		public static void Main(string[] args)
 		{
-			string server = "http://127.0.0.1:8080", data = "data";
+			string server = null, data = "data";
 			for (int i = 0; i + 1 < args.Length; i += 2)
 			{
 				if (args[i] == "--server") server = args[i + 1];
@@ -78,7 +78,7 @@ namespace FoodAppHost
 			}
 		}
 
-		/// <summary>Sets the platform up, creates the app with the server address as its setting, and opens the start page.</summary>
+		/// <summary>Sets the platform up, creates the app (with the server address, if given, as its setting), and opens the start page.</summary>
 		public Host(string server, string dataDir, TextWriter output)
 		{
 			if (CultureInfo.CurrentCulture.Name.Length == 0)
@@ -95,9 +95,12 @@ namespace FoodAppHost
 			App = new HostApp(Platform);
 			Platform.App = App;
 			DefaultXamarinActivity.STATIC_FOODAPP_INSTANCE0 = App;
-			SharedPreferences.Editor editor = App.getDefaultSharedPreferences().edit();
-			editor.putString("pref_codebase_sellyorder_101", server);
-			editor.commit();
+			if (server != null)
+			{
+				SharedPreferences.Editor editor = App.getDefaultSharedPreferences().edit();
+				editor.putString("pref_codebase_sellyorder_101", server);
+				editor.commit();
+			}
 			App.onCreate();
 			Commands();
 			((android.app.Activity)App.CurrentActivity).startActivity(new Intent(App, typeof(StartActivity)));
@@ -138,6 +141,7 @@ namespace FoodAppHost
 			commands["help"] = w => Platform.Print("commands: " + string.Join(", ", commands.Keys.OrderBy(k => k)) + ", quit");
 			commands["pages"] = w => Platform.Print("current page: " + (Platform.CurrentPage != null ? Platform.CurrentPage.PageType.Name : "none"));
 			SessionCommands();
+			SettingsCommands();
 			AssortmentCommands();
 			ListsCommands();
 			PriceUpdatesCommands();
