@@ -10,6 +10,7 @@ namespace FoodApp.Tests
 		{
 			using Run run = new Run();
 			Assert.Contains("page: LoginActivity2", run.Output.ToString());
+			Assert.True(File.Exists(Path.Combine(run.DataDir, "settings", "com.selriro.brarivan.order.app.PFK.152.default.txt")));
 			string ok = run.Do("login demo secret");
 			Assert.Contains("page: DashboardActivity", ok);
 			Assert.Contains("user: demo", ok);
