@@ -1,10 +1,222 @@
+using System;
+using System.Linq;
+using android.content;
+using com.selriro.brarivan.android;
+using com.selriro.brarivan.cloud.adapter;
+using com.selriro.brarivan.cloud.beans;
+using com.selriro.brarivan.cloud.lists;
+using com.selriro.brarivan.cloud.transactions;
+
 namespace FoodAppHost
 {
+	/// <summary>The goods-group page (the app names no activity type for it).</summary>
+	public class WST4WGRActivity
+	{
+	}
+
 	public partial class Host
 	{
-		// issue 10: browse the assortment by goods group, search suggestions
+		private WST4WGRDetails4WGRTransaction wgrTransaction;
+		private SearchSuggestionAdapter suggestionAdapter;
+		private Action<string[]> assortmentSelect;
+
+		// issue 10: browse the assortment by goods group, search suggestions; the suppliers of the signed-in user
+		// suppliers: the suppliers (ELLSearchModel) with the selected account; open wst4wgr: the goods-group page from the
+		// dashboard; select ell|lkd|lst|wgr N: the Nth supplier, account, assortment or goods group shown on that page (from 0);
+		// artsearch [TEXT]: the article search of the page; more: the next page of articles; suggest TEXT: search suggestions
 		private void AssortmentCommands()
 		{
+			commands["suppliers"] = w => PrintSuppliers();
+			commands.TryGetValue("open", out Action<string[]> otherOpen);
+			commands["open"] = w =>
+			{
+				if (w.Length > 1 && w[1] == "wst4wgr")
+				{
+					OpenWST4WGRPage();
+				}
+				else if (otherOpen != null)
+				{
+					otherOpen(w);
+				}
+				else
+				{
+					Platform.Print("unknown page: " + (w.Length > 1 ? w[1] : "(none)"));
+				}
+			};
+			InstallAssortmentSelect();
+			commands["artsearch"] = w =>
+			{
+				WST4WGRDetails4WGRTransaction tx = WGRTransaction();
+				string text = string.Join(" ", w.Skip(1));
+				tx.ObservedArtSearch = text;
+				if (!tx.doPerformSearch(text, false))
+				{
+					Platform.Print("search not started (one search in 2.5 s)");
+					return;
+				}
+				Platform.Settle();
+				PrintAssortment(tx);
+			};
+			commands["more"] = w =>
+			{
+				WST4WGRDetails4WGRTransaction tx = WGRTransaction();
+				WST4WGRSearchModel wsts = App.PresentationModel.WST4WGRSearchModel;
+				if (wsts.FetchCount >= wsts.RealArtCount)
+				{
+					Platform.Print("no more articles (" + wsts.FetchCount + " of " + wsts.RealArtCount + ")");
+					return;
+				}
+				tx.getViewDetailsTransaction().fetchMoreItems(wsts.FetchOffset, wsts.FetchCount, wsts.RealArtCount);
+				Platform.Settle();
+				PrintAssortment(tx);
+			};
+			commands["suggest"] = w =>
+			{
+				string text = string.Join(" ", w.Skip(1));
+				suggestionAdapter ??= new SearchSuggestionAdapter(App);
+				suggestionAdapter.performSuggestionLookup(text);
+				Platform.Settle();
+				if (text != App.PresentationModel.CurrentSearchSuggestionPattern)
+				{
+					Platform.Print("suggestions for '" + text + "': none");
+					return;
+				}
+				Platform.Print("suggestions for '" + text + "': " + string.Join(", ", App.PresentationModel.SearchSuggestionListModel));
+			};
+		}
+
+		/// <summary>`select` is shared with other jobs' pages: this one takes ell, lkd, lst and wgr and hands the rest on.
+		/// Installed again when the page opens, in case a later job took the command without handing it on.</summary>
+		private void InstallAssortmentSelect()
+		{
+			if (commands.TryGetValue("select", out Action<string[]> otherSelect) && otherSelect == assortmentSelect)
+			{
+				return;
+			}
+			commands["select"] = assortmentSelect = w =>
+			{
+				if (w.Length > 2 && new[] { "ell", "lkd", "lst", "wgr" }.Contains(w[1]))
+				{
+					SelectOnWST4WGRPage(w[1], int.Parse(w[2]));
+				}
+				else if (otherSelect != null)
+				{
+					otherSelect(w);
+				}
+				else
+				{
+					Platform.Print("usage: select ell|lkd|lst|wgr N");
+				}
+			};
+		}
+
+		/// <summary>The dashboard's way to the goods-group page: supplier and assortment chosen on the server as needed.</summary>
+		private void OpenWST4WGRPage()
+		{
+			InstallAssortmentSelect();
+			wgrTransaction?.rollback();
+			wgrTransaction = null;
+			((DefaultXamarinActivity)App.CurrentActivity).getPrepareServerTransaction().startWST4WGRActivity(new Intent(App, typeof(WST4WGRActivity)));
+			Platform.Settle();
+			if (Platform.CurrentPage == null || Platform.CurrentPage.PageType != typeof(WST4WGRActivity))
+			{
+				return;
+			}
+			PrintAssortment(WGRTransaction());
+		}
+
+		/// <summary>The page transaction of the goods-group page (opened first if another page is showing).</summary>
+		private WST4WGRDetails4WGRTransaction WGRTransaction()
+		{
+			if (Platform.CurrentPage == null || Platform.CurrentPage.PageType != typeof(WST4WGRActivity))
+			{
+				Run("open wst4wgr");
+			}
+			if (wgrTransaction == null)
+			{
+				wgrTransaction = new WST4WGRDetails4WGRTransaction(App, App.PresentationModel.WGRSearchModel.Selected, typeof(WST4WGRActivity), "assortment");
+				_ = wgrTransaction.FilteredModel;
+			}
+			return wgrTransaction;
+		}
+
+		private void SelectOnWST4WGRPage(string list, int n)
+		{
+			WST4WGRDetails4WGRTransaction tx = WGRTransaction();
+			switch (list)
+			{
+				case "ell":
+					LIF lif = n >= 0 && n < tx.ELLSearchModel.size() ? tx.ELLSearchModel.getItem(n) : null;
+					if (lif == null)
+					{
+						Platform.Print("no supplier " + n);
+						return;
+					}
+					tx.ObservedELLSelected = lif;
+					break;
+				case "lkd":
+					LKD lkd = n >= 0 && n < tx.LKDSearchModel.size() ? tx.LKDSearchModel.getItem(n) : null;
+					if (lkd == null)
+					{
+						Platform.Print("no account " + n);
+						return;
+					}
+					tx.ObservedLKDSelected = lkd;
+					break;
+				case "lst":
+					LST lst = n >= 0 && n < tx.LSTSearchModel.size() ? tx.LSTSearchModel.getItem(n) : null;
+					if (lst == null)
+					{
+						Platform.Print("no assortment " + n);
+						return;
+					}
+					tx.ObservedLSTSelected = lst;
+					break;
+				default:
+					WGR wgr = n >= 0 && n < tx.FilteredModel.size() ? tx.FilteredModel.getItem(n) : null;
+					if (wgr == null)
+					{
+						Platform.Print("no goods group " + n);
+						return;
+					}
+					tx.ObservedWGRSelected = wgr;
+					break;
+			}
+			Platform.Settle();
+			PrintAssortment(tx);
+		}
+
+		/// <summary>The page's choices, its goods groups (name, article count) and the articles of the selected group (name, unit, price).</summary>
+		private void PrintAssortment(WST4WGRDetails4WGRTransaction tx)
+		{
+			Platform.Print("supplier: " + tx.ELLSearchModel.Selected?.name + " | account: " + tx.LKDSearchModel.Selected?.nr + " | assortment: " + tx.LSTSearchModel.Selected?.name
+				+ (string.IsNullOrEmpty(tx.ObservedArtSearch) ? "" : " | search: " + tx.ObservedArtSearch));
+			for (int i = 0; i < tx.FilteredModel.size(); i++)
+			{
+				WGR wgr = tx.FilteredModel.getItem(i);
+				Platform.Print((wgr.Equals(tx.FilteredModel.Selected) ? "* " : "  ") + "group " + i + " " + wgr.name + " | " + Math.Max(0, wgr.countwst) + " articles");
+			}
+			WST4WGRSearchModel wsts = App.PresentationModel.WST4WGRSearchModel;
+			Platform.Print("articles " + (wsts.FetchOffset + 1) + "-" + wsts.FetchCount + " of " + wsts.RealArtCount + ":");
+			foreach (WST wst in wsts.List.Where(x => !(x is WST4WGRHeader) && !(x is WST4LIFHeader)))
+			{
+				Platform.Print("  " + wst.bstnr + " " + wst.name + " | " + wst.pake + " | " + wst.prse + " " + wst.wrgcode);
+			}
+		}
+
+		/// <summary>The ELLSearchModel rows: id, name, selected account (* marks the selected supplier).</summary>
+		private void PrintSuppliers()
+		{
+			ELLSearchModel model = App.PresentationModel.ELLSearchModel;
+			Platform.Print("suppliers: " + model.size());
+			for (int i = 0; i < model.size(); i++)
+			{
+				LIF lif = model.getItem(i);
+				LKD lkd = lif.CurrentlySelectedLKD;
+				Platform.Print((lif.Equals(model.Selected) ? "* " : "  ") + lif.id + " " + lif.name
+					+ " | account " + (lkd != null ? lkd.id + " " + lkd.nr + " " + lkd.info : "-")
+					+ " | accounts " + (lif.LKDs != null ? lif.LKDs.Length : 0));
+			}
 		}
 	}
 }

@@ -1,10 +1,241 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using android.content;
+using com.selriro.brarivan.android;
+using com.selriro.brarivan.cloud.beans;
+using com.selriro.brarivan.cloud.model;
+using com.selriro.brarivan.cloud.transactions;
+using weldedex.brarivan.toolkit;
+
 namespace FoodAppHost
 {
+	/// <summary>The food-inspection article page (the app names no activity type for it).</summary>
+	public class WST4MNCActivity
+	{
+	}
+
+	/// <summary>The food-inspection page with the items to inspect (the app names no activity type for it).</summary>
+	public class BSP4MNCActivity
+	{
+	}
+
 	public partial class Host
 	{
+		private WST4MNCDetails4FITransaction wst4mncTransaction;
+		private BSP4MNCDetails4FITransaction bsp4mncTransaction;
+
 		// issue 16: food inspection
+		// open wst4mnc: the inspection article page (its components); fisearch TEXT: the article search on it;
+		// fiadd ARTICLE COMPONENT: adds a hit to the items to inspect under the component (swipe menu);
+		// open bsp4mnc: the inspection page with the items, their allergens and additives;
+		// plb ARTICLE [ALLERGEN…]: the item's product-data menu: a PLB request, or the complaint dialog marking the allergens;
+		// protocol: builds and sends the test protocol, prints it and the server's answer;
+		// complain ARTICLE ALLERGEN…: a product-data complaint from the article search list (the complaint dialog's send)
 		private void InspectionCommands()
 		{
+			Action<string[]> open = commands.GetValueOrDefault("open");
+			commands["open"] = w =>
+			{
+				string page = w.Length > 1 ? w[1] : "";
+				if (page == "wst4mnc")
+				{
+					((DefaultXamarinActivity)App.CurrentActivity).getPrepareServerTransaction().startWST4MNCActivity(new Intent(App, typeof(WST4MNCActivity)), null);
+					Platform.Settle();
+					wst4mncTransaction?.rollback();
+					wst4mncTransaction = null;
+					Platform.Print("  components: " + string.Join(", ", WST4MNC().ObservedMNCSearchModel.Select(m => m.Name)));
+				}
+				else if (page == "bsp4mnc")
+				{
+					((DefaultXamarinActivity)App.CurrentActivity).getPrepareServerTransaction().startBSP4MNCActivity(new Intent(App, typeof(BSP4MNCActivity)), null);
+					Platform.Settle();
+					bsp4mncTransaction?.rollback();
+					bsp4mncTransaction = null;
+					if (Platform.CurrentPage?.PageType == typeof(BSP4MNCActivity))
+					{
+						string recommended = Platform.CurrentPage.Intent.getStringExtra(PrepareServerTransaction.navigate_param_page_apply_s4u_recommended);
+						Platform.Print("  subscription recommended: " + (recommended ?? "no"));
+						BSP4MNC();
+						Platform.Settle();
+						PrintInspectionItems();
+					}
+				}
+				else if (open != null)
+				{
+					open(w);
+				}
+				else
+				{
+					Platform.Print("unknown page: " + page);
+				}
+			};
+			commands["fisearch"] = w =>
+			{
+				WST4MNCDetails4FITransaction tx = WST4MNC();
+				if (!tx.doPerformSearch(string.Join(" ", w.Skip(1)), true, 0))
+				{
+					Platform.Print("search not started");
+					return;
+				}
+				Platform.Settle();
+				foreach (BrarivanArticle a in tx.getViewDetailsTransaction().FilteredModel.List.Where(a => a != null && !a.RemarkOrHeader))
+				{
+					Platform.Print("  " + a.BSTNr + " " + a.Name + " | " + a.LIFName + Product(a.PRD0));
+				}
+			};
+			commands["fiadd"] = w =>
+			{
+				WST7ViewDetails4WST4MNCTransaction tx = WST4MNC().getViewDetailsTransaction();
+				BrarivanArticle article = tx.FilteredModel.List.FirstOrDefault(a => a != null && !a.RemarkOrHeader && w[1].Equals(a.BSTNr, StringComparison.OrdinalIgnoreCase));
+				string component = string.Join(" ", w.Skip(2));
+				MNC mnc = App.PresentationModel.MNCSearchModel.List.FirstOrDefault(m => m.Name.StartsWith(component, StringComparison.OrdinalIgnoreCase));
+				if (article == null || mnc == null || component.Length == 0)
+				{
+					Platform.Print(article == null ? w[1] + ": not in the hit list" : "no such component: " + component);
+					return;
+				}
+				IFoodAppMenueAction add = tx.getDataBeanMenuActions(article, DataBeanMenuActionEvent.ON_LEFT_SWIPE_CELL).First(a => a.Descriptor == MenuActionDescriptor.ADD_2_BSP4MNC);
+				tx.OnDataBeanMenuAction(article, mnc, add);
+				Platform.Settle();
+				Platform.Print("  status: " + tx.ObservedTransactionStatus?.Message);
+			};
+			commands["plb"] = w =>
+			{
+				WST7ViewDetails4BSP4MNCTransaction tx = BSP4MNC().getViewDetailsTransaction();
+				BSP4MNC item = tx.FilteredModel.List.FirstOrDefault(b => b != null && !b.RemarkOrHeader && w[1].Equals(b.BSTNr, StringComparison.OrdinalIgnoreCase));
+				if (item == null)
+				{
+					Platform.Print(w[1] + ": not an item to inspect");
+					return;
+				}
+				IFoodAppMenueAction plb = tx.getDataBeanMenuActions(item, DataBeanMenuActionEvent.LONGCLICK_ACTION).First(a => a.Id == ServerEventType4FoodAppConst.WST7_R_PLB_INS);
+				Platform.Print("  menu: " + plb.Descriptor);
+				tx.OnDataBeanMenuAction(item, null, plb);
+				if (plb.Descriptor != MenuActionDescriptor.PLB_INS)
+				{
+					ComplainDialog(item, w.Skip(2).ToArray());
+					PrintInspectionItems();
+					return;
+				}
+				Platform.Settle();
+				Platform.Print("  status: " + tx.ObservedTransactionStatus?.Message);
+			};
+			commands["protocol"] = w =>
+			{
+				BSP4MNCDetails4FITransaction tx = BSP4MNC();
+				tx.createTestProtocolXML();
+				// the protocol the app handed to its one-shot consumer (the page shows it nowhere)
+				object consumer = typeof(BSP4MNCDetails4FITransaction).GetField("bsp4mncProtocolCompleteConsumer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tx);
+				Platform.Print(consumer == null ? "  no protocol sent" : "  protocol sent:\n" + Field(consumer, "protocol"));
+				Platform.Settle();
+				Platform.Print("  server's answer: protocol " + (tx.ObservedSubmittedProtocolIDAsStr ?? "(none)") + ", confirmed " + tx.ObservedCanConfirmCompletedProtocol);
+				foreach (IfBSP4MNCReportEntry e in App.PresentationModel.BSP4MNCReport)
+				{
+					Platform.Print("  report: " + e.EntryType + " " + e.Message);
+				}
+			};
+			commands["complain"] = w =>
+			{
+				BrarivanArticle article = FindProductArticle(w[1]);
+				if (article == null)
+				{
+					return;
+				}
+				productTransaction.ObservedBrarivanArticleSelected = (WST)article;
+				Platform.Settle();
+				if (article.PRD0 == null)
+				{
+					Platform.Print(w[1] + ": no product information to complain about");
+					return;
+				}
+				ComplainDialog(article, w.Skip(2).ToArray());
+				productTransaction.OnDataBeanMenuAction(article, null, new FoodAppMenueAction(ServerEventType4FoodAppConst.WST7_R_PLB_INS, MenuActionDescriptor.PRDX_PLB_INS_COMPLAIN, App.Resources.getString("action_menu_plb_ins_complain")));
+				// the complaint the app handed to its consumer, and the answer the consumer got (the app shows neither)
+				object consumer = typeof(WST7ViewDetails2Transaction<WST, WGR>).GetField("prdxComplainCompleteConsumer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(productTransaction);
+				Platform.Print(consumer == null ? "  no complaint sent" : "  complaint sent:\n" + Field(consumer, "protocol"));
+				Platform.Settle();
+				if (consumer != null)
+				{
+					object answer = ((weldedex.brarivan.transfer.Property[])typeof(DataConsumer).GetField("fieldResponseProperties", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(consumer))[0]?.Value;
+					Platform.Print("  server's answer: complaint " + (answer ?? "(none)"));
+				}
+			};
+		}
+
+		/// <summary>Plays the complaint dialog: marks the named allergens of the product (and the allergens attribute)
+		/// as complained; names the product does not list go into the remark.</summary>
+		private void ComplainDialog(BrarivanArticle article, string[] allergens)
+		{
+			PRD complained = new PRD(article.PRD0.PrdIdStr, article.PRD0.XML, false);
+			foreach (PRD.Allergen a in complained.Allergens.Cast<PRD.Allergen>())
+			{
+				a.Checked = allergens.Any(n => n.Equals(a.shortName, StringComparison.OrdinalIgnoreCase));
+			}
+			string[] undeclared = allergens.Where(n => !complained.Allergens.Cast<PRD.Allergen>().Any(a => n.Equals(a.shortName, StringComparison.OrdinalIgnoreCase))).ToArray();
+			article.PrdxComplainedAllergens = complained;
+			article.ComplainedAboutAttribute(2, true);
+			article.ComplainRemark = undeclared.Length > 0 ? "not declared: " + string.Join(", ", undeclared) : null;
+		}
+
+		private static object Field(object o, string name)
+		{
+			return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+		}
+
+		/// <summary>The page transaction of the inspection article page (opened first if another page is showing).</summary>
+		private WST4MNCDetails4FITransaction WST4MNC()
+		{
+			if (Platform.CurrentPage?.PageType != typeof(WST4MNCActivity))
+			{
+				Run("open wst4mnc");
+			}
+			if (wst4mncTransaction == null)
+			{
+				wst4mncTransaction = new WST4MNCDetails4FITransaction(App, null, typeof(WST4MNCActivity), "food inspection");
+				_ = wst4mncTransaction.getViewDetailsTransaction().FilteredModel;
+				_ = wst4mncTransaction.FilteredModel;
+			}
+			return wst4mncTransaction;
+		}
+
+		/// <summary>The page transaction of the inspection page (opened first if another page is showing).</summary>
+		private BSP4MNCDetails4FITransaction BSP4MNC()
+		{
+			if (Platform.CurrentPage?.PageType != typeof(BSP4MNCActivity))
+			{
+				Run("open bsp4mnc");
+			}
+			if (bsp4mncTransaction == null)
+			{
+				bsp4mncTransaction = new BSP4MNCDetails4FITransaction(App, null, typeof(BSP4MNCActivity), "food inspection");
+				_ = bsp4mncTransaction.FilteredModel;
+				_ = bsp4mncTransaction.getViewDetailsTransaction().FilteredModel;
+			}
+			return bsp4mncTransaction;
+		}
+
+		/// <summary>The items to inspect by component, with their product's allergens and additives and complaints.</summary>
+		private void PrintInspectionItems()
+		{
+			BSP4MNC[] items = BSP4MNC().getViewDetailsTransaction().FilteredModel.List.Where(b => b != null).ToArray();
+			if (items.Length == 0)
+			{
+				Platform.Print("  no items to inspect");
+			}
+			foreach (BSP4MNC b in items)
+			{
+				Platform.Print(b.RemarkOrHeader ? "  [" + b.quickOrderGrpName + "]" : "    " + b.BSTNr + " " + b.Name + " | " + b.LIFName + Product(b.PRD0)
+					+ (b.PrdxComplainedAllergens != null ? " | complained: " + string.Join(", ", b.PrdxComplainedAllergens.Allergens.Cast<PRD.Allergen>().Where(a => a.Checked).Select(a => a.shortName)) + " " + b.ComplainRemark : ""));
+			}
+		}
+
+		private static string Product(PRD prd)
+		{
+			return prd == null ? " | no product information"
+				: " | allergens: " + string.Join(", ", prd.Allergens.Cast<PRD.Allergen>().Select(a => a.shortName + (a.flag != 0 ? " (traces)" : "")))
+				+ " | additives: " + string.Join(", ", prd.DeclaredAdditives.Cast<PRD.Additive>().Select(a => a.additiveShort));
 		}
 	}
 }

@@ -1,10 +1,303 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using android.content;
+using com.selriro.brarivan.android;
+using com.selriro.brarivan.cloud.beans;
+using com.selriro.brarivan.cloud.lists;
+using com.selriro.brarivan.cloud.model;
+using com.selriro.brarivan.cloud.transactions;
+using com.selriro.brarivan.j2pcl.math;
+
 namespace FoodAppHost
 {
+	/// <summary>The pages of the lists' positions and of editing the lists (the app has no activity type for them).</summary>
+	public class EKP4EKLActivity
+	{
+	}
+
+	public class EditEKLActivity
+	{
+	}
+
 	public partial class Host
 	{
+		// the open list pages, as their UI keeps them
+		private EKP4EKLDetails4EKLTransaction eklPage;
+		private EKLEditTransaction eklEditPage;
+
 		// issue 11: shopping lists EKL/EKP
+		// open ekp4ekl: the lists of the selected supplier and account and the selected list's positions; select ekl|supplier|account N
+		// on that page (N from 0, or a list id); open editekl: the lists to edit; ekl new NAME, ekl rename N NAME, ekl copy N,
+		// ekl remove N on the edit page; addtolist ARTICLE LIST: an article (number, id or gtin) shown in a list or the
+		// assortment into list LIST. Each prints the lists and the positions after the change.
 		private void ListsCommands()
 		{
+			commands.TryGetValue("open", out Action<string[]> otherOpen);
+			commands["open"] = w =>
+			{
+				if (w.Length > 1 && w[1] == "ekp4ekl")
+				{
+					OpenEKP4EKLPage();
+				}
+				else if (w.Length > 1 && w[1] == "editekl")
+				{
+					OpenEditEKLPage();
+				}
+				else if (otherOpen != null)
+				{
+					otherOpen(w);
+				}
+				else
+				{
+					Platform.Print("unknown page: " + (w.Length > 1 ? w[1] : "(none)"));
+				}
+			};
+			commands.TryGetValue("select", out Action<string[]> otherSelect);
+			commands["select"] = w =>
+			{
+				if (w.Length > 2 && new[] { "ekl", "supplier", "account" }.Contains(w[1]))
+				{
+					SelectOnEKP4EKLPage(w[1], w[2]);
+				}
+				else if (otherSelect != null)
+				{
+					otherSelect(w);
+				}
+				else
+				{
+					Platform.Print("usage: select ekl|supplier|account N");
+				}
+			};
+			commands["ekl"] = w => EditEKL(w);
+			commands["addtolist"] = w => AddToList(w);
+		}
+
+		private PrepareServerTransaction Prepare()
+		{
+			return ((DefaultXamarinActivity)App.CurrentActivity).getPrepareServerTransaction();
+		}
+
+		private bool OnPage(Type page)
+		{
+			return Platform.CurrentPage != null && Platform.CurrentPage.PageType == page;
+		}
+
+		/// <summary>The dashboard's way to the lists page (supplier, account and list chosen on the server as needed).</summary>
+		private void OpenEKP4EKLPage()
+		{
+			eklPage?.commit();
+			eklPage = null;
+			Prepare().startEKP4EKLActivity(new Intent(App, typeof(EKP4EKLActivity)));
+			Platform.Settle();
+			if (!OnPage(typeof(EKP4EKLActivity)))
+			{
+				return;
+			}
+			eklPage = new EKP4EKLDetails4EKLTransaction(App, App.PresentationModel.EKLSearchModel.Selected, typeof(EKP4EKLActivity), "lists", false);
+			_ = eklPage.FilteredModel;
+			PrintLists();
+		}
+
+		private void SelectOnEKP4EKLPage(string what, string key)
+		{
+			if (eklPage == null || !OnPage(typeof(EKP4EKLActivity)))
+			{
+				Run("open ekp4ekl");
+			}
+			if (eklPage == null)
+			{
+				return;
+			}
+			int.TryParse(key, out int n);
+			switch (what)
+			{
+				case "ekl":
+					EKL ekl = FindEKL(eklPage.EKLSearchModel4LKD, key);
+					if (ekl == null)
+					{
+						Platform.Print("no list " + key);
+						return;
+					}
+					eklPage.ObservedEKLSelected = ekl;
+					break;
+				case "supplier":
+					if (n < 0 || n >= eklPage.ELLSearchModel.size())
+					{
+						Platform.Print("no supplier " + key);
+						return;
+					}
+					eklPage.ObservedELLSelected = eklPage.ELLSearchModel.getItem(n);
+					break;
+				default:
+					if (n < 0 || n >= eklPage.LKDSearchModel.size())
+					{
+						Platform.Print("no account " + key);
+						return;
+					}
+					eklPage.ObservedLKDSelected = eklPage.LKDSearchModel.getItem(n);
+					break;
+			}
+			Platform.Settle();
+			PrintLists();
+		}
+
+		/// <summary>A list by position (from 0) or id.</summary>
+		private static EKL FindEKL(SearchModelIf<EKL, LIF> model, string key)
+		{
+			EKL byId = model.List.FirstOrDefault(e => e.id.toPlainString() == key);
+			return byId ?? (int.TryParse(key, out int n) && n >= 0 && n < model.size() ? model.getItem(n) : null);
+		}
+
+		private void OpenEditEKLPage()
+		{
+			eklEditPage?.commit();
+			eklEditPage = null;
+			Prepare().startEditEKLActivity(new Intent(App, typeof(EditEKLActivity)), App.PresentationModel.EKLSearchModel.Selected);
+			Platform.Settle();
+			if (!OnPage(typeof(EditEKLActivity)))
+			{
+				return;
+			}
+			NewEditPage();
+		}
+
+		/// <summary>The edit page's transaction on the lists of the lists page, as the server sent them last.</summary>
+		private void NewEditPage()
+		{
+			eklEditPage?.commit();
+			eklEditPage = new EKLEditTransaction(App, App.PresentationModel.EKLSearchModel.Selected, typeof(EditEKLActivity), "edit lists");
+			_ = eklEditPage.FilteredModel;
+			if (eklPage != null)
+			{
+				eklEditPage.SetBaseTransaction(eklPage, eklPage.getViewDetailsTransaction());
+			}
+			else
+			{
+				eklEditPage.SetBaseModel(App.PresentationModel.EKLSearchModel);
+			}
+			PrintEditLists();
+		}
+
+		/// <summary>The edit page's menu actions new, rename, copy and remove, saved at once (EKL_DML).</summary>
+		private void EditEKL(string[] w)
+		{
+			if (w.Length < 2 || !new[] { "new", "rename", "copy", "remove" }.Contains(w[1]))
+			{
+				Platform.Print("usage: ekl new NAME | rename N NAME | copy N | remove N");
+				return;
+			}
+			if (eklEditPage == null || !OnPage(typeof(EditEKLActivity)))
+			{
+				Run("open editekl");
+			}
+			if (eklEditPage == null)
+			{
+				return;
+			}
+			SearchModelIf<EKL, LIF> lists = eklEditPage.FilteredModel;
+			if (w[1] == "new")
+			{
+				EKL proto = eklEditPage.EKLNewPrototyp;
+				if (proto == null)
+				{
+					Platform.Print("no supplier selected");
+					return;
+				}
+				proto.Name = string.Join(" ", w.Skip(2));
+				eklEditPage.OnDataBeanMenuAction(proto, null, eklEditPage.EKLNEWACTION);
+			}
+			else
+			{
+				EKL ekl = w.Length > 2 ? FindEKL(lists, w[2]) : null;
+				if (ekl == null)
+				{
+					Platform.Print("no list " + (w.Length > 2 ? w[2] : "(none)"));
+					return;
+				}
+				switch (w[1])
+				{
+					case "rename":
+						EKL renamed = new EKL(ekl.id, string.Join(" ", w.Skip(3)), BigDecimal.valueOf(ekl.Sort), ekl.lfknr, ekl.lifname, null, null, null, 0, ekl.lifid, ekl.lkdid, ekl.lifid);
+						eklEditPage.OnDataBeanMenuAction(ekl, renamed, new FoodAppMenueAction(ServerEventType4FoodAppConst.EKL_DML, MenuActionDescriptor.EKL_RENAME, "rename"));
+						break;
+					case "copy":
+						eklEditPage.OnDataBeanMenuAction(ekl, new EKLNew(ekl), new FoodAppMenueAction(ServerEventType4FoodAppConst.EKL_DML, MenuActionDescriptor.EKL_COPY, "copy"));
+						break;
+					default:
+						eklEditPage.OnDataBeanMenuAction(ekl, null, new FoodAppMenueAction(ServerEventType4FoodAppConst.EKL_DML, MenuActionDescriptor.EKL_REMOVE, "remove"));
+						break;
+				}
+			}
+			if (!eklEditPage.ObservedAnyDataBeanModifications)
+			{
+				Platform.Print("nothing changed");
+			}
+			eklEditPage.applyDataBeanModifications();
+			Platform.Settle();
+			NewEditPage();
+		}
+
+		/// <summary>The article detail menu's "add to list" (EKP_DML), on the lists page's article view.</summary>
+		private void AddToList(string[] w)
+		{
+			if (w.Length < 3)
+			{
+				Platform.Print("usage: addtolist ARTICLE LIST");
+				return;
+			}
+			bool Match(BrarivanArticle a) => a != null && !a.RemarkOrHeader && (a.BSTNr == w[1] || (a.WST0 != null && (a.WST0.id.toPlainString() == w[1] || a.WST0.ean == w[1])));
+			BrarivanArticle article = (BrarivanArticle)App.PresentationModel.EKPSearchModel.List.FirstOrDefault(Match) ?? App.PresentationModel.WST4WGRSearchModel.List.FirstOrDefault(Match)
+				?? App.PresentationModel.WST4ExtendedSearchModel.List.FirstOrDefault(Match) ?? (BrarivanArticle)App.PresentationModel.EKP0SearchModel.List.FirstOrDefault(Match);
+			EKL ekl = FindEKL(App.PresentationModel.EKLSearchModel, w[2]);
+			if (article == null || ekl == null)
+			{
+				Platform.Print(article == null ? "article not shown: " + w[1] : "no list " + w[2]);
+				return;
+			}
+			WST7ViewDetails4EKPTransaction menu = eklPage != null ? eklPage.getViewDetailsTransaction() : new WST7ViewDetails4EKPTransaction(App, null, null, null, false);
+			menu.OnDataBeanMenuAction(ekl, article, new FoodAppMenueAction(ServerEventType4FoodAppConst.EKP_DML, MenuActionDescriptor.ADD_2_EKL, "add to list"));
+			Platform.Settle();
+			Platform.Print(article.Name + " added to " + ekl.Name);
+			PrintLists();
+		}
+
+		/// <summary>The lists (the lists page's filtered model when it is open), the selected one marked, and its positions.</summary>
+		private void PrintLists()
+		{
+			SearchModelIf<EKL, LIF> lists = eklPage != null ? eklPage.EKLSearchModel4LKD : App.PresentationModel.EKLSearchModel;
+			LIF lif = lists.Parent;
+			LKD lkd = eklPage?.LKDSearchModel.Selected;
+			Platform.Print("lists of " + (lif != null ? lif.name : "(no supplier)") + (lkd != null ? ", account " + lkd.nr : "") + ": " + lists.size());
+			int pos = 0;
+			foreach (EKL ekl in lists.List)
+			{
+				Platform.Print("  " + pos++ + (ekl.Equals(lists.Selected) ? " * " : "   ") + ekl.id.toPlainString() + " " + ekl.Name);
+			}
+			EKPSearchModel ekps = App.PresentationModel.EKPSearchModel;
+			Platform.Print("positions of " + (ekps.Parent != null ? ekps.Parent.Name : "(no list)") + ": " + ekps.size());
+			foreach (EKP ekp in ekps.List)
+			{
+				PrintPosition(ekp);
+			}
+		}
+
+		private void PrintPosition(BrarivanArticle a)
+		{
+			WST wst = a.WST0;
+			Platform.Print("  " + a.BSTNr + " " + a.Name + " | " + (a.IsPosME ? a.PosME.ToString() : "-") + " | "
+				+ (wst != null && wst.prse.HasValue ? wst.prse.Value.ToString("0.00", CultureInfo.InvariantCulture) + " " + wst.wrgcode : "-"));
+		}
+
+		private void PrintEditLists()
+		{
+			SearchModelIf<EKL, LIF> lists = eklEditPage.FilteredModel;
+			Platform.Print("lists to edit of " + (lists.Parent != null ? lists.Parent.name : "(no supplier)") + ": " + lists.size());
+			int pos = 0;
+			foreach (EKL ekl in lists.List)
+			{
+				Platform.Print("  " + pos++ + " " + ekl.id.toPlainString() + " " + ekl.Name);
+			}
 		}
 	}
 }

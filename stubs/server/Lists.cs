@@ -1,13 +1,290 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
+using System.Text.Json.Nodes;
 
 namespace FoodAppServer
 {
 	public partial class Server
 	{
-		// issue 11: shopping lists EKL/EKP
+		// issue 11: shopping lists EKL/EKP. Data: "EKL" (id, usr, lifId, lkdId ("" for every account), name, sort) and
+		// "EKP" (id, eklId, wstId, qty, price (the price when added), sort). Session state: "ekl" (the selected list),
+		// "ekl.page" (the app's list page consumers are on), "ekl.prev", "ekl.block", "ekl.guess" (see EklId).
+		private const string DynEkl = "-1";
+
 		private void Lists()
 		{
+			// every EKL consumer asks the mode first; it is answered with the mode asked for
+			attributes["ENVIRONMENT.TOGGLE_EKLMODE_MOBILE"] = (s, i) =>
+			{
+				if (s.state.GetValueOrDefault("ekl.guess") == "list" && s.state.GetValueOrDefault("ekl.prev") == "EKL_ID")
+				{
+					s.state.Remove("ekl.page");	// the list form went to a consumer of the selected list: not on the list page
+				}
+				s.state["ekl.prev"] = "ENV";
+				s.state.Remove("ekl.guess");
+				return i as string;
+			};
+			// CheckCredentialsConsumer's last attribute opens nearly every request
+			Attribute artSearch = attributes["SORTIMENT.ART_SEARCH"];
+			attributes["SORTIMENT.ART_SEARCH"] = (s, i) =>
+			{
+				s.state.Remove("ekl.block");
+				return artSearch(s, i);
+			};
+
+			commands["EKL.SET_EKL_BY_ID"] = (s, a) =>
+			{
+				s.state.Remove("ekl.page");
+				string id = Id(a);
+				s.state["ekl"] = id == DynEkl ? DynEkl : Str(Visible(s).FirstOrDefault(r => Str(r, "id") == id), "id") ?? "";
+			};
+			// sent right after SET_EKL_BY_ID by the list page only
+			commands["EKL.SET_LETZTE_BEARBEITETE_EKL"] = (s, a) => s.state["ekl.page"] = "true";
+			commands["EKL.SET_EKL_BY_POS"] = (s, a) =>
+			{
+				int pos = a is int[] p && p.Length > 0 ? p[0] : 0;
+				s.state["ekl"] = Str(Visible(s).ElementAtOrDefault(pos), "id") ?? "";
+			};
+			commands["EKL.SET_EKL_BY_NAME"] = (s, a) =>
+			{
+				JsonObject ekl = Visible(s).FirstOrDefault(r => Str(r, "name") == Arg(a));
+				if (ekl != null)
+				{
+					s.state["ekl"] = Str(ekl, "id");
+				}
+			};
+			commands["EKL.EKL0_DML"] = (s, a) =>
+			{
+				s.state["ekl.page"] = "true";
+				lock (data)
+				{
+					EklDml(s, (string[][])a);
+				}
+			};
+			commands["EKL.EKP0_DML"] = (s, a) =>
+			{
+				lock (data)
+				{
+					EkpDml(s, (string[][])a);
+				}
+			};
+
+			// the lists: EKLConsumer and EKL0Consumer
+			EklAttr("EKL_NAME", s => Col(Visible(s), "name"));
+			EklAttr("EKL_SORT", s => Col(Visible(s), "sort"));
+			EklAttr("EKL_LFK_NR", s => Visible(s).Select(r => Str(Rows("LKD").FirstOrDefault(k => Str(k, "id") == Str(r, "lkdId")), "nr") ?? "").ToArray());
+			EklAttr("EKL_LIF_ID", s => Col(Visible(s), "lifId"));
+			EklAttr("EKL_LKD_ID", s => Visible(s).Select(r => Str(r, "lkdId") is string k && k != "" ? k : "0").ToArray());
+			EklAttr("EKL_0DYN", s => Visible(s).Select(r => "0").ToArray());
+			EklAttr("EKL_F0ZEKL", s => Visible(s).Select(r => "0").ToArray());
+			EklAttr("EKL_F0DEKL", s => Visible(s).Select(r => "0").ToArray());
+			attributes["EKL.EKL_ID"] = (s, i) => EklId(s);
+
+			// the positions of the selected list: EKPConsumer and EKP0Consumer, columns in the order of the rows
+			EklAttr("BSPT_ID", s =>
+			{
+				s.state["ekl.block"] = "positions";
+				return Ekp(s).Select(p => Str(p.ekp, "id")).ToArray();
+			});
+			EklAttr("ART_NAME", s => Wst(s, "name"));
+			EklAttr("WST_ID", s => Wst(s, "id"));
+			EklAttr("GEB_PRICE", s => Ekp(s).Select(p => double.Parse(Str(p.wst, "price"), CultureInfo.InvariantCulture)).ToArray());
+			EklAttr("WST_PRSE1", s => Wst(s, "price"));
+			EklAttr("CURRENCY_CODE", s => Str(Rows("LIF").FirstOrDefault(r => Str(r, "id") == s.state.GetValueOrDefault("lif")), "currency") ?? "EUR");
+			EklAttr("GEB_TYPE", s => Wst(s, "unit"));
+			EklAttr("GEB_INFO", s => Ekp(s).Select(p => "").ToArray());
+			EklAttr("ART_EE", s => Wst(s, "unit"));
+			EklAttr("WST_ANZ", s => Ekp(s).Select(p => "1").ToArray());
+			EklAttr("ART_NO", s => Wst(s, "nr"));
+			EklAttr("WST_PIC_ID", s => Ekp(s).Select(p => "0").ToArray());
+			EklAttr("PRD_ID", s => Wst(s, "prdId"));
+			EklAttr("WST_LIFNAME", s => Ekp(s).Select(p => Str(Rows("LIF").FirstOrDefault(r => Str(r, "id") == Str(p.wst, "lifId")), "name")).ToArray());
+			EklAttr("POS_0RM", s => Ekp(s).Select(p => "0").ToArray());
+			EklAttr("WST_VLS_ID", s => Ekp(s).Select(p => "0").ToArray());
+			EklAttr("WST_VST_ID", s => Ekp(s).Select(p => "0").ToArray());
+			EklAttr("EKP_LIF_ID", s => Wst(s, "lifId"));
+			EklAttr("WST_LST_CODE", s => Ekp(s).Select(p => "").ToArray());
+			EklAttr("ART_GROUP", s => Ekp(s).Select(p => Str(Rows("WGR").FirstOrDefault(r => Str(r, "id") == Str(p.wst, "wgrId")), "name")).ToArray());
+			EklAttr("WST_WRG_ID", s => Wst(s, "wgrId"));
+			EklAttr("EKP_SORT", s => Ekp(s).Select(p => Str(p.ekp, "sort")).ToArray());
+			EklAttr("WST_DEL", s => Ekp(s).Select(p => "0").ToArray());
+			EklAttr("ART_ME", s =>
+			{
+				s.state["ekl.page"] = "true";	// only the list page's EKPConsumer asks for the quantities
+				return Ekp(s).Select(p => Str(p.ekp, "qty")).ToArray();
+			});
+			EklAttr("ART_BST_ME", s => Ekp(s).Select(p => "").ToArray());
+			EklAttr("ART_BRAND", s => Ekp(s).Select(p => "").ToArray());
+			EklAttr("ART_EAN", s => Wst(s, "gtin"));
+			foreach (string col in new[] { "ART_INFO", "ART_INFO2", "WST_WEK_INFO_LOGISTIC", "WST_WEK_INFO_TIME", "ART_SUBGROUP", "PAT_CODE", "ART_GE", "ART_BLS" })
+			{
+				EklAttr(col, s => Ekp(s).Select(p => "").ToArray());
+			}
+			foreach (string col in new[] { "WST_WET_BITS", "ART_NGEG", "ART_BGEG" })
+			{
+				EklAttr(col, s => Ekp(s).Select(p => "0").ToArray());
+			}
+		}
+
+		private void EklAttr(string name, Func<Session, object> answer)
+		{
+			attributes["EKL." + name] = (s, i) =>
+			{
+				if (name == "EKL_NAME" && s.state.GetValueOrDefault("ekl.guess") == "selected")
+				{
+					s.state["ekl.page"] = "true";	// the selected id went to EKLConsumer: the app is on the list page
+				}
+				s.state["ekl.prev"] = name;
+				s.state.Remove("ekl.guess");
+				return answer(s);
+			};
+		}
+
+		/// <summary>
+		/// EKL.EKL_ID is asked as string[] (the lists: EKLConsumer, EKL0Consumer) and as string (the selected list: the
+		/// same consumers at their end, EKLSelectConsumer, EKPConsumer, EKP0Consumer, EKL04EKPSelectConsumer), and the
+		/// attribute doesn't see the asked type. Right after the mode it is the list form where a list consumer comes:
+		/// first in a request while the app is on the list page (EKLConsumer), and after EKLSelectConsumer or EKPConsumer
+		/// (EKL0Consumer); a wrong guess is seen at the next attribute and corrects "ekl.page".
+		/// </summary>
+		private object EklId(Session s)
+		{
+			string prev = s.state.GetValueOrDefault("ekl.prev"), block = s.state.GetValueOrDefault("ekl.block");
+			s.state["ekl.prev"] = "EKL_ID";
+			s.state.Remove("ekl.guess");
+			if (prev == "WST_DEL")
+			{
+				s.state["ekl.block"] = "positions0";	// EKP0Consumer (no quantities): not the list page
+				s.state.Remove("ekl.page");
+			}
+			if (prev != "ENV")
+			{
+				return Ekl(s);
+			}
+			bool list = block == null ? s.state.ContainsKey("ekl.page") : block == "select" || block == "positions";
+			s.state["ekl.block"] = list ? "lists" : "select";
+			s.state["ekl.guess"] = list ? "list" : "selected";
+			return list ? Col(Visible(s), "id") : Ekl(s);
+		}
+
+		/// <summary>The lists of the user for the selected supplier and account, by sort.</summary>
+		private IEnumerable<JsonObject> Visible(Session s)
+		{
+			string lif = Str(Lif(s), "id"), lkd = s.state.GetValueOrDefault("lkd");
+			return Rows("EKL").Where(r => Str(r, "usr") == Str(s.user, "usr") && Str(r, "lifId") == lif && (Str(r, "lkdId") == "" || Str(r, "lkdId") == lkd))
+				.OrderBy(r => decimal.Parse(Str(r, "sort"), CultureInfo.InvariantCulture));
+		}
+
+		/// <summary>The selected list's id: the dynamic list of price changes, or a visible list (the first one if none is selected).</summary>
+		private string Ekl(Session s)
+		{
+			string id = s.state.GetValueOrDefault("ekl");
+			if (id == DynEkl)
+			{
+				return id;
+			}
+			JsonObject ekl = Visible(s).FirstOrDefault(r => Str(r, "id") == id) ?? Visible(s).FirstOrDefault();
+			return Str(ekl, "id") ?? "0";
+		}
+
+		/// <summary>The positions of the selected list with their articles; of the dynamic list: the user's positions whose article's price changed.</summary>
+		private List<(JsonObject ekp, JsonObject wst)> Ekp(Session s)
+		{
+			string ekl = Ekl(s);
+			HashSet<string> own = Rows("EKL").Where(r => Str(r, "usr") == Str(s.user, "usr")).Select(r => Str(r, "id")).ToHashSet();
+			return Rows("EKP").Where(p => ekl == DynEkl ? own.Contains(Str(p, "eklId")) : Str(p, "eklId") == ekl)
+				.Select(p => (ekp: p, wst: Rows("WST").FirstOrDefault(w => Str(w, "id") == Str(p, "wstId"))))
+				.Where(p => p.wst != null && (ekl != DynEkl || Price(p.ekp, "price") != Price(p.wst, "price")))
+				.OrderBy(p => decimal.Parse(Str(p.ekp, "sort"), CultureInfo.InvariantCulture)).ToList();
+		}
+
+		private string[] Wst(Session s, string field)
+		{
+			return Ekp(s).Select(p => Str(p.wst, field) ?? "").ToArray();
+		}
+
+		private static decimal Price(JsonObject row, string field)
+		{
+			return decimal.Parse(Str(row, field), CultureInfo.InvariantCulture);
+		}
+
+		/// <summary>A BigDecimal id argument (decimal on the wire) as plain string.</summary>
+		private static string Id(object a)
+		{
+			return a is decimal d ? d.ToString("0.##########", CultureInfo.InvariantCulture) : Arg(a);
+		}
+
+		private string NextId(string table)
+		{
+			return (Rows(table).Select(r => long.Parse(Str(r, "id"))).DefaultIfEmpty(0).Max() + 1).ToString();
+		}
+
+		/// <summary>EKL0_DML rows after the header DML, ID, NAME, SORT, LIF_ID, LFK_NR, LKD_ID: 1 update (rename, sort), 2 insert
+		/// (a copy of list ID with its positions, if ID is given), 3 delete; only the user's own lists.</summary>
+		private void EklDml(Session s, string[][] rows)
+		{
+			JsonArray ekls = data["EKL"].AsArray(), ekps = data["EKP"].AsArray();
+			foreach (string[] row in rows.Skip(1))
+			{
+				JsonObject ekl = Rows("EKL").FirstOrDefault(r => Str(r, "id") == row[1] && Str(r, "usr") == Str(s.user, "usr"));
+				switch (row[0])
+				{
+					case "1" when ekl != null:
+						ekl["name"] = row[2];
+						ekl["sort"] = row[3];
+						break;
+					case "2":
+						string id = NextId("EKL");
+						ekls.Add(new JsonObject { ["id"] = id, ["usr"] = Str(s.user, "usr"), ["lifId"] = row[4], ["lkdId"] = row[6] ?? "", ["name"] = row[2], ["sort"] = row[3] });
+						foreach (JsonObject p in Rows("EKP").Where(p => ekl != null && Str(p, "eklId") == Str(ekl, "id")).ToList())
+						{
+							JsonObject copy = p.DeepClone().AsObject();
+							copy["id"] = NextId("EKP");
+							copy["eklId"] = id;
+							ekps.Add(copy);
+						}
+						break;
+					case "3" when ekl != null:
+						ekls.Remove(ekl);
+						foreach (JsonObject p in Rows("EKP").Where(p => Str(p, "eklId") == row[1]).ToList())
+						{
+							ekps.Remove(p);
+						}
+						break;
+				}
+			}
+		}
+
+		/// <summary>EKP0_DML rows after the header DML_FLAG, EKP_ID, EKL_ID, LIF_ID, ZLF_ID, WST_ID, WST_PRSE, …, [SORT,] EKP_MENGE:
+		/// without EKP_ID a new position of a known article in an own list (its quantity added if the article is there), else
+		/// the position's quantity set.</summary>
+		private void EkpDml(Session s, string[][] rows)
+		{
+			string[] head = rows[0];
+			foreach (string[] row in rows.Skip(1))
+			{
+				string Get(string col) => Array.IndexOf(head, col) is int i && i >= 0 ? row[i] : null;
+				JsonObject ekl = Rows("EKL").FirstOrDefault(r => Str(r, "id") == Get("EKL_ID") && Str(r, "usr") == Str(s.user, "usr"));
+				JsonObject wst = Rows("WST").FirstOrDefault(r => Str(r, "id") == Get("WST_ID"));
+				if (ekl == null || wst == null)
+				{
+					Console.Error.WriteLine("server: EKP0_DML for unknown list " + Get("EKL_ID") + " or article " + Get("WST_ID"));
+					continue;
+				}
+				decimal qty = decimal.Parse(Get("EKP_MENGE") ?? "0", CultureInfo.InvariantCulture);
+				JsonObject ekp = Rows("EKP").FirstOrDefault(p => Get("EKP_ID") != null ? Str(p, "id") == Get("EKP_ID") : Str(p, "eklId") == Str(ekl, "id") && Str(p, "wstId") == Str(wst, "id"));
+				if (ekp == null)
+				{
+					data["EKP"].AsArray().Add(new JsonObject { ["id"] = NextId("EKP"), ["eklId"] = Str(ekl, "id"), ["wstId"] = Str(wst, "id"),
+						["qty"] = Math.Max(qty, 1).ToString(CultureInfo.InvariantCulture), ["price"] = Str(wst, "price"), ["sort"] = Get("SORT") ?? "0" });
+				}
+				else
+				{
+					ekp["qty"] = (Get("EKP_ID") != null ? qty : decimal.Parse(Str(ekp, "qty"), CultureInfo.InvariantCulture) + Math.Max(qty, 1)).ToString(CultureInfo.InvariantCulture);
+				}
+			}
 		}
 	}
 }

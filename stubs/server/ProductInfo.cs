@@ -6,8 +6,17 @@ namespace FoodAppServer
 	public partial class Server
 	{
 		// issue 17: product information PRDX
+		// _WSTXX.WSTX4AS_C_PDX_XML111 (PRDXConsumer, one query per product): input {prdId, lang}; the answer is the
+		// product XML from data.json PRDX, or null for a product without one.
 		private void ProductInfo()
 		{
+			attributes["_WSTXX.WSTX4AS_C_PDX_XML111"] = (s, input) =>
+			{
+				string prdId = Arg(input);
+				string xml = Rows("PRDX").Where(r => Str(r, "prdId") == prdId).Select(r => Str(r, "xml")).FirstOrDefault();
+				Console.WriteLine("server: product XML " + prdId + (xml != null ? " sent" : " unknown"));
+				return xml;
+			};
 		}
 	}
 }
