@@ -18,7 +18,6 @@ namespace FoodAppHost
 	{
 		private WST4WGRDetails4WGRTransaction wgrTransaction;
 		private SearchSuggestionAdapter suggestionAdapter;
-		private Action<string[]> assortmentSelect;
 
 		// issue 10: browse the assortment by goods group, search suggestions; the suppliers of the signed-in user
 		// suppliers: the suppliers (ELLSearchModel) with the selected account; open wst4wgr: the goods-group page from the
@@ -27,23 +26,11 @@ namespace FoodAppHost
 		private void AssortmentCommands()
 		{
 			commands["suppliers"] = w => PrintSuppliers();
-			commands.TryGetValue("open", out Action<string[]> otherOpen);
-			commands["open"] = w =>
+			pages["wst4wgr"] = w => OpenWST4WGRPage();
+			foreach (string list in new[] { "ell", "lkd", "lst", "wgr" })
 			{
-				if (w.Length > 1 && w[1] == "wst4wgr")
-				{
-					OpenWST4WGRPage();
-				}
-				else if (otherOpen != null)
-				{
-					otherOpen(w);
-				}
-				else
-				{
-					Platform.Print("unknown page: " + (w.Length > 1 ? w[1] : "(none)"));
-				}
-			};
-			InstallAssortmentSelect();
+				selections[list] = w => SelectOnWST4WGRPage(w[1], int.Parse(w[2]));
+			}
 			commands["artsearch"] = w =>
 			{
 				WST4WGRDetails4WGRTransaction tx = WGRTransaction();
@@ -85,35 +72,9 @@ namespace FoodAppHost
 			};
 		}
 
-		/// <summary>`select` is shared with other jobs' pages: this one takes ell, lkd, lst and wgr and hands the rest on.
-		/// Installed again when the page opens, in case a later job took the command without handing it on.</summary>
-		private void InstallAssortmentSelect()
-		{
-			if (commands.TryGetValue("select", out Action<string[]> otherSelect) && otherSelect == assortmentSelect)
-			{
-				return;
-			}
-			commands["select"] = assortmentSelect = w =>
-			{
-				if (w.Length > 2 && new[] { "ell", "lkd", "lst", "wgr" }.Contains(w[1]))
-				{
-					SelectOnWST4WGRPage(w[1], int.Parse(w[2]));
-				}
-				else if (otherSelect != null)
-				{
-					otherSelect(w);
-				}
-				else
-				{
-					Platform.Print("usage: select ell|lkd|lst|wgr N");
-				}
-			};
-		}
-
 		/// <summary>The dashboard's way to the goods-group page: supplier and assortment chosen on the server as needed.</summary>
 		private void OpenWST4WGRPage()
 		{
-			InstallAssortmentSelect();
 			wgrTransaction?.rollback();
 			wgrTransaction = null;
 			((DefaultXamarinActivity)App.CurrentActivity).getPrepareServerTransaction().startWST4WGRActivity(new Intent(App, typeof(WST4WGRActivity)));

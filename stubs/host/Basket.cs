@@ -29,22 +29,7 @@ namespace FoodAppHost
 		// Each prints the basket after the change.
 		private void BasketCommands()
 		{
-			commands.TryGetValue("open", out Action<string[]> otherOpen);
-			commands["open"] = w =>
-			{
-				if (w.Length > 1 && w[1] == "bsp4bst")
-				{
-					OpenBasketPage(w.Length > 2 ? w[2] : null);
-				}
-				else if (otherOpen != null)
-				{
-					otherOpen(w);
-				}
-				else
-				{
-					Platform.Print("unknown page: " + (w.Length > 1 ? w[1] : "(none)"));
-				}
-			};
+			pages["bsp4bst"] = w => OpenBasketPage(w.Length > 2 ? w[2] : null);
 			commands["baskets"] = w => PrintBaskets();
 			commands["basket"] = w => PrintBasket();
 			commands["tobasket"] = w =>

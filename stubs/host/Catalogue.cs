@@ -22,12 +22,12 @@ namespace FoodAppHost
 		// select lrz N: the products of the Nth brand shown (0: the blank entry)
 		private void CatalogueCommands()
 		{
-			commands["open"] = SubCommand(commands.GetValueOrDefault("open"), "brandshop", w =>
+			pages["brandshop"] = w =>
 			{
 				brandShopTransaction?.rollback();
 				brandShopTransaction = null;
 				((DefaultXamarinActivity)App.CurrentActivity).getPrepareServerTransaction().startBrandShopActivity(new Intent(App, typeof(BrandShopActivity)));
-			});
+			};
 			commands["catalogue"] = w =>
 			{
 				PRD4LRZDetails4LRZTransaction tx = BrandShopTransaction();
@@ -45,7 +45,7 @@ namespace FoodAppHost
 				Platform.Settle();
 				PrintCatalogue(tx);
 			};
-			commands["select"] = SubCommand(commands.GetValueOrDefault("select"), "lrz", w =>
+			selections["lrz"] = w =>
 			{
 				if (w.Length < 3)
 				{
@@ -62,7 +62,7 @@ namespace FoodAppHost
 				tx.ObservedLRZSelected = lrz;
 				Platform.Settle();
 				PrintCatalogue(tx);
-			});
+			};
 		}
 
 		/// <summary>The page transaction of the brand-shop page (opened first if another page is showing), with the maker chosen.</summary>

@@ -27,22 +27,7 @@ namespace FoodAppHost
 		// transfer: on the basket page of the same supplier and account, uploads the records found and prints the basket.
 		private void ColdStoreCommands()
 		{
-			commands.TryGetValue("open", out Action<string[]> otherOpen);
-			commands["open"] = w =>
-			{
-				if (w.Length > 1 && w[1] == "coldstore")
-				{
-					OpenColdStorePage();
-				}
-				else if (otherOpen != null)
-				{
-					otherOpen(w);
-				}
-				else
-				{
-					Platform.Print("unknown page: " + (w.Length > 1 ? w[1] : "(none)"));
-				}
-			};
+			pages["coldstore"] = w => OpenColdStorePage();
 			commands["record"] = w =>
 			{
 				WST7ViewDetails4ColdStoreTransaction records = ColdStorePage().getViewDetailsTransaction();

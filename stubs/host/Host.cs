@@ -62,6 +62,9 @@ namespace FoodAppHost
 		public readonly Platform Platform;
 		public readonly HostApp App;
 		private readonly Dictionary<string, Action<string[]>> commands = new Dictionary<string, Action<string[]>>();
+		// `open PAGE ...` and `select LIST N ...`: each job adds its own pages and lists
+		private readonly Dictionary<string, Action<string[]>> pages = new Dictionary<string, Action<string[]>>();
+		private readonly Dictionary<string, Action<string[]>> selections = new Dictionary<string, Action<string[]>>();
 
 		public static void Main(string[] args)
 		{
@@ -136,9 +139,23 @@ namespace FoodAppHost
 			return true;
 		}
 
+		private void Dispatch(Dictionary<string, Action<string[]>> table, string what, string[] w)
+		{
+			if (w.Length > 1 && table.TryGetValue(w[1], out Action<string[]> run))
+			{
+				run(w);
+			}
+			else
+			{
+				Platform.Print("unknown " + what + ": " + (w.Length > 1 ? w[1] : "(none)") + " (one of " + string.Join(", ", table.Keys.OrderBy(k => k)) + ")");
+			}
+		}
+
 		private void Commands()
 		{
 			commands["help"] = w => Platform.Print("commands: " + string.Join(", ", commands.Keys.OrderBy(k => k)) + ", quit");
+			commands["open"] = w => Dispatch(pages, "page", w);
+			commands["select"] = w => Dispatch(selections, "list", w);
 			commands["pages"] = w => Platform.Print("current page: " + (Platform.CurrentPage != null ? Platform.CurrentPage.PageType.Name : "none"));
 			SessionCommands();
 			SettingsCommands();

@@ -35,40 +35,27 @@ namespace FoodAppHost
 		// complain ARTICLE ALLERGEN…: a product-data complaint from the article search list (the complaint dialog's send)
 		private void InspectionCommands()
 		{
-			Action<string[]> open = commands.GetValueOrDefault("open");
-			commands["open"] = w =>
+			pages["wst4mnc"] = w =>
 			{
-				string page = w.Length > 1 ? w[1] : "";
-				if (page == "wst4mnc")
+				((DefaultXamarinActivity)App.CurrentActivity).getPrepareServerTransaction().startWST4MNCActivity(new Intent(App, typeof(WST4MNCActivity)), null);
+				Platform.Settle();
+				wst4mncTransaction?.rollback();
+				wst4mncTransaction = null;
+				Platform.Print("  components: " + string.Join(", ", WST4MNC().ObservedMNCSearchModel.Select(m => m.Name)));
+			};
+			pages["bsp4mnc"] = w =>
+			{
+				((DefaultXamarinActivity)App.CurrentActivity).getPrepareServerTransaction().startBSP4MNCActivity(new Intent(App, typeof(BSP4MNCActivity)), null);
+				Platform.Settle();
+				bsp4mncTransaction?.rollback();
+				bsp4mncTransaction = null;
+				if (Platform.CurrentPage?.PageType == typeof(BSP4MNCActivity))
 				{
-					((DefaultXamarinActivity)App.CurrentActivity).getPrepareServerTransaction().startWST4MNCActivity(new Intent(App, typeof(WST4MNCActivity)), null);
+					string recommended = Platform.CurrentPage.Intent.getStringExtra(PrepareServerTransaction.navigate_param_page_apply_s4u_recommended);
+					Platform.Print("  subscription recommended: " + (recommended ?? "no"));
+					BSP4MNC();
 					Platform.Settle();
-					wst4mncTransaction?.rollback();
-					wst4mncTransaction = null;
-					Platform.Print("  components: " + string.Join(", ", WST4MNC().ObservedMNCSearchModel.Select(m => m.Name)));
-				}
-				else if (page == "bsp4mnc")
-				{
-					((DefaultXamarinActivity)App.CurrentActivity).getPrepareServerTransaction().startBSP4MNCActivity(new Intent(App, typeof(BSP4MNCActivity)), null);
-					Platform.Settle();
-					bsp4mncTransaction?.rollback();
-					bsp4mncTransaction = null;
-					if (Platform.CurrentPage?.PageType == typeof(BSP4MNCActivity))
-					{
-						string recommended = Platform.CurrentPage.Intent.getStringExtra(PrepareServerTransaction.navigate_param_page_apply_s4u_recommended);
-						Platform.Print("  subscription recommended: " + (recommended ?? "no"));
-						BSP4MNC();
-						Platform.Settle();
-						PrintInspectionItems();
-					}
-				}
-				else if (open != null)
-				{
-					open(w);
-				}
-				else
-				{
-					Platform.Print("unknown page: " + page);
+					PrintInspectionItems();
 				}
 			};
 			commands["fisearch"] = w =>

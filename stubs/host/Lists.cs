@@ -33,42 +33,12 @@ namespace FoodAppHost
 		// assortment into list LIST. Each prints the lists and the positions after the change.
 		private void ListsCommands()
 		{
-			commands.TryGetValue("open", out Action<string[]> otherOpen);
-			commands["open"] = w =>
+			pages["ekp4ekl"] = w => OpenEKP4EKLPage();
+			pages["editekl"] = w => OpenEditEKLPage();
+			foreach (string list in new[] { "ekl", "supplier", "account" })
 			{
-				if (w.Length > 1 && w[1] == "ekp4ekl")
-				{
-					OpenEKP4EKLPage();
-				}
-				else if (w.Length > 1 && w[1] == "editekl")
-				{
-					OpenEditEKLPage();
-				}
-				else if (otherOpen != null)
-				{
-					otherOpen(w);
-				}
-				else
-				{
-					Platform.Print("unknown page: " + (w.Length > 1 ? w[1] : "(none)"));
-				}
-			};
-			commands.TryGetValue("select", out Action<string[]> otherSelect);
-			commands["select"] = w =>
-			{
-				if (w.Length > 2 && new[] { "ekl", "supplier", "account" }.Contains(w[1]))
-				{
-					SelectOnEKP4EKLPage(w[1], w[2]);
-				}
-				else if (otherSelect != null)
-				{
-					otherSelect(w);
-				}
-				else
-				{
-					Platform.Print("usage: select ekl|supplier|account N");
-				}
-			};
+				selections[list] = w => SelectOnEKP4EKLPage(w[1], w[2]);
+			}
 			commands["ekl"] = w => EditEKL(w);
 			commands["addtolist"] = w => AddToList(w);
 		}

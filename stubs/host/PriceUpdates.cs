@@ -23,22 +23,7 @@ namespace FoodAppHost
 		// price statistics), each with the price when listed (from the statistics, if watched) and now
 		private void PriceUpdatesCommands()
 		{
-			commands.TryGetValue("open", out Action<string[]> otherOpen);
-			commands["open"] = w =>
-			{
-				if (w.Length > 1 && w[1] == "priceupdates")
-				{
-					OpenPriceUpdatesPage();
-				}
-				else if (otherOpen != null)
-				{
-					otherOpen(w);
-				}
-				else
-				{
-					Platform.Print("unknown page: " + (w.Length > 1 ? w[1] : "(none)"));
-				}
-			};
+			pages["priceupdates"] = w => OpenPriceUpdatesPage();
 		}
 
 		private void OpenPriceUpdatesPage()

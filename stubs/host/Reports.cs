@@ -28,7 +28,7 @@ namespace FoodAppHost
 		// queried, then its HTML page opens at the report host's address. Each prints the filter lists and the report rows.
 		private void ReportsCommands()
 		{
-			commands["open"] = Chain(commands.GetValueOrDefault("open"), "report", w =>
+			pages["report"] = w =>
 			{
 				reportPage?.rollback();
 				reportPage = null;
@@ -41,8 +41,8 @@ namespace FoodAppHost
 				ReportPage().doPerformSearch();
 				Platform.Settle();
 				PrintReports();
-			});
-			commands["open"] = Chain(commands.GetValueOrDefault("open"), "reporthtml", w =>
+			};
+			pages["reporthtml"] = w =>
 			{
 				WSTDetails4BrarivanReportTransaction page = ReportPage();
 				ReportREPORT report = w.Length > 2 && int.TryParse(w[2], out int n) ? page.getViewDetailsTransaction().FilteredModel.getItem(n) : null;
@@ -60,7 +60,7 @@ namespace FoodAppHost
 				((DefaultXamarinActivity)App.CurrentActivity).getPrepareServerTransaction().startBrarivanReportHTMLActivity(intent);
 				Platform.Settle();
 				Platform.Print("address: " + Platform.CurrentPage?.Intent.getStringExtra("report.uri"));
-			});
+			};
 			commands["report"] = w =>
 			{
 				WSTDetails4BrarivanReportTransaction page = ReportPage();

@@ -37,12 +37,12 @@ namespace FoodAppHost
 				Platform.Settle();
 				PrintHits(searchTransaction.ObservedTransactionStatus);
 			};
-			commands["open"] = SubCommand(commands.GetValueOrDefault("open"), "wst4search", w =>
+			pages["wst4search"] = w =>
 			{
 				extendedSearchTransaction?.rollback();
 				extendedSearchTransaction = null;
 				((DefaultXamarinActivity)App.CurrentActivity).getPrepareServerTransaction().startWST4SearchActivity(new Intent(App, typeof(WST4SearchActivity)), null);
-			});
+			};
 			commands["xsearch"] = w =>
 			{
 				WSTDetails4ExtendedSearchTransaction tx = ExtendedSearchTransaction();
@@ -104,29 +104,6 @@ namespace FoodAppHost
 			{
 				Platform.Print("  status: " + status.Message);
 			}
-		}
-
-		/// <summary>
-		/// Adds a sub-command to a command shared with other jobs (`open NAME`, `select NAME ...`): that name runs
-		/// `run` with the words, other names go to the previous command.
-		/// </summary>
-		private System.Action<string[]> SubCommand(System.Action<string[]> previous, string name, System.Action<string[]> run)
-		{
-			return w =>
-			{
-				if (w.Length > 1 && w[1] == name)
-				{
-					run(w);
-				}
-				else if (previous != null)
-				{
-					previous(w);
-				}
-				else
-				{
-					Platform.Print("unknown " + w[0] + ": " + (w.Length > 1 ? w[1] : "(none)"));
-				}
-			};
 		}
 	}
 }

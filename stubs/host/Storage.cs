@@ -27,17 +27,17 @@ namespace FoodAppHost
 		// number or id), then LGL_REFRESH. Each prints the lists and the positions after it.
 		private void StorageCommands()
 		{
-			commands["open"] = Chain(commands.GetValueOrDefault("open"), "lgp4lgb", w =>
+			pages["lgp4lgb"] = w =>
 			{
 				storagePage?.rollback();
 				storagePage = null;
 				((DefaultXamarinActivity)App.CurrentActivity).getPrepareServerTransaction().startLGP4LGBActivity(new Intent(App, typeof(LGP4LGBActivity)));
 				Platform.Settle();
 				PrintStorage();
-			});
+			};
 			foreach (string list in new[] { "lgo", "lgs", "lgb", "lgplif", "lgplkd" })
 			{
-				commands["select"] = Chain(commands.GetValueOrDefault("select"), list, w =>
+				selections[list] = w =>
 				{
 					LGP4LGBDetails4LGBTransaction page = StoragePage();
 					int n = w.Length > 2 && int.TryParse(w[2], out int i) ? i : -1;
@@ -56,7 +56,7 @@ namespace FoodAppHost
 					}
 					Platform.Settle();
 					PrintStorage();
-				});
+				};
 			}
 			commands["lgp"] = w =>
 			{
@@ -148,26 +148,6 @@ namespace FoodAppHost
 		private void PrintPicker<T>(string title, IEnumerable<T> items, T selected, Func<T, string> name)
 		{
 			Platform.Print(title + ": " + (items.Any() ? string.Join("  ", items.Select((x, i) => i + " " + name(x) + (ReferenceEquals(x, selected) ? "*" : ""))) : "(none)"));
-		}
-
-		/// <summary>Adds a sub-command to a command shared with other jobs (`open NAME`, `select NAME N`).</summary>
-		private Action<string[]> Chain(Action<string[]> previous, string name, Action<string[]> run)
-		{
-			return w =>
-			{
-				if (w.Length > 1 && w[1] == name)
-				{
-					run(w);
-				}
-				else if (previous != null)
-				{
-					previous(w);
-				}
-				else
-				{
-					Platform.Print("unknown " + w[0] + ": " + (w.Length > 1 ? w[1] : "(none)"));
-				}
-			};
 		}
 	}
 }

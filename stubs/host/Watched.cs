@@ -46,22 +46,8 @@ namespace FoodAppHost
 		private void WatchedCommands()
 		{
 			// `open` is shared with other jobs' pages: this one takes "watched" and "updates" and hands the rest on
-			commands.TryGetValue("open", out Action<string[]> otherOpen);
-			commands["open"] = w =>
-			{
-				if (w.Length > 1 && (w[1] == "watched" || w[1] == "updates"))
-				{
-					OpenABOPage(w[1] == "updates");
-				}
-				else if (otherOpen != null)
-				{
-					otherOpen(w);
-				}
-				else
-				{
-					Platform.Print("unknown page: " + (w.Length > 1 ? w[1] : "(none)"));
-				}
-			};
+			pages["watched"] = w => OpenABOPage(false);
+			pages["updates"] = w => OpenABOPage(true);
 			commands["watch"] = w => ABOMenuAction(w, ServerEventType4FoodAppConst.PRDABO_P_ABO_DML, true);
 			commands["unwatch"] = w => ABOMenuAction(w, ServerEventType4FoodAppConst.PRDABO_P_ABO_DML, false);
 			commands["ack"] = w => ABOMenuAction(w, ServerEventType4FoodAppConst.PRDABO_P_ABO_DML_ACKN, false);
