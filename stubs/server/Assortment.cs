@@ -10,48 +10,26 @@ namespace FoodAppServer
 		// issue 10: browse the assortment by goods group, search suggestions; also the supplier (LIF) and account (LKD)
 		// selection every sign-in answer asks for. Session state: "lif", "lkd", "lst", "wgr" (the selected ids), "offset" (the
 		// first article row asked), "ART_SEARCH" (the article search, also read in Login.cs), "keyword" (of the suggestions),
-		// "psw", "artPos", "ell.listed" (the app holds the supplier list) and "ell.prev" (the last attribute of this file asked).
+		// "psw" and "artPos".
 		private void Assortment()
 		{
-			// SUPPLIER.LIF_ID_ALL, ZLF_ID_ALL and CUSTOMER_SELLYORDER.LKD_ID are asked as string[] (ELLConsumer: all suppliers,
-			// the accounts) and as string (the selected one) under the same key, and the attribute doesn't see the asked type:
-			// the list form is asked only while the app has no supplier list (the sign-in and the *_AND_ELL_REFRESH events),
-			// and LKD_ID as a list only right after CUSTNR_INFO. So these attributes follow the app's state and order (as do
-			// CUSTNR_LIST, SORTIMENT.LST_ID and WGR_ID below). Asking for the type would need Server.Answer to pass it on.
-			Track("SUPPLIER.LIF_ID_ALL", s => EllListing(s) ? Col(Rows("LIF"), "id") : Lif(s)?["id"]?.ToString());
-			Track("SUPPLIER.ZLF_ID_ALL", s => EllListing(s) ? Rows("LIF").Select(r => "0").ToArray() : Lif(s) == null ? null : "0");
-			Track("SUPPLIER.LIF_NAME_ALL", s =>
-			{
-				s.state["ell.listing"] = "true";
-				return Col(Rows("LIF"), "name");
-			});
-			Track("SUPPLIER.LIF_NAME2_ALL", s => Col(Rows("LIF"), "name2"));
-			Track("SUPPLIER.LIF_PICID_ALL", s => Col(Rows("LIF"), "picId"));
-			Track("SUPPLIER.SUPPLIER_NAME", s => Str(Lif(s), "name"));
-			Track("CUSTOMER_SELLYORDER.CUSTNR_LIST", s => PrevAttr(s) == "SUPPLIER.SUPPLIER_NAME" ? Str(Lkd(s), "nr") : Col(Lkds(s), "nr"));
-			Track("CUSTOMER_SELLYORDER.CUSTNR_INFO", s => Col(Lkds(s), "info"));
-			Track("CUSTOMER_SELLYORDER.LKD_ID", s => PrevAttr(s) == "CUSTOMER_SELLYORDER.CUSTNR_INFO" ? Col(Lkds(s), "id") : Str(Lkd(s), "id"));
-			Track("CUSTOMER_SELLYORDER.CUSTNR_PIN", s => Col(Lkds(s), "pin"));
-			Track("CUSTOMER_SELLYORDER.LFK_ID_ALL", s => Col(Lkds(s), "lfkId"));
-			// ELLConsumer's last attribute: from now on the app holds the supplier list (if there was one)
-			Track("ORDER.CURRENCY_CODE", s =>
-			{
-				if (s.state.Remove("ell.listing") && Rows("LIF").Any())
-				{
-					s.state["ell.listed"] = "true";
-				}
-				return Str(Lif(s), "currency");
-			});
-			// the app clears its supplier list on sign-in and sign-out
-			foreach (string key in new[] { "CUSTOMER_SELLYORDER.LOGIN", "CUSTOMER_SELLYORDER.LOGOUT" })
-			{
-				Command signin = commands[key];
-				commands[key] = (s, a) =>
-				{
-					signin(s, a);
-					s.state.Remove("ell.listed");
-				};
-			}
+			// the ids asked as string[] are all suppliers and their accounts, asked as string the selected one
+			attributes["SUPPLIER.LIF_ID_ALL|System.String[]"] = (s, i) => Col(Rows("LIF"), "id");
+			attributes["SUPPLIER.LIF_ID_ALL"] = (s, i) => Str(Lif(s), "id");
+			attributes["SUPPLIER.ZLF_ID_ALL|System.String[]"] = (s, i) => Rows("LIF").Select(r => "0").ToArray();
+			attributes["SUPPLIER.ZLF_ID_ALL"] = (s, i) => Lif(s) == null ? null : "0";
+			attributes["SUPPLIER.LIF_NAME_ALL"] = (s, i) => Col(Rows("LIF"), "name");
+			attributes["SUPPLIER.LIF_NAME2_ALL"] = (s, i) => Col(Rows("LIF"), "name2");
+			attributes["SUPPLIER.LIF_PICID_ALL"] = (s, i) => Col(Rows("LIF"), "picId");
+			attributes["SUPPLIER.SUPPLIER_NAME"] = (s, i) => Str(Lif(s), "name");
+			attributes["CUSTOMER_SELLYORDER.CUSTNR_LIST|System.String[]"] = (s, i) => Col(Lkds(s), "nr");
+			attributes["CUSTOMER_SELLYORDER.CUSTNR_LIST"] = (s, i) => Str(Lkd(s), "nr");
+			attributes["CUSTOMER_SELLYORDER.CUSTNR_INFO"] = (s, i) => Col(Lkds(s), "info");
+			attributes["CUSTOMER_SELLYORDER.LKD_ID|System.String[]"] = (s, i) => Col(Lkds(s), "id");
+			attributes["CUSTOMER_SELLYORDER.LKD_ID"] = (s, i) => Str(Lkd(s), "id");
+			attributes["CUSTOMER_SELLYORDER.CUSTNR_PIN"] = (s, i) => Col(Lkds(s), "pin");
+			attributes["CUSTOMER_SELLYORDER.LFK_ID_ALL"] = (s, i) => Col(Lkds(s), "lfkId");
+			attributes["ORDER.CURRENCY_CODE"] = (s, i) => Str(Lif(s), "currency");
 
 			commands["SUPPLIER.SET_SUPPLIER_BY_ID"] = (s, a) => SelectLif(s, Rows("LIF").FirstOrDefault(r => Str(r, "id") == Arg(a)));
 			commands["CUSTOMER_SELLYORDER.SELECT_CUNO_BY_LFKNR"] = (s, a) => SelectLkd(s, Lkds(s).FirstOrDefault(r => Str(r, "nr") == Arg(a)));
@@ -81,16 +59,18 @@ namespace FoodAppServer
 			commands["SORTIMENT.SET_SEARCH_KEYWORD"] = (s, a) => s.state["keyword"] = Arg(a)?.Trim() ?? "";
 
 			// LST_ID and WGR_ID, like the supplier ids, are asked as a list and as the selected one
-			Track("SORTIMENT.LST_ID", s => PrevAttr(s) == "SORTIMENT.SRTM_NAME" || PrevAttr(s) == "SORTIMENT.WGR_ID" ? Str(Lst(s), "id") : Col(Lsts(s), "id"));
-			Track("SORTIMENT.SRTM_NAME", s => Col(Lsts(s), "name"));
-			Track("SORTIMENT.WGR_ID", s => PrevAttr(s) == "SORTIMENT.WGR_WST_COUNT" || PrevAttr(s) == "SORTIMENT.WST_BSPME" ? Str(Wgr(s), "id") : Col(Wgrs(s), "id"));
-			Track("SORTIMENT.GROUP_NAME_1", s => Col(Wgrs(s), "name"));
-			Track("SORTIMENT.WGR_WST_COUNT", s => Wgrs(s).Select(g => WgrArticles(s, g).Count().ToString()).ToArray());
-			Track("SORTIMENT.ART_GROUPED", s => new[] { false });
+			attributes["SORTIMENT.LST_ID|System.String[]"] = (s, i) => Col(Lsts(s), "id");
+			attributes["SORTIMENT.LST_ID"] = (s, i) => Str(Lst(s), "id");
+			attributes["SORTIMENT.SRTM_NAME"] = (s, i) => Col(Lsts(s), "name");
+			attributes["SORTIMENT.WGR_ID|System.String[]"] = (s, i) => Col(Wgrs(s), "id");
+			attributes["SORTIMENT.WGR_ID"] = (s, i) => Str(Wgr(s), "id");
+			attributes["SORTIMENT.GROUP_NAME_1"] = (s, i) => Col(Wgrs(s), "name");
+			attributes["SORTIMENT.WGR_WST_COUNT"] = (s, i) => Wgrs(s).Select(g => WgrArticles(s, g).Count().ToString()).ToArray();
+			attributes["SORTIMENT.ART_GROUPED"] = (s, i) => new[] { false };
 			// the promoted articles come first when the app switched that on (PSW_SWITCH)
-			Track("SORTIMENT.PSW_GROUPED", s => new[] { s.state.GetValueOrDefault("psw") == "True" ? Rows("WST").Count(w => (bool?)w["promoted"] == true) : 0 });
-			Track("SORTIMENT.REAL_ARTCOUNT", s => (int?)WgrArticles(s).Count());
-			Track("SORTIMENT.REQUEST_RANGE", s => new[] { WstOffset(s), WstOffset(s) + WstPage(s).Count() });
+			attributes["SORTIMENT.PSW_GROUPED"] = (s, i) => new[] { s.state.GetValueOrDefault("psw") == "True" ? Rows("WST").Count(w => (bool?)w["promoted"] == true) : 0 };
+			attributes["SORTIMENT.REAL_ARTCOUNT"] = (s, i) => (int?)WgrArticles(s).Count();
+			attributes["SORTIMENT.REQUEST_RANGE"] = (s, i) => new[] { WstOffset(s), WstOffset(s) + WstPage(s).Count() };
 			var columns = new (string key, Func<Session, JsonObject, string> value)[]
 			{
 				("WST_ID", (s, w) => Str(w, "id")), ("WST_NAME", (s, w) => Str(w, "name")), ("WST_NAME2", (s, w) => ""),
@@ -106,12 +86,12 @@ namespace FoodAppServer
 			};
 			foreach (var column in columns)
 			{
-				Track("SORTIMENT." + column.key, s => WstPage(s).Select(w => column.value(s, w)).ToArray());
+				attributes["SORTIMENT." + column.key] = (s, i) => WstPage(s).Select(w => column.value(s, w)).ToArray();
 			}
 
 			// search suggestions: the article and group names of the selected supplier holding the keyword, those starting with it first
-			Track("SORTIMENT.SEARCH_KEYWORD", s => s.state.GetValueOrDefault("keyword"));
-			Track("SORTIMENT.SEARCH_SUGGESTIONS", s =>
+			attributes["SORTIMENT.SEARCH_KEYWORD"] = (s, i) => s.state.GetValueOrDefault("keyword");
+			attributes["SORTIMENT.SEARCH_SUGGESTIONS"] = (s, i) =>
 			{
 				string keyword = s.state.GetValueOrDefault("keyword") ?? "";
 				string lif = Str(Lif(s), "id");
@@ -119,7 +99,7 @@ namespace FoodAppServer
 					.Concat(Rows("WGR").Where(g => Rows("LST").Any(l => Str(l, "id") == Str(g, "lstId") && Str(l, "lifId") == lif)).Select(g => Str(g, "name")));
 				return keyword.Length == 0 ? new string[0] : names.Where(n => n.Contains(keyword, StringComparison.OrdinalIgnoreCase)).Distinct()
 					.OrderBy(n => n.StartsWith(keyword, StringComparison.OrdinalIgnoreCase) ? 0 : 1).ThenBy(n => n).Take(10).ToArray();
-			});
+			};
 		}
 
 		/// <summary>Rows of the article list a request returns at a time.</summary>
@@ -207,27 +187,6 @@ namespace FoodAppServer
 			string bst = s.state.GetValueOrDefault("BST_ID");
 			JsonObject bsp = Rows("BSP").FirstOrDefault(p => bst != null && Str(p, "bstId") == bst && Str(p, "wstId") == Str(wst, "id"));
 			return Str(bsp, "qty");
-		}
-
-		private void Track(string key, Func<Session, object> answer)
-		{
-			attributes[key] = (s, i) =>
-			{
-				object value = answer(s);
-				s.state["ell.prev"] = key;
-				return value;
-			};
-		}
-
-		private static string PrevAttr(Session s)
-		{
-			return s.state.GetValueOrDefault("ell.prev");
-		}
-
-		/// <summary>True while ELLConsumer's list attributes are asked: the app has no supplier list yet.</summary>
-		private static bool EllListing(Session s)
-		{
-			return !s.state.ContainsKey("ell.listed") && !s.state.ContainsKey("ell.listing");
 		}
 
 		/// <summary>The selected supplier; the first one until the app selects another.</summary>

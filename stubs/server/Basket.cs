@@ -34,26 +34,13 @@ namespace FoodAppServer
 			attributes["_WSTXX.WSTXROW_QUICKORDER_PING"] = (s, i) => QuickOrder(s, (object[])i);
 
 			// the position columns of the current basket, as BSPConsumer reads them
-			attributes["ORDER.POS_DUMMY"] = (s, i) =>
-			{
-				s.state.Remove("BSPT_BST_ID_ASKED");
-				return new string[0];
-			};
+			attributes["ORDER.POS_DUMMY"] = (s, i) => new string[0];
 			// ORDER.CURRENCY_CODE (the selected supplier's currency) is answered in Assortment.cs, as ELLConsumer's last attribute
 			attributes["ORDER.GEB_PRICE"] = (s, i) => Positions(s).Select(p => Price(p)).ToArray();
 			attributes["ORDER.HIDE_BSPINFO"] = (s, i) => new[] { false };
-			// BSPConsumer asks BSPT_BST_ID_FROM_QUERY twice, first for the row column (string[]) and then for the basket
-			// (string); the attribute's declared type doesn't reach here, so the order (reset by the first column) tells
-			attributes["ORDER.BSPT_BST_ID_FROM_QUERY"] = (s, i) =>
-			{
-				string bst = s.state.GetValueOrDefault("BST_ID");
-				if (s.state.Remove("BSPT_BST_ID_ASKED"))
-				{
-					return bst;
-				}
-				s.state["BSPT_BST_ID_ASKED"] = "1";
-				return Positions(s).Select(p => bst).ToArray();
-			};
+			// BSPConsumer asks BSPT_BST_ID_FROM_QUERY for the row column (string[]) and for the basket (string)
+			attributes["ORDER.BSPT_BST_ID_FROM_QUERY|System.String[]"] = (s, i) => Positions(s).Select(p => s.state.GetValueOrDefault("BST_ID")).ToArray();
+			attributes["ORDER.BSPT_BST_ID_FROM_QUERY"] = (s, i) => s.state.GetValueOrDefault("BST_ID");
 			Dictionary<string, Func<JsonObject, JsonObject, string>> columns = new Dictionary<string, Func<JsonObject, JsonObject, string>>
 			{
 				["BSPT_ID"] = (p, w) => Str(p, "id"),
@@ -274,7 +261,6 @@ namespace FoodAppServer
 		/// article number and adds the quantity to the basket; answers the position id of each search, "0" where none.</summary>
 		private string[] QuickOrder(Session s, object[] input)
 		{
-			s.state.Remove("BSPT_BST_ID_ASKED");
 			string[] keys = (string[])input[0];
 			Property[] props = (Property[])input[1];
 			string[][] many = input.Length > 2 ? (string[][])input[2] : null;

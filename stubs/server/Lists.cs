@@ -10,38 +10,21 @@ namespace FoodAppServer
 	{
 		// issue 11: shopping lists EKL/EKP. Data: "EKL" (id, usr, lifId, lkdId ("" for every account), name, sort) and
 		// "EKP" (id, eklId, wstId, qty, price (the price when added), sort). Session state: "ekl" (the selected list),
-		// "ekl.page" (the app's list page consumers are on), "ekl.prev", "ekl.block", "ekl.guess" (see EklId).
+		// "ekl.last" (the list last edited on the list page).
 		private const string DynEkl = "-1";
 
 		private void Lists()
 		{
 			// every EKL consumer asks the mode first; it is answered with the mode asked for
-			attributes["ENVIRONMENT.TOGGLE_EKLMODE_MOBILE"] = (s, i) =>
-			{
-				if (s.state.GetValueOrDefault("ekl.guess") == "list" && s.state.GetValueOrDefault("ekl.prev") == "EKL_ID")
-				{
-					s.state.Remove("ekl.page");	// the list form went to a consumer of the selected list: not on the list page
-				}
-				s.state["ekl.prev"] = "ENV";
-				s.state.Remove("ekl.guess");
-				return i as string;
-			};
-			// CheckCredentialsConsumer's last attribute opens nearly every request
-			Attribute artSearch = attributes["SORTIMENT.ART_SEARCH"];
-			attributes["SORTIMENT.ART_SEARCH"] = (s, i) =>
-			{
-				s.state.Remove("ekl.block");
-				return artSearch(s, i);
-			};
+			attributes["ENVIRONMENT.TOGGLE_EKLMODE_MOBILE"] = (s, i) => i as string;
 
 			commands["EKL.SET_EKL_BY_ID"] = (s, a) =>
 			{
-				s.state.Remove("ekl.page");
 				string id = Id(a);
 				s.state["ekl"] = id == DynEkl ? DynEkl : Str(Visible(s).FirstOrDefault(r => Str(r, "id") == id), "id") ?? "";
 			};
 			// sent right after SET_EKL_BY_ID by the list page only
-			commands["EKL.SET_LETZTE_BEARBEITETE_EKL"] = (s, a) => s.state["ekl.page"] = "true";
+			commands["EKL.SET_LETZTE_BEARBEITETE_EKL"] = (s, a) => s.state["ekl.last"] = s.state.GetValueOrDefault("ekl");
 			commands["EKL.SET_EKL_BY_POS"] = (s, a) =>
 			{
 				int pos = a is int[] p && p.Length > 0 ? p[0] : 0;
@@ -57,7 +40,6 @@ namespace FoodAppServer
 			};
 			commands["EKL.EKL0_DML"] = (s, a) =>
 			{
-				s.state["ekl.page"] = "true";
 				lock (data)
 				{
 					EklDml(s, (string[][])a);
@@ -80,14 +62,11 @@ namespace FoodAppServer
 			EklAttr("EKL_0DYN", s => Visible(s).Select(r => "0").ToArray());
 			EklAttr("EKL_F0ZEKL", s => Visible(s).Select(r => "0").ToArray());
 			EklAttr("EKL_F0DEKL", s => Visible(s).Select(r => "0").ToArray());
-			attributes["EKL.EKL_ID"] = (s, i) => EklId(s);
+			attributes["EKL.EKL_ID|System.String[]"] = (s, i) => Col(Visible(s), "id");
+			attributes["EKL.EKL_ID"] = (s, i) => Ekl(s);
 
 			// the positions of the selected list: EKPConsumer and EKP0Consumer, columns in the order of the rows
-			EklAttr("BSPT_ID", s =>
-			{
-				s.state["ekl.block"] = "positions";
-				return Ekp(s).Select(p => Str(p.ekp, "id")).ToArray();
-			});
+			EklAttr("BSPT_ID", s => Ekp(s).Select(p => Str(p.ekp, "id")).ToArray());
 			EklAttr("ART_NAME", s => Wst(s, "name"));
 			EklAttr("WST_ID", s => Wst(s, "id"));
 			EklAttr("GEB_PRICE", s => Ekp(s).Select(p => double.Parse(Str(p.wst, "price"), CultureInfo.InvariantCulture)).ToArray());
@@ -110,11 +89,7 @@ namespace FoodAppServer
 			EklAttr("WST_WRG_ID", s => Wst(s, "wgrId"));
 			EklAttr("EKP_SORT", s => Ekp(s).Select(p => Str(p.ekp, "sort")).ToArray());
 			EklAttr("WST_DEL", s => Ekp(s).Select(p => "0").ToArray());
-			EklAttr("ART_ME", s =>
-			{
-				s.state["ekl.page"] = "true";	// only the list page's EKPConsumer asks for the quantities
-				return Ekp(s).Select(p => Str(p.ekp, "qty")).ToArray();
-			});
+			EklAttr("ART_ME", s => Ekp(s).Select(p => Str(p.ekp, "qty")).ToArray());
 			EklAttr("ART_BST_ME", s => Ekp(s).Select(p => "").ToArray());
 			EklAttr("ART_BRAND", s => Ekp(s).Select(p => "").ToArray());
 			EklAttr("ART_EAN", s => Wst(s, "gtin"));
@@ -130,44 +105,9 @@ namespace FoodAppServer
 
 		private void EklAttr(string name, Func<Session, object> answer)
 		{
-			attributes["EKL." + name] = (s, i) =>
-			{
-				if (name == "EKL_NAME" && s.state.GetValueOrDefault("ekl.guess") == "selected")
-				{
-					s.state["ekl.page"] = "true";	// the selected id went to EKLConsumer: the app is on the list page
-				}
-				s.state["ekl.prev"] = name;
-				s.state.Remove("ekl.guess");
-				return answer(s);
-			};
+			attributes["EKL." + name] = (s, i) => answer(s);
 		}
 
-		/// <summary>
-		/// EKL.EKL_ID is asked as string[] (the lists: EKLConsumer, EKL0Consumer) and as string (the selected list: the
-		/// same consumers at their end, EKLSelectConsumer, EKPConsumer, EKP0Consumer, EKL04EKPSelectConsumer), and the
-		/// attribute doesn't see the asked type. Right after the mode it is the list form where a list consumer comes:
-		/// first in a request while the app is on the list page (EKLConsumer), and after EKLSelectConsumer or EKPConsumer
-		/// (EKL0Consumer); a wrong guess is seen at the next attribute and corrects "ekl.page".
-		/// </summary>
-		private object EklId(Session s)
-		{
-			string prev = s.state.GetValueOrDefault("ekl.prev"), block = s.state.GetValueOrDefault("ekl.block");
-			s.state["ekl.prev"] = "EKL_ID";
-			s.state.Remove("ekl.guess");
-			if (prev == "WST_DEL")
-			{
-				s.state["ekl.block"] = "positions0";	// EKP0Consumer (no quantities): not the list page
-				s.state.Remove("ekl.page");
-			}
-			if (prev != "ENV")
-			{
-				return Ekl(s);
-			}
-			bool list = block == null ? s.state.ContainsKey("ekl.page") : block == "select" || block == "positions";
-			s.state["ekl.block"] = list ? "lists" : "select";
-			s.state["ekl.guess"] = list ? "list" : "selected";
-			return list ? Col(Visible(s), "id") : Ekl(s);
-		}
 
 		/// <summary>The lists of the user for the selected supplier and account, by sort.</summary>
 		private IEnumerable<JsonObject> Visible(Session s)

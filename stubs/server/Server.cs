@@ -191,8 +191,9 @@ namespace FoodAppServer
 				}
 				foreach (Property p in container.responseList)
 				{
+					// a key asked in two forms (e.g. the ids of a list, and the selected one) is registered with its asked type
 					string key = p.RemoteObjectReference + "." + p.Param;
-					if (attributes.TryGetValue(key, out Attribute a))
+					if (attributes.TryGetValue(key + "|" + p.ValueType, out Attribute a) || attributes.TryGetValue(key, out a))
 					{
 						p.Value = a(s, p.Value);
 					}

@@ -13,7 +13,7 @@ namespace FoodAppServer
 		// Session state: "lgl.lgo", "lgl.lgb", "lgl.lgs" (the filters: absent = all, "0" = none, else the id),
 		// "lgl.lgbOf" (the location whose areas the app was last sent: LGB positions count in that list),
 		// "lgl.alllif" (all suppliers), "lgl.text", "lgl.sort" ("manual": by position sort, else by name),
-		// "lgl.pagingoff", "lgl.offset", "lgl.prev" (the last _LGL attribute asked).
+		// "lgl.pagingoff", "lgl.offset".
 		private void Storage()
 		{
 			// the app's pickers: LGO = [All, locations...], LGS = [All, None, shelves...], LGB = [All, None, areas of the location...]
@@ -58,27 +58,26 @@ namespace FoodAppServer
 				}
 			};
 
-			// LGOConsumer, LGSConsumer, LGBConsumer: each asks its id column as string[] first and the selected id as string after the sort
-			Lgl("LGO_LGO_ID", s => LglPrev(s, "LGO_SORT") ? s.state.GetValueOrDefault("lgl.lgo") : Col(Rows("LGO"), "id"));
+			// LGOConsumer, LGSConsumer, LGBConsumer: each asks its id column as string[] and the selected id as string
+			attributes["_LGL.LGO_LGO_ID|System.String[]"] = (s, i) => Col(Rows("LGO"), "id");
+			Lgl("LGO_LGO_ID", s => s.state.GetValueOrDefault("lgl.lgo"));
 			Lgl("LGO_LGO_NAME", s => Col(Rows("LGO"), "name"));
 			Lgl("LGO_SORT", s => Col(Rows("LGO"), "sort"));
 			Lgl("LGO_LGO_INFO", s => Col(Rows("LGO"), "info"));
 			Lgl("LGO_FILTER_ID", s => s.state.GetValueOrDefault("lgl.lgo"));
 			Lgl("LGP_IS_ALL_SUPPLIER", s => (bool?)AllLif(s));
-			Lgl("LGS_LGS_ID", s => LglPrev(s, "LGS_SORT") ? s.state.GetValueOrDefault("lgl.lgs") : Col(Rows("LGS"), "id"));
+			attributes["_LGL.LGS_LGS_ID|System.String[]"] = (s, i) => Col(Rows("LGS"), "id");
+			Lgl("LGS_LGS_ID", s => s.state.GetValueOrDefault("lgl.lgs"));
 			Lgl("LGS_LGS_NAME", s => Col(Rows("LGS"), "name"));
 			Lgl("LGS_SORT", s => Col(Rows("LGS"), "sort"));
 			Lgl("LGS_LGS_INFO", s => Col(Rows("LGS"), "info"));
 			Lgl("LGS_FILTER_ID", s => s.state.GetValueOrDefault("lgl.lgs"));
-			Lgl("LGB_LGB_ID", s =>
+			attributes["_LGL.LGB_LGB_ID|System.String[]"] = (s, i) =>
 			{
-				if (LglPrev(s, "LGB_LGO_ID"))
-				{
-					return s.state.GetValueOrDefault("lgl.lgb");
-				}
 				s.state["lgl.lgbOf"] = s.state.GetValueOrDefault("lgl.lgo") ?? "";
 				return Col(Lgbs(s.state["lgl.lgbOf"]), "id");
-			});
+			};
+			Lgl("LGB_LGB_ID", s => s.state.GetValueOrDefault("lgl.lgb"));
 			Lgl("LGB_LGB_NAME", s => Col(Lgbs(s.state.GetValueOrDefault("lgl.lgo")), "name"));
 			Lgl("LGB_SORT", s => Col(Lgbs(s.state.GetValueOrDefault("lgl.lgo")), "sort"));
 			Lgl("LGB_LGO_ID", s => Col(Lgbs(s.state.GetValueOrDefault("lgl.lgo")), "lgoId"));
@@ -144,17 +143,7 @@ namespace FoodAppServer
 
 		private void Lgl(string attr, Func<Session, object> answer)
 		{
-			attributes["_LGL." + attr] = (s, i) =>
-			{
-				object value = answer(s);
-				s.state["lgl.prev"] = attr;
-				return value;
-			};
-		}
-
-		private static bool LglPrev(Session s, string attr)
-		{
-			return s.state.GetValueOrDefault("lgl.prev") == attr;
+			attributes["_LGL." + attr] = (s, i) => answer(s);
 		}
 
 		/// <summary>Sets (null: removes) a filter; a changed filter starts the positions again at the first page.</summary>
