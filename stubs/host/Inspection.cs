@@ -168,7 +168,7 @@ namespace FoodAppHost
 
 		private static object Field(object o, string name)
 		{
-			return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+			return typeof(com.selriro.brarivan.cloud.consumer.BSP4MNCProtocolConsumer).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 		}
 
 		/// <summary>The page transaction of the inspection article page (opened first if another page is showing).</summary>

@@ -27,6 +27,12 @@ namespace com.selriro.brarivan.cloud.consumer
 		private readonly string protocol;
 
 		public BSP4MNCProtocolConsumer(FoodApp brarivanApp, Callback callback, string subject, string protocol)
+			: this(brarivanApp, callback, subject, protocol, "WSTXX_BSP4MNC_PROTOCOL_INS")
+		{
+		}
+
+		/// <summary>Another XML message filed the same way, under its own attribute.</summary>
+		protected BSP4MNCProtocolConsumer(FoodApp brarivanApp, Callback callback, string subject, string protocol, string attribute)
 		{
 			this.brarivanApp = brarivanApp;
 			this.callback = callback;
@@ -34,7 +40,7 @@ namespace com.selriro.brarivan.cloud.consumer
 			this.protocol = protocol;
 
 			fieldDefaultResponseProperties = new Property[] {
-				new Property("_WSTXX", TypeHelper.TYPEOF_S, "WSTXX_BSP4MNC_PROTOCOL_INS")
+				new Property("_WSTXX", TypeHelper.TYPEOF_S, attribute)
 			};
 			fieldResponseProperties = new Property[fieldDefaultResponseProperties.Length];
 		}
