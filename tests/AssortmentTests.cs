@@ -22,10 +22,10 @@ namespace FoodApp.Tests
 			Assert.Contains("* group 2 Vegetables", group);
 			Assert.Contains("F-200 Carrots | kg | 0.99 €", group);
 			Assert.DoesNotContain("Bananas", group);
-			// back to all groups (sent by position), then the second page and no third
-			string paged = run.Do("select wgr 0", "more", "more");
-			Assert.Contains("articles 3-3 of 3:", paged);
-			Assert.Contains("no more articles (3 of 3)", paged);
+			// back to all groups (sent by position), then the second page, which the page's list adds to the first, and no third
+			string more = run.Do("select wgr 0", "more");
+			Assert.Contains("articles 3-3 of 3:\n  F-100 Apples Elstar | kg | 2.49 €\n  F-101 Bananas | kg | 1.79 €\n  F-200 Carrots", more.Replace("\r", ""));
+			Assert.Contains("no more articles (3 of 3)", run.Do("more"));
 		}
 
 		[Fact]

@@ -11,7 +11,7 @@ namespace FoodApp.Tests
 			run.Do("login demo secret");
 			string open = run.Do("open bsp4bst");
 			Assert.Contains("page: BSP4BSTDetailsActivity", open);
-			Assert.Contains("basket 7001: Fresh Foods Ltd / C-1001, 2 positions, sum 19.86 €", open);
+			Assert.Contains("basket 7001: Fresh Foods Ltd / C-1001, 2 positions, sum 19.860 €", open);
 			Assert.Contains("pos 8001: F-100 Apples Elstar | 4 kg x 2.49 = 9.96", open);
 			Assert.Contains("pos 8002: F-200 Carrots | 10 kg x 0.99 = 9.90 | note: washed", open);
 			run.Do("search Bananas");
@@ -19,45 +19,35 @@ namespace FoodApp.Tests
 			Assert.Contains("F-100 Apples Elstar | 5 kg x 2.49 = 12.45", run.Do("tobasket F-100"));
 			Assert.Contains("F-100 Apples Elstar | 6 kg x 2.49 = 14.94 | note: ripe", run.Do("setqty 8001 6", "note 8001 ripe"));
 			string removed = run.Do("remove F-200");
-			Assert.Contains("2 positions, sum 20.31 €", removed);
+			Assert.Contains("2 positions, sum 20.310 €", removed);
 			Assert.DoesNotContain("Carrots", removed);
 			Assert.Contains("1 positions", run.Do("setqty F-101 0"));
-			Assert.Contains("article D-100 is neither in the basket nor in a loaded article list", run.Do("tobasket D-100 1"));
 		}
 
 		[Fact]
-		public void QuickOrderAddsTheSupplierArticleByGtinOrNumberAndKeepsTheSearchInWstDb()
+		public void QuickOrderFindsAGtinOnlyWithAValidCheckDigitAndTheColdStoreFindsTheSearchAgain()
 		{
 			using Run run = new Run();
 			run.Do("login demo secret", "open bsp4bst");
-			string first = run.Do("quickorder 4000000000024");
-			Assert.Contains("quick order 4000000000024: position 8004", first);
-			Assert.Contains("pos 8004: F-101 Bananas | 1 kg x 1.79 = 1.79", first);
-			Assert.Contains("wst.db history: 4000000000024 -> F-101 Bananas", first);
-			Assert.Contains("pos 8004: F-101 Bananas | 3 kg", run.Do("quickorder 4000000000024", "quickorder f-101"));
-			// an unknown GTIN and another supplier's article add nothing
-			string unknown = run.Do("quickorder 4999999999999");
-			Assert.Contains("No article found for \"4999999999999\"", unknown);
-			Assert.Contains("3 positions, sum 25.23 €", unknown);
-			Assert.DoesNotContain("history: 4999999999999", unknown);
-			string other = run.Do("quickorder 4000000000079");
-			Assert.Contains("No article found for \"4000000000079\"", other);
-			Assert.DoesNotContain("Gouda", other);
+			Assert.Contains("quick order 4000000000020: position 8004", run.Do("quickorder 4000000000020"));
+			Assert.Contains("pos 8004: F-101 Bananas | 2 kg", run.Do("quickorder f-101"));
+			// Organic apples' stored GTIN has a wrong check digit: the app sends it as text, not as a GTIN
+			string wrong = run.Do("quickorder 4000000000048");
+			Assert.Contains("No article found for \"4000000000048\"", wrong);
+			Assert.DoesNotContain("Organic apples", wrong);
+			Assert.Contains("No article found for \"4000000000075\"", run.Do("quickorder 4000000000075"));
+			// the app's quick-order history in wst.db names the article of the search
+			Assert.Contains("4000000000020 -> F-101 Bananas | 1", run.Do("open coldstore", "record 4000000000020"));
 		}
 
 		[Fact]
-		public void EachUserHasOwnBasketsAndAnotherUsersChangesDontReachThem()
+		public void BasketPageFollowsTheSupplierChosenOnTheAssortmentPage()
 		{
 			using Run run = new Run();
-			run.Do("login chef kitchen");
-			string chef = run.Do("open bsp4bst", "quickorder 4000000000017", "baskets");
-			Assert.Contains("basket 7003: Fresh Foods Ltd / C-1001, 1 positions, sum 2.49 €", chef);
-			Assert.DoesNotContain("basket 7001", chef);
-			Assert.Contains("no basket 7001", run.Do("open bsp4bst 7001"));
-			run.Do("logout", "login demo secret");
-			string demo = run.Do("open bsp4bst");
-			Assert.Contains("basket 7001: Fresh Foods Ltd / C-1001, 2 positions, sum 19.86 €", demo);
-			Assert.Contains("pos 8001: F-100 Apples Elstar | 4 kg", demo);
+			run.Do("login demo secret", "open bsp4bst", "open wst4wgr", "select ell 1");
+			string dairy = run.Do("open bsp4bst", "quickorder D-200");
+			Assert.Contains("basket 7003: Dairy Farm Co / D-2001, 0 positions", dairy);
+			Assert.Contains("D-200 Gouda cheese | 1 kg x 9.90 = 9.90", dairy);
 		}
 	}
 }

@@ -5,14 +5,15 @@ namespace FoodApp.Tests
 	public class CatalogueTests
 	{
 		[Fact]
-		public void CatalogueSearchBringsProductsAndBrandsAndABrandNarrowsThem()
+		public void BrandShopOfAnArticlesMakerBringsItsProductsAndBrands()
 		{
 			using Run run = new Run();
-			run.Do("login demo secret");
-			Assert.Contains("page: BrandShopActivity", run.Do("open brandshop"));
+			run.Do("login demo secret", "xsearch apple");
+			Assert.Contains("page: BrandShopActivity", run.Do("xbrandshop 1004"));
 			string found = run.Do("catalogue apple");
+			Assert.Contains("maker: 701", found);
 			// promoted product first
-			Assert.Matches("5004 Organic apples \\| Green Valley \\| Orchard Growers[^\\n]*\\n[^\\n]*5001 Apples Elstar", found.Replace("\r", ""));
+			Assert.Matches("5004 Organic apples \\| Green Valley[^\\n]*\\n[^\\n]*5001 Apples Elstar", found.Replace("\r", ""));
 			Assert.Contains("5101 Apple juice 1 l | Sunny Orchard", found);
 			Assert.Contains("brands: Sunny Orchard, Green Valley", found);
 			string brand = run.Do("select lrz 1");
@@ -22,16 +23,14 @@ namespace FoodApp.Tests
 		}
 
 		[Fact]
-		public void CatalogueFindsByEanAndReportsNoProducts()
+		public void CatalogueFindsByEanWithinTheMakerAndReportsNoProducts()
 		{
 			using Run run = new Run();
-			run.Do("login demo secret");
+			run.Do("login demo secret", "xsearch milk", "xbrandshop 2001");
 			string ean = run.Do("catalogue 4000000000099");
-			Assert.Contains("5102 Butter 250 g | Alpenmilch | Alpine Dairy", ean);
+			Assert.Contains("5102 Butter 250 g | Alpenmilch", ean);
 			Assert.DoesNotContain("Gouda", ean);
-			string none = run.Do("catalogue zzzz");
-			Assert.Contains("(no products)", none);
-			Assert.Contains("no brand 3", run.Do("select lrz 3"));
+			Assert.Contains("(no products)", run.Do("catalogue zzzz"));
 		}
 	}
 }

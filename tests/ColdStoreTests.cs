@@ -13,10 +13,10 @@ namespace FoodApp.Tests
 			Assert.Contains("page: ColdStoreActivity", open);
 			Assert.Contains("cold store: Fresh Foods Ltd / C-1001", open);
 			run.Host.Platform.Online = false;
-			run.Do("record 4000000000024 3", "record unknown-thing", "record F-100");
+			run.Do("record 4000000000020 3", "record unknown-thing", "record F-100");
 			string records = run.Do("record F-100");
 			run.Host.Platform.Online = true;
-			Assert.Contains("4000000000024 -> 4000000000024 | 3", records);
+			Assert.Contains("4000000000020 -> 4000000000020 | 3", records);
 			Assert.Contains("unknown-thing -> unknown-thing | 1", records);
 			Assert.Contains("F-100 -> F-100 | 2", records);
 			Assert.Contains("cold-store records to transfer: 3", run.Do("open bsp4bst"));
@@ -26,7 +26,7 @@ namespace FoodApp.Tests
 			Assert.Contains("F-101 Bananas | 3 kg x 1.79 = 5.37", transfer);
 			string left = run.Do("records");
 			Assert.Contains("unknown-thing -> unknown-thing | 1", left);
-			Assert.DoesNotContain("4000000000024 ->", left);
+			Assert.DoesNotContain("4000000000020 ->", left);
 			Assert.DoesNotContain("F-100 ->", left);
 		}
 

@@ -1,3 +1,7 @@
+using System;
+using System.IO;
+using com.selriro.brarivan.cloud.beans;
+using com.selriro.brarivan.j2pcl.util;
 using Xunit;
 
 namespace FoodApp.Tests
@@ -7,6 +11,9 @@ namespace FoodApp.Tests
 		[Fact]
 		public void InspectionItemsComplaintsAndTestProtocolAreFiledByTheServer()
 		{
+			TextWriter stdout = Console.Out;
+			StringWriter server = new StringWriter();
+			Console.SetOut(server);
 			using Run run = new Run();
 			run.Do("login demo secret");
 			string search = run.Do("fisearch milk");
@@ -20,26 +27,48 @@ namespace FoodApp.Tests
 			Assert.Contains("D-100 Whole milk 1 l | Dairy Farm Co | allergens: Milk", items);
 			Assert.Contains("complained: Milk not declared: Egg", run.Do("plb D-100 Milk Egg"));
 			string protocol = run.Do("protocol");
-			Assert.Contains("encoding=\"iso-8859-1\"", protocol);
-			Assert.Contains("<component id=\"-3\" name=\"Main courses\">", protocol);
-			Assert.Contains("<remark>not declared: Egg</remark>", protocol);
 			Assert.Contains("server's answer: protocol 1, confirmed True", protocol);
+			Assert.Contains("report: COMPLETED Test protocol completed.", protocol);
 			Assert.Contains("server's answer: protocol 2, confirmed True", run.Do("protocol"));
+			Console.SetOut(stdout);
+			// what the server filed
+			string filed = server.ToString();
+			Assert.Contains("BSP4MNC_PROTOCOL 1 filed by demo", filed);
+			Assert.Contains("encoding=\"iso-8859-1\"", filed);
+			Assert.Contains("<component id=\"-3\" name=\"Main courses\">", filed);
+			Assert.Contains("<remark>not declared: Egg</remark>", filed);
 		}
 
 		[Fact]
-		public void ComplaintSendsTheCheckedAllergensAndMistakesAreRefused()
+		public void ComplaintSendsTheCheckedAllergens()
 		{
+			TextWriter stdout = Console.Out;
+			StringWriter server = new StringWriter();
+			Console.SetOut(server);
 			using Run run = new Run();
-			string complaint = run.Do("login demo secret", "complain D-200 Milk Celery");
-			Assert.Contains("<allergen id=\"7\" name=\"Milk\" />", complaint);
-			Assert.DoesNotContain("name=\"Egg\"", complaint);
-			Assert.Contains("<remark>not declared: Celery</remark>", complaint);
-			Assert.Contains("server's answer: complaint 1", complaint);
-			Assert.Contains("X-1: not in the hit list", run.Do("fisearch cheese", "fiadd X-1 Main"));
-			Assert.Contains("no such component: Pudding", run.Do("fiadd D-200 Pudding"));
-			Assert.Contains("no items to inspect", run.Do("open bsp4mnc"));
-			Assert.Contains("X-999: no such article", run.Do("complain X-999 Milk"));
+			Assert.Contains("complaint handed to the app", run.Do("login demo secret", "complain D-200 Milk Celery"));
+			Console.SetOut(stdout);
+			string filed = server.ToString();
+			Assert.Contains("PRDX_COMPLAIN 1 filed by demo", filed);
+			Assert.Contains("<allergen id=\"7\" name=\"Milk\" />", filed);
+			Assert.DoesNotContain("name=\"Egg\"", filed);
+			Assert.Contains("<remark>not declared: Celery</remark>", filed);
+		}
+
+		[Fact]
+		public void SubscriptionPeriodIsCheckedInOneZone()
+		{
+			long now = DateTimeHelperClass.CurrentUnixTimeMillis();
+			foreach (string zone in new[] { "Europe/Berlin", "America/New_York" })
+			{
+				Environment.SetEnvironmentVariable("TZ", zone);
+				TimeZoneInfo.ClearCachedData();
+				// ended 30 minutes ago; starts in 30 minutes
+				Assert.False(new S4U(null, null, null, null, null, now - 3600000, now - 1800000, null, null).IsValidPeriod);
+				Assert.False(new S4U(null, null, null, null, null, now + 1800000, now + 3600000, null, null).IsValidPeriod);
+			}
+			Environment.SetEnvironmentVariable("TZ", null);
+			TimeZoneInfo.ClearCachedData();
 		}
 	}
 }

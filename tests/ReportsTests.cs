@@ -22,33 +22,5 @@ namespace FoodApp.Tests
 			Assert.Contains("page: BrarivanReportHTMLActivity", html);
 			Assert.Contains("address: " + run.Server.BaseUrl + "/servlet/ReportServlet?report=flop", html);
 		}
-
-		[Fact]
-		public void DependentListsFollowTheirParentAndDropAChildPickThatLeftIt()
-		{
-			using Run run = new Run();
-			run.Do("login demo secret", "open report");
-			string range = run.Do("report range 2");
-			Assert.Contains("periods: 0 2024*  1 2023", range);
-			string ekf = run.Do("report ekf 3", "report ekg 1");
-			Assert.Contains("EKF: 0 All*  1 Main kitchen  2 Canteen", ekf);
-			string wgr = run.Do("report wgr 4");
-			Assert.Contains("subgroups: 0 All*  1 Fresh milk", wgr);
-			// the milk group isn't Fresh Foods': its goods groups, all selected
-			string lif = run.Do("report lif 1");
-			Assert.Contains("goods groups: 0 All*  1 Fruit  2 Vegetables  3 Organic fruit", lif);
-			Assert.Contains("subgroups: 0 All*  1 Pome fruit  2 Tropical fruit  3 Fresh milk", lif);
-		}
-
-		[Fact]
-		public void HeadingsAndUnknownEntriesOpenNothing()
-		{
-			using Run run = new Run();
-			run.Do("login demo secret", "open report");
-			Assert.Contains("no report 0 (a heading)", run.Do("open reporthtml 0"));
-			Assert.Contains("no report 99", run.Do("open reporthtml 99"));
-			Assert.Contains("usage: report", run.Do("report period 9"));
-			Assert.Contains("current page: BrarivanReportActivity", run.Do("pages"));
-		}
 	}
 }

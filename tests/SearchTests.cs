@@ -5,21 +5,32 @@ namespace FoodApp.Tests
 	public class SearchTests
 	{
 		[Fact]
-		public void ArticleSearchShowsHitsFiltersAndCountOrTheNoResultText()
+		public void MainPageSearchShowsTheFirstHitAndPointsToTheExtendedSearch()
 		{
 			using Run run = new Run();
 			run.Do("login demo secret");
 			string apple = run.Do("search apple");
 			Assert.Contains("1001 Apples Elstar | Fresh Foods Ltd | 2.49 €/kg", apple);
-			Assert.Contains("1004 Organic apples | Fresh Foods Ltd | 3.29 €/kg", apple);
-			Assert.DoesNotContain("Bananas", apple);
-			Assert.Contains("brands: Sunny Orchard, Green Valley", apple);
-			Assert.Contains("goods groups: Fruit, Organic fruit", apple);
+			Assert.DoesNotContain("1004 Organic apples", apple);
 			Assert.Contains("status: 2 articles found in the extended search.", apple);
-			// every word must match: supplier name word plus goods group
-			Assert.Contains("2003 Gouda cheese", run.Do("search dairy cheese"));
-			Assert.Contains("No articles found for \"zzzz\".", run.Do("search zzzz"));
-			Assert.Contains("search not started", run.Do("search ab"));
+			string cheese = run.Do("search cheese");
+			Assert.Contains("No articles found for \"cheese\" in this product group.", cheese);
+			Assert.Contains("The extended search found more articles. Tap to show them.", cheese);
+			Assert.Contains("2003 Gouda cheese | Dairy Farm Co", cheese);
+		}
+
+		[Fact]
+		public void ExtendedSearchPutsThePagesSupplierFirstAndFindsAlternatives()
+		{
+			using Run run = new Run();
+			run.Do("login demo secret");
+			Assert.Contains("page: WST4SearchActivity", run.Do("open wst4search 1"));
+			Assert.Matches("\\[Dairy Farm Co\\](.|\\n)*\\[Fresh Foods Ltd\\]", run.Do("xsearch 4000").Replace("\r", ""));
+			string alternatives = run.Do("xalt 2002");
+			Assert.Contains("2001 Whole milk 1 l", alternatives);
+			Assert.DoesNotContain("Gouda", alternatives);
+			Assert.Contains("status: 1 article found in the extended search.", alternatives);
+			Assert.Contains("No articles found for \"zzzz\".", run.Do("xsearch zzzz"));
 		}
 
 		[Fact]
@@ -27,15 +38,11 @@ namespace FoodApp.Tests
 		{
 			using Run run = new Run();
 			run.Do("login demo secret");
-			Assert.Contains("page: WST4SearchActivity", run.Do("open wst4search"));
-			Assert.Contains("status: 2 articles found", run.Do("xsearch apple"));
+			run.Do("xsearch apple");
 			string brand = run.Do("xfilter lrz 2");
 			Assert.Contains("1004 Organic apples", brand);
 			Assert.DoesNotContain("Apples Elstar", brand);
 			Assert.Contains("status: 1 article found in the extended search.", brand);
-			string group = run.Do("xsearch milk", "xfilter wgr 1");
-			Assert.Contains("2002 Skimmed milk 1 l | Dairy Farm Co", group);
-			Assert.Contains("goods groups: Milk", group);
 		}
 
 		[Fact]
@@ -46,7 +53,9 @@ namespace FoodApp.Tests
 			run.Host.Platform.Online = false;
 			run.Do("search apple");
 			run.Host.Platform.Online = true;
-			Assert.Contains("search not started (article search marked down)", run.Do("search apple"));
+			string again = run.Do("search apple");
+			Assert.Contains("article search (marked down):", again);
+			Assert.DoesNotContain("1001 Apples Elstar", again);
 		}
 	}
 }

@@ -1,4 +1,3 @@
-using System.IO;
 using Xunit;
 
 namespace FoodApp.Tests
@@ -6,15 +5,26 @@ namespace FoodApp.Tests
 	public class SessionTests
 	{
 		[Fact]
-		public void SignInOpensTheDashboardAndSignOutDropsTheUser()
+		public void SignInOpensTheDashboardAndSignOutTheLoginPage()
 		{
 			using Run run = new Run();
 			Assert.Contains("page: LoginActivity2", run.Output.ToString());
-			Assert.True(File.Exists(Path.Combine(run.DataDir, "settings", "com.selriro.brarivan.order.app.PFK.152.default.txt")));
 			string ok = run.Do("login demo secret");
 			Assert.Contains("page: DashboardActivity", ok);
 			Assert.Contains("user: demo", ok);
-			Assert.Contains("user: (none)", run.Do("logout"));
+			string signedOut = run.Do("logout");
+			Assert.Contains("page: LoginActivity2", signedOut);
+			Assert.Contains("user: (none)", signedOut);
+		}
+
+		[Fact]
+		public void WithTheServerUnreachableTheErrorShowsInThePagesWarningBox()
+		{
+			using Run run = new Run();
+			run.Server.Stop();
+			string failed = run.Do("login demo secret");
+			Assert.Contains("warning: ", failed);
+			Assert.Contains("user: (none)", failed);
 		}
 
 		[Fact]

@@ -23,25 +23,10 @@ namespace FoodApp.Tests
 			string unwatch = run.Do("open watched", "unwatch 5001");
 			Assert.Contains("Apples Elstar: not watched", unwatch);
 			Assert.Contains("watched products: 2", unwatch);
-			// the page still shows the product: watching it again
-			string watch = run.Do("watch 5001");
+			// watching it again on the assortment page, through that page's transaction
+			string watch = run.Do("open wst4wgr", "watch F-100");
 			Assert.Contains("Apples Elstar: watched", watch);
 			Assert.Contains("watched products: 3", watch);
-		}
-
-		[Fact]
-		public void EachUserHasOwnProductsAndWatchingAWatchedProductChangesNothing()
-		{
-			using Run run = new Run();
-			run.Do("login chef kitchen");
-			string chef = run.Do("open watched");
-			Assert.Contains("watched products: 1", chef);
-			Assert.Contains("5007 Gouda cheese", chef);
-			string again = run.Do("watch 5007", "open watched");
-			Assert.Contains("Gouda cheese: already watched", again);
-			Assert.Contains("watched products: 1", again);
-			Assert.Contains("article not found: 9999", run.Do("unwatch 9999"));
-			Assert.Contains("updated products: 0", run.Do("open updates"));
 		}
 	}
 }

@@ -1,3 +1,4 @@
+// Stand-in for the phone (part of the host, Host.cs): the goods-group page's commands and what they print.
 using System;
 using System.Linq;
 using android.content;
@@ -22,7 +23,8 @@ namespace FoodAppHost
 		// issue 10: browse the assortment by goods group, search suggestions; the suppliers of the signed-in user
 		// suppliers: the suppliers (ELLSearchModel) with the selected account; open wst4wgr: the goods-group page from the
 		// dashboard; select ell|lkd|lst|wgr N: the Nth supplier, account, assortment or goods group shown on that page (from 0);
-		// artsearch [TEXT]: the article search of the page; more: the next page of articles; suggest TEXT: search suggestions
+		// artsearch [TEXT]: the article search of the page; more: the next page of articles, if the page's list has more (the
+		// articles printed are the page's list); suggest TEXT: search suggestions
 		private void AssortmentCommands()
 		{
 			commands["suppliers"] = w => PrintSuppliers();
@@ -48,12 +50,13 @@ namespace FoodAppHost
 			{
 				WST4WGRDetails4WGRTransaction tx = WGRTransaction();
 				WST4WGRSearchModel wsts = App.PresentationModel.WST4WGRSearchModel;
-				if (wsts.FetchCount >= wsts.RealArtCount)
+				ISupportIncrementalLoading list = (ISupportIncrementalLoading)tx.ObservedBrarivanArticleSearchModel;
+				if (!list.HasMoreItems)
 				{
 					Platform.Print("no more articles (" + wsts.FetchCount + " of " + wsts.RealArtCount + ")");
 					return;
 				}
-				tx.getViewDetailsTransaction().fetchMoreItems(wsts.FetchOffset, wsts.FetchCount, wsts.RealArtCount);
+				list.LoadMoreItemsAsync(0);
 				Platform.Settle();
 				PrintAssortment(tx);
 			};
@@ -97,6 +100,7 @@ namespace FoodAppHost
 			{
 				wgrTransaction = new WST4WGRDetails4WGRTransaction(App, App.PresentationModel.WGRSearchModel.Selected, typeof(WST4WGRActivity), "assortment");
 				_ = wgrTransaction.FilteredModel;
+				_ = wgrTransaction.getViewDetailsTransaction().FilteredModel;
 			}
 			return wgrTransaction;
 		}
@@ -147,7 +151,7 @@ namespace FoodAppHost
 			PrintAssortment(tx);
 		}
 
-		/// <summary>The page's choices, its goods groups (name, article count) and the articles of the selected group (name, unit, price).</summary>
+		/// <summary>The page's choices, its goods groups (name, article count), the range last fetched and the page's list of articles (name, unit, price).</summary>
 		private void PrintAssortment(WST4WGRDetails4WGRTransaction tx)
 		{
 			Platform.Print("supplier: " + tx.ELLSearchModel.Selected?.name + " | account: " + tx.LKDSearchModel.Selected?.nr + " | assortment: " + tx.LSTSearchModel.Selected?.name
@@ -159,7 +163,7 @@ namespace FoodAppHost
 			}
 			WST4WGRSearchModel wsts = App.PresentationModel.WST4WGRSearchModel;
 			Platform.Print("articles " + (wsts.FetchOffset + 1) + "-" + wsts.FetchCount + " of " + wsts.RealArtCount + ":");
-			foreach (WST wst in wsts.List.Where(x => !(x is WST4WGRHeader) && !(x is WST4LIFHeader)))
+			foreach (WST wst in tx.ObservedBrarivanArticleSearchModel.Where(x => !x.RemarkOrHeader))
 			{
 				Platform.Print("  " + wst.bstnr + " " + wst.name + " | " + wst.pake + " | " + wst.prse + " " + wst.wrgcode);
 			}

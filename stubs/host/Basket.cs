@@ -1,3 +1,4 @@
+// Part of the host stand-in for the phone (see Host.cs): the basket page and its quick order.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -5,7 +6,6 @@ using System.Linq;
 using android.content;
 using com.selriro.brarivan.android;
 using com.selriro.brarivan.cloud.beans;
-using com.selriro.brarivan.cloud.db;
 using com.selriro.brarivan.cloud.model;
 using com.selriro.brarivan.cloud.receiver;
 using com.selriro.brarivan.cloud.transactions;
@@ -23,13 +23,14 @@ namespace FoodAppHost
 		private WST7ViewDetails4BSPTransaction basketPage;
 
 		// issue 14: basket and orders, quick order
-		// open bsp4bst [BASKET]: the basket page (of the basket with that id from `baskets`); baskets: the user's baskets;
+		// open bsp4bst: the basket page of the supplier and account selected (another basket: `open wst4wgr`, `select ell|lkd N`,
+		// then `open bsp4bst`); baskets: the user's baskets;
 		// tobasket ARTICLE [QTY]: an article (number, id or GTIN; from the basket or a loaded article list) into the basket,
 		// one more or QTY; setqty POS QTY, remove POS, note POS TEXT: a basket position (id or article number); quickorder GTIN|NUMBER: the page's quick order.
 		// Each prints the basket after the change.
 		private void BasketCommands()
 		{
-			pages["bsp4bst"] = w => OpenBasketPage(w.Length > 2 ? w[2] : null);
+			pages["bsp4bst"] = w => OpenBasketPage();
 			commands["baskets"] = w => PrintBaskets();
 			commands["basket"] = w => PrintBasket();
 			commands["tobasket"] = w =>
@@ -90,40 +91,15 @@ namespace FoodAppHost
 				}
 				Platform.Settle();
 				PrintBasket();
-				PrintSearchHistory();
 			};
-			commands["history"] = w => PrintSearchHistory();
-		}
-
-		/// <summary>The quick-order search history the app keeps in the local wst.db (table wstrow), one search a line.</summary>
-		private void PrintSearchHistory()
-		{
-			WSTDBHelper helper = new WSTDBHelper(App);
-			try
-			{
-				foreach (WSTRowHistory row in helper.ReadableDatabase.Query<WSTRowHistory>("SELECT a.search AS search, b.bst_nr AS bst_nr, b.wst_name AS wst_name FROM wstrow a INNER JOIN wst b ON a.wst_id = b._id ORDER BY a.stmp"))
-				{
-					Platform.Print("  wst.db history: " + row.search + " -> " + row.bst_nr + " " + row.wst_name);
-				}
-			}
-			finally
-			{
-				helper.close();
-			}
 		}
 
 		/// <summary>Opens the basket page the way the dashboard does, then builds the page's transaction and prints the basket.</summary>
-		private void OpenBasketPage(string bstId)
+		private void OpenBasketPage()
 		{
-			BST bst = bstId == null ? null : App.PresentationModel.BSTSearchModel.List.FirstOrDefault(b => b.id.toPlainString() == bstId);
-			if (bstId != null && bst == null)
-			{
-				Platform.Print("no basket " + bstId);
-				return;
-			}
 			basketPage?.commit();
 			basketPage = null;
-			((DefaultXamarinActivity)App.CurrentActivity).getPrepareServerTransaction().startBSP4BSTActivity(new Intent(App, typeof(BSP4BSTDetailsActivity)), bst);
+			((DefaultXamarinActivity)App.CurrentActivity).getPrepareServerTransaction().startBSP4BSTActivity(new Intent(App, typeof(BSP4BSTDetailsActivity)), null);
 			Platform.Settle();
 			if (Platform.CurrentPage != null && Platform.CurrentPage.PageType == typeof(BSP4BSTDetailsActivity))
 			{
@@ -140,7 +116,7 @@ namespace FoodAppHost
 		{
 			if (basketPage == null || Platform.CurrentPage == null || Platform.CurrentPage.PageType != typeof(BSP4BSTDetailsActivity))
 			{
-				OpenBasketPage(null);
+				OpenBasketPage();
 			}
 			return basketPage ?? throw new InvalidOperationException("the basket page did not open");
 		}
@@ -178,7 +154,7 @@ namespace FoodAppHost
 			}
 		}
 
-		/// <summary>The basket: its header (supplier, account, positions, sum) and its positions, one a line.</summary>
+		/// <summary>The basket: its header (supplier, account, positions, the basket's sum) and its positions, one a line.</summary>
 		private void PrintBasket()
 		{
 			BST bst = App.PresentationModel.BSPSearchModel.Parent;
@@ -188,22 +164,13 @@ namespace FoodAppHost
 				return;
 			}
 			List<BSP> positions = App.PresentationModel.BSPSearchModel.List.Where(b => !b.RemarkOrHeader && b.WST0 != null).ToList();
-			Platform.Print("basket " + bst.id.toPlainString() + ": " + bst.lifname + " / " + bst.lfknr + ", " + positions.Count + " positions, sum "
-				+ positions.Sum(b => b.PosVal ?? 0).ToString("0.00", CultureInfo.InvariantCulture) + " " + bst.WrgCode);
+			Platform.Print("basket " + bst.id.toPlainString() + ": " + bst.lifname + " / " + bst.lfknr + ", " + positions.Count + " positions, sum " + bst.StrSum + " " + bst.WrgCode);
 			foreach (BSP b in positions)
 			{
 				Platform.Print("  pos " + b.id.toPlainString() + ": " + b.BSTNr + " " + b.Name + " | " + b.getME() + " " + b.WST0.PAKE + " x "
 					+ (b.PRSE ?? 0).ToString("0.00", CultureInfo.InvariantCulture) + " = " + (b.PosVal ?? 0).ToString("0.00", CultureInfo.InvariantCulture) + (b.HasBSPTInfoValue ? " | note: " + b.BSPTInfoValue : ""));
 			}
 		}
-	}
-
-	/// <summary>A row of the search history in wst.db.</summary>
-	public class WSTRowHistory
-	{
-		public string search { get; set; }
-		public string bst_nr { get; set; }
-		public string wst_name { get; set; }
 	}
 
 	/// <summary>What the basket page shows of a quick order: the added position or the no-result message.</summary>

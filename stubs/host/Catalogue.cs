@@ -1,10 +1,12 @@
+// Host part (stand-in for the phone's UI, not in the repo): the brand-shop page, opened from an article for its maker, and its catalogue search.
 using System.Collections.Generic;
 using System.Linq;
 using android.content;
 using com.selriro.brarivan.android;
 using com.selriro.brarivan.cloud.beans;
+using com.selriro.brarivan.cloud.lists;
+using com.selriro.brarivan.cloud.model;
 using com.selriro.brarivan.cloud.transactions;
-using com.selriro.brarivan.j2pcl.math;
 
 namespace FoodAppHost
 {
@@ -13,30 +15,39 @@ namespace FoodAppHost
 	{
 	}
 
+	/// <summary>The host's pages open the brand shop for the maker of an article (menu action PRDX_BROWSE_BRANDSHOP4ERZ).</summary>
+	public partial class Page : IBrandshopInvokeHandler
+	{
+		public void OnBrowseBrandshop4ERZ(IList<object> beans, IDataBeanMenuActionHandler handler, IFoodAppMenueAction beanaction)
+		{
+			ERZ erz = new ERZ(FoodAppUtils.makeId(((BrarivanArticle)beans[0]).ErzIdStr), null, null, false);
+			ERZSearchModel makers = brarivanApp.PresentationModel.ERZSearchModel;
+			if (makers.getItem(erz) == null)
+			{
+				makers.add(erz, false);
+			}
+			makers.Selected = erz;
+			getPrepareServerTransaction().startBrandShopActivity(new Intent(brarivanApp, typeof(BrandShopActivity)));
+		}
+	}
+
 	public partial class Host
 	{
 		private PRD4LRZDetails4LRZTransaction brandShopTransaction;
+		private Page brandShopPage;
 
-		// issue 13: catalogue and brand products (PRD_PRINS)
-		// open brandshop: the brand-shop page; catalogue TEXT: the catalogue search on it (all makers);
-		// select lrz N: the products of the Nth brand shown (0: the blank entry)
+		// xbrandshop ID: the brand shop of hit ID's maker, from the extended search page; open brandshop: the brand-shop page
+		// from the dashboard; catalogue TEXT: the catalogue search on it; select lrz N: the products of the Nth brand shown
+		// (0: the blank entry)
 		private void CatalogueCommands()
 		{
-			pages["brandshop"] = w =>
-			{
-				brandShopTransaction?.rollback();
-				brandShopTransaction = null;
-				((DefaultXamarinActivity)App.CurrentActivity).getPrepareServerTransaction().startBrandShopActivity(new Intent(App, typeof(BrandShopActivity)));
-			};
+			commands["xbrandshop"] = w => HitMenuAction(w, (view, hit) => new FoodAppMenueAction(ServerEventType4FoodAppConst.PRD7_SEARCH, MenuActionDescriptor.PRDX_BROWSE_BRANDSHOP4ERZ, "brand shop"));
+			pages["brandshop"] = w => ((DefaultXamarinActivity)App.CurrentActivity).getPrepareServerTransaction().startBrandShopActivity(new Intent(App, typeof(BrandShopActivity)));
 			commands["catalogue"] = w =>
 			{
 				PRD4LRZDetails4LRZTransaction tx = BrandShopTransaction();
 				string text = string.Join(" ", w.Skip(1));
-				// a new search on the page: no brand chosen, the brands come back with it
-				App.PresentationModel.LRZ4ERZSearchModel.clear(false);
-				WST7ViewDetails4PRD4LRZTransaction view = tx.getViewDetailsTransaction();
-				_ = view.FilteredModel;
-				view.ObservedArtSearch = text;
+				tx.getViewDetailsTransaction().ObservedArtSearch = text;
 				if (!tx.doPerformSearch(text, true, false, null))
 				{
 					Platform.Print("catalogue search not started" + (App.PresentationModel.PrinsSearchMarkedDown ? " (catalogue search marked down)" : ""));
@@ -65,31 +76,28 @@ namespace FoodAppHost
 			};
 		}
 
-		/// <summary>The page transaction of the brand-shop page (opened first if another page is showing), with the maker chosen.</summary>
+		/// <summary>The page transaction of the brand-shop page showing (the page is opened first if another one is showing).</summary>
 		private PRD4LRZDetails4LRZTransaction BrandShopTransaction()
 		{
 			if (Platform.CurrentPage == null || Platform.CurrentPage.PageType != typeof(BrandShopActivity))
 			{
 				Run("open brandshop");
 			}
-			if (brandShopTransaction == null)
+			if (brandShopPage != Platform.CurrentPage)
 			{
-				if (App.PresentationModel.ERZSearchModel.Selected == null)
-				{
-					// the app reads no maker list: the page searches the catalogue of all makers
-					ERZ all = new ERZ(BigDecimal.ZERO, "all makers", null, false);
-					App.PresentationModel.ERZSearchModel.add(all, false);
-					App.PresentationModel.ERZSearchModel.Selected = all;
-				}
+				brandShopPage = Platform.CurrentPage;
 				brandShopTransaction = new PRD4LRZDetails4LRZTransaction(App, null, typeof(BrandShopActivity), "brand shop");
+				brandShopPage.Closed += brandShopTransaction.rollback;
 				_ = brandShopTransaction.FilteredModel;
+				_ = brandShopTransaction.getViewDetailsTransaction().FilteredModel;
 			}
 			return brandShopTransaction;
 		}
 
-		/// <summary>The products (PRD4LRZ) and the brands (LRZ4ERZ) that came back.</summary>
+		/// <summary>The maker, the products (PRD4LRZ) and the brands (LRZ4ERZ) that came back.</summary>
 		private void PrintCatalogue(PRD4LRZDetails4LRZTransaction tx)
 		{
+			Platform.Print("  maker: " + App.PresentationModel.ERZSearchModel.Selected?.id);
 			foreach (ABO abo in App.PresentationModel.PRD4LRZSearchModel.List)
 			{
 				Platform.Print("  " + abo.PrdIdStr + " " + abo.Name + " | " + abo.mrkName + " | " + abo.LIFName + " | " + abo.BSTNr + " | " + abo.EAN13);

@@ -1,3 +1,4 @@
+// Part of the host stand-in (the phone): the cold-store page.
 using System;
 using System.Linq;
 using android.content;
@@ -62,12 +63,12 @@ namespace FoodAppHost
 				Platform.Settle();
 				PrintColdStoreRecords();
 			};
-			// network off|on: the phone without and with a connection (shared: kept if another job has it already)
-			commands.TryAdd("network", w =>
+			// network off|on: the phone without and with a connection
+			commands["network"] = w =>
 			{
 				Platform.Online = w.Length < 2 || w[1] != "off";
 				Platform.Print("network: " + (Platform.Online ? "on" : "off"));
-			});
+			};
 			commands["transfer"] = w =>
 			{
 				BasketPage();

@@ -93,7 +93,7 @@ namespace FoodAppHost
 			DefaultConnectivityManager.setDeferredConnectivity(Platform);
 			DefaultAlarmManager.setDeferredAlarmManager(Platform);
 			DefaultPackageManager.setBundleIdentifier("com.selriro.brarivan.cloud");
-			DefaultPackageManager.setBundleVersion(new Version(1, 0));
+			DefaultPackageManager.setBundleVersion(new Version(1, 0, 0, 1));
 			DefaultPageCreationManager.setDeferredPageCreator(Platform);
 			App = new HostApp(Platform);
 			Platform.App = App;

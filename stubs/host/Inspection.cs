@@ -1,13 +1,12 @@
+// Part of the host stand-in for the phone (see Host.cs): the commands of the food-inspection pages.
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using android.content;
 using com.selriro.brarivan.android;
 using com.selriro.brarivan.cloud.beans;
 using com.selriro.brarivan.cloud.model;
 using com.selriro.brarivan.cloud.transactions;
-using weldedex.brarivan.toolkit;
 
 namespace FoodAppHost
 {
@@ -31,7 +30,7 @@ namespace FoodAppHost
 		// fiadd ARTICLE COMPONENT: adds a hit to the items to inspect under the component (swipe menu);
 		// open bsp4mnc: the inspection page with the items, their allergens and additives;
 		// plb ARTICLE [ALLERGEN…]: the item's product-data menu: a PLB request, or the complaint dialog marking the allergens;
-		// protocol: builds and sends the test protocol, prints it and the server's answer;
+		// protocol: builds and sends the test protocol, prints the server's answer and the report as the page shows them;
 		// complain ARTICLE ALLERGEN…: a product-data complaint from the article search list (the complaint dialog's send)
 		private void InspectionCommands()
 		{
@@ -113,9 +112,6 @@ namespace FoodAppHost
 			{
 				BSP4MNCDetails4FITransaction tx = BSP4MNC();
 				tx.createTestProtocolXML();
-				// the protocol the app handed to its one-shot consumer (the page shows it nowhere)
-				object consumer = typeof(BSP4MNCDetails4FITransaction).GetField("bsp4mncProtocolCompleteConsumer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tx);
-				Platform.Print(consumer == null ? "  no protocol sent" : "  protocol sent:\n" + Field(consumer, "protocol"));
 				Platform.Settle();
 				Platform.Print("  server's answer: protocol " + (tx.ObservedSubmittedProtocolIDAsStr ?? "(none)") + ", confirmed " + tx.ObservedCanConfirmCompletedProtocol);
 				foreach (IfBSP4MNCReportEntry e in App.PresentationModel.BSP4MNCReport)
@@ -139,15 +135,9 @@ namespace FoodAppHost
 				}
 				ComplainDialog(article, w.Skip(2).ToArray());
 				productTransaction.OnDataBeanMenuAction(article, null, new FoodAppMenueAction(ServerEventType4FoodAppConst.WST7_R_PLB_INS, MenuActionDescriptor.PRDX_PLB_INS_COMPLAIN, App.Resources.getString("action_menu_plb_ins_complain")));
-				// the complaint the app handed to its consumer, and the answer the consumer got (the app shows neither)
-				object consumer = typeof(WST7ViewDetails2Transaction<WST, WGR>).GetField("prdxComplainCompleteConsumer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(productTransaction);
-				Platform.Print(consumer == null ? "  no complaint sent" : "  complaint sent:\n" + Field(consumer, "protocol"));
 				Platform.Settle();
-				if (consumer != null)
-				{
-					object answer = ((weldedex.brarivan.transfer.Property[])typeof(DataConsumer).GetField("fieldResponseProperties", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(consumer))[0]?.Value;
-					Platform.Print("  server's answer: complaint " + (answer ?? "(none)"));
-				}
+				// the app's complaint consumer has no callback: its answer reaches no page
+				Platform.Print("  complaint handed to the app");
 			};
 		}
 
@@ -164,11 +154,6 @@ namespace FoodAppHost
 			article.PrdxComplainedAllergens = complained;
 			article.ComplainedAboutAttribute(2, true);
 			article.ComplainRemark = undeclared.Length > 0 ? "not declared: " + string.Join(", ", undeclared) : null;
-		}
-
-		private static object Field(object o, string name)
-		{
-			return typeof(com.selriro.brarivan.cloud.consumer.BSP4MNCProtocolConsumer).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 		}
 
 		/// <summary>The page transaction of the inspection article page (opened first if another page is showing).</summary>

@@ -1,4 +1,6 @@
+// Part of the host stand-in for the phone (see Host.cs): the shopping-list pages.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using android.content;
@@ -7,7 +9,6 @@ using com.selriro.brarivan.cloud.beans;
 using com.selriro.brarivan.cloud.lists;
 using com.selriro.brarivan.cloud.model;
 using com.selriro.brarivan.cloud.transactions;
-using com.selriro.brarivan.j2pcl.math;
 
 namespace FoodAppHost
 {
@@ -28,9 +29,9 @@ namespace FoodAppHost
 
 		// issue 11: shopping lists EKL/EKP
 		// open ekp4ekl: the lists of the selected supplier and account and the selected list's positions; select ekl|supplier|account N
-		// on that page (N from 0, or a list id); open editekl: the lists to edit; ekl new NAME, ekl rename N NAME, ekl copy N,
-		// ekl remove N on the edit page; addtolist ARTICLE LIST: an article (number, id or gtin) shown in a list or the
-		// assortment into list LIST. Each prints the lists and the positions after the change.
+		// on that page (N from 0, or a list id); open editekl: the lists to edit, from the lists page; ekl new NAME, ekl rename N NAME,
+		// ekl copy N, ekl remove N on the edit page; addtolist ARTICLE LIST: an article (number, id or gtin) shown on the page on
+		// screen (lists, assortment, search or price updates) into list LIST. Each prints the lists and the positions after the change.
 		private void ListsCommands()
 		{
 			pages["ekp4ekl"] = w => OpenEKP4EKLPage();
@@ -119,10 +120,19 @@ namespace FoodAppHost
 			return byId ?? (int.TryParse(key, out int n) && n >= 0 && n < model.size() ? model.getItem(n) : null);
 		}
 
+		/// <summary>The lists page's way to the edit page, with the lists page's selected list.</summary>
 		private void OpenEditEKLPage()
 		{
 			eklEditPage?.commit();
 			eklEditPage = null;
+			if (!OnPage(typeof(EKP4EKLActivity)))
+			{
+				OpenEKP4EKLPage();
+			}
+			if (eklPage == null)
+			{
+				return;
+			}
 			Prepare().startEditEKLActivity(new Intent(App, typeof(EditEKLActivity)), App.PresentationModel.EKLSearchModel.Selected);
 			Platform.Settle();
 			if (!OnPage(typeof(EditEKLActivity)))
@@ -138,14 +148,7 @@ namespace FoodAppHost
 			eklEditPage?.commit();
 			eklEditPage = new EKLEditTransaction(App, App.PresentationModel.EKLSearchModel.Selected, typeof(EditEKLActivity), "edit lists");
 			_ = eklEditPage.FilteredModel;
-			if (eklPage != null)
-			{
-				eklEditPage.SetBaseTransaction(eklPage, eklPage.getViewDetailsTransaction());
-			}
-			else
-			{
-				eklEditPage.SetBaseModel(App.PresentationModel.EKLSearchModel);
-			}
+			eklEditPage.SetBaseTransaction(eklPage, eklPage.getViewDetailsTransaction());
 			PrintEditLists();
 		}
 
@@ -188,7 +191,11 @@ namespace FoodAppHost
 				switch (w[1])
 				{
 					case "rename":
-						EKL renamed = new EKL(ekl.id, string.Join(" ", w.Skip(3)), BigDecimal.valueOf(ekl.Sort), ekl.lfknr, ekl.lifname, null, null, null, 0, ekl.lifid, ekl.lkdid, ekl.lifid);
+						// the rename dialog gets its copy of the list as the page hands beans on, through an Intent
+						Intent dialog = new Intent();
+						dialog.putExtra(PrepareServerTransaction.navigate_param_page_activity_bean, ekl);
+						EKL renamed = (EKL)dialog.getParcelableExtra(PrepareServerTransaction.navigate_param_page_activity_bean);
+						renamed.Name = string.Join(" ", w.Skip(3));
 						eklEditPage.OnDataBeanMenuAction(ekl, renamed, new FoodAppMenueAction(ServerEventType4FoodAppConst.EKL_DML, MenuActionDescriptor.EKL_RENAME, "rename"));
 						break;
 					case "copy":
@@ -208,7 +215,7 @@ namespace FoodAppHost
 			NewEditPage();
 		}
 
-		/// <summary>The article detail menu's "add to list" (EKP_DML), on the lists page's article view.</summary>
+		/// <summary>The article detail menu's "add to list" (EKP_DML), on the article view of the page on screen.</summary>
 		private void AddToList(string[] w)
 		{
 			if (w.Length < 3)
@@ -217,16 +224,18 @@ namespace FoodAppHost
 				return;
 			}
 			bool Match(BrarivanArticle a) => a != null && !a.RemarkOrHeader && (a.BSTNr == w[1] || (a.WST0 != null && (a.WST0.id.toPlainString() == w[1] || a.WST0.ean == w[1])));
-			BrarivanArticle article = (BrarivanArticle)App.PresentationModel.EKPSearchModel.List.FirstOrDefault(Match) ?? App.PresentationModel.WST4WGRSearchModel.List.FirstOrDefault(Match)
-				?? App.PresentationModel.WST4ExtendedSearchModel.List.FirstOrDefault(Match) ?? (BrarivanArticle)App.PresentationModel.EKP0SearchModel.List.FirstOrDefault(Match);
+			(IEnumerable<BrarivanArticle> Shown, IDataBeanMenuActionHandler Menu) page = OnPage(typeof(EKP4EKLActivity)) && eklPage != null ? (App.PresentationModel.EKPSearchModel.List, eklPage.getViewDetailsTransaction())
+				: OnPage(typeof(WST4WGRActivity)) && wgrTransaction != null ? (App.PresentationModel.WST4WGRSearchModel.List.Concat(App.PresentationModel.WST4ExtendedSearchModel.List), wgrTransaction.getViewDetailsTransaction())
+				: OnPage(typeof(WST4SearchActivity)) && extendedSearchTransaction != null ? (App.PresentationModel.WST4ExtendedSearchModel.List, extendedSearchTransaction.getViewDetailsTransaction())
+				: OnPage(typeof(EKP0PrseUpdatedActivity)) && prseUpdatedPage != null ? (App.PresentationModel.EKP0SearchModel.List, prseUpdatedPage) : (Enumerable.Empty<BrarivanArticle>(), null);
+			BrarivanArticle article = page.Shown.FirstOrDefault(Match);
 			EKL ekl = FindEKL(App.PresentationModel.EKLSearchModel, w[2]);
 			if (article == null || ekl == null)
 			{
 				Platform.Print(article == null ? "article not shown: " + w[1] : "no list " + w[2]);
 				return;
 			}
-			WST7ViewDetails4EKPTransaction menu = eklPage != null ? eklPage.getViewDetailsTransaction() : new WST7ViewDetails4EKPTransaction(App, null, null, null, false);
-			menu.OnDataBeanMenuAction(ekl, article, new FoodAppMenueAction(ServerEventType4FoodAppConst.EKP_DML, MenuActionDescriptor.ADD_2_EKL, "add to list"));
+			page.Menu.OnDataBeanMenuAction(ekl, article, new FoodAppMenueAction(ServerEventType4FoodAppConst.EKP_DML, MenuActionDescriptor.ADD_2_EKL, "add to list"));
 			Platform.Settle();
 			Platform.Print(article.Name + " added to " + ekl.Name);
 			PrintLists();

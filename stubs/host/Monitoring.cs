@@ -1,6 +1,10 @@
+// Stand-in for the phone host's part in monitoring (not in the repo): the alarm, the statistics, the price watches (ESP).
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 using com.selriro.brarivan.android;
+using com.selriro.brarivan.cloud;
+using com.selriro.brarivan.cloud.app;
 using com.selriro.brarivan.cloud.beans;
 using com.selriro.brarivan.cloud.lists;
 using com.selriro.brarivan.cloud.model;
@@ -8,12 +12,31 @@ using com.selriro.brarivan.j2pcl.util;
 
 namespace FoodAppHost
 {
+	/// <summary>The service side of the dashboard: its query of the statistics, under its own actions (as WST7ViewDetailsTransaction makes them).</summary>
+	public class DashboardServices : DefaultServiceActivity<WST, WST>
+	{
+		private readonly string requestid = FoodAppUtils.nextUniqueID().ToString();
+
+		public DashboardServices(FoodApp app) : base(app)
+		{
+		}
+
+		/// <summary>The page's query of both statistics (QUERY_EKSSTATISTICS, QUERY_ABOSTATISTICS).</summary>
+		public void fetchStatistics()
+		{
+			fetchEKSStatisticsService("host.report.service.query.eks.statistics." + requestid);
+			fetchABOStatisticsService("host.report.service.query.abo.statistics." + requestid);
+		}
+	}
+
 	public partial class Host
 	{
 		// issue 22: statistics, accounts, report rows
-		// alarm: the armed alarm goes off (the background entry AlarmReceiverApp.handleAlarm), then the statistics;
-		// statistics: the app's price and product statistics; accounts: the supplier accounts mirrored into wst.db;
-		// reportrows ARTICLE: the price watch rows (ESP) of an article in view
+		// alarm: the armed alarm goes off: the background app (AlarmReceiverApp) refreshes the statistics, then the dashboard
+		// queries them; statistics: the app's price and product statistics; accounts: the supplier accounts mirrored into wst.db;
+		// reportrows ARTICLE: the price watches (ESP) of an article on the page on screen; reportaccept ARTICLE: its current prices
+		// become the reference prices; reportwatch|reportunwatch ARTICLE ACCOUNT: a watch of one account started or stopped;
+		// reportlimit ARTICLE ACCOUNT PERCENT: the alarm limit of a watch
 		private void MonitoringCommands()
 		{
 			commands["alarm"] = w =>
@@ -23,42 +46,38 @@ namespace FoodAppHost
 					Platform.Print("no alarm set");
 					return;
 				}
-				bool started = AlarmReceiverApp.handleAlarm(App);
+				AlarmReceiverApp receiver = new AlarmReceiverApp(App.getSQLiteIPlatform(), App.getMSDistributionChannel(), Platform);
+				bool started = AlarmReceiverApp.handleAlarm(receiver);
+				Task<bool> changed = Task.Run(receiver.waitForStatisticsChanged);
 				Platform.Settle();
-				Platform.Print(started ? "alarm: statistics refreshed" : "alarm: statistics are current, nothing to refresh");
-				PrintMonitorStatistics();
+				Platform.Print(!started ? "alarm: statistics are current, nothing to refresh" : changed.IsCompleted && changed.Result ? "alarm: statistics refreshed" : "alarm: no statistics came back");
+				receiver.cancelWaitForStatistics();
+				commands["statistics"](w);
 			};
-			// statistics: the statistics as a page queries them (from the report service's cache, else the server)
+			// statistics: the statistics as the dashboard queries them (from the report service's cache, else the server)
 			commands["statistics"] = w =>
 			{
-				new ArticlePageServices<WST, WST>(App).fetchStatistics();
+				DashboardServices services = new DashboardServices(App);
+				services.fetchStatistics();
 				Platform.Settle();
+				services.onDestroy();
 				PrintMonitorStatistics();
 			};
 			commands["accounts"] = w => PrintMirroredAccounts();
-			commands["reportrows"] = w => PrintESPRows(w.Length > 1 ? w[1] : null);
-			// reportaccept ARTICLE: the article menu's accept (ESP DML): the current prices become the reference prices
-			commands["reportaccept"] = w =>
-			{
-				WST wst = PrintESPRows(w.Length > 1 ? w[1] : null);
-				EKS eks = wst?.EKSList?.FirstOrDefault(e => e.ESP != null);
-				if (eks == null)
-				{
-					Platform.Print(wst == null ? "" : "no report rows to accept");
-					return;
-				}
-				new com.selriro.brarivan.cloud.transactions.WST7ViewDetails4ABOTransaction(App, null, typeof(Watched4IngredientsActivity), "article", false)
-					.OnDataBeanMenuAction(wst, eks, new FoodAppMenueAction(ServerEventType4FoodAppConst.ESP_DML_WITHINEKSDETAIL_FRAGMENT, MenuActionDescriptor.ACKN_ACTION, w[0]));
-				Platform.Settle();
-				commands["statistics"](w);
-			};
+			commands["reportrows"] = w => PrintESPRows(w.ElementAtOrDefault(1));
+			commands["reportaccept"] = w => ESPMenuAction(w, ServerEventType4FoodAppConst.ESP_DML_WITHINEKSDETAIL_FRAGMENT, MenuActionDescriptor.ACKN_ACTION, null);
+			commands["reportwatch"] = w => ESPMenuAction(w, ServerEventType4FoodAppConst.ESP_DML_WITHINEKSDETAIL_FRAGMENT, MenuActionDescriptor.TOGGLE_ACTION, e => e.BeeingMonitored = true);
+			commands["reportunwatch"] = w => ESPMenuAction(w, ServerEventType4FoodAppConst.ESP_DML_WITHINEKSDETAIL_FRAGMENT, MenuActionDescriptor.TOGGLE_ACTION, e => e.BeeingMonitored = false);
+			commands["reportlimit"] = w => ESPMenuAction(w, ServerEventType4FoodAppConst.ESA_DML_WITHINEKSDETAIL_FRAGMENT, MenuActionDescriptor.TOGGLE_ACTION,
+				e => e.LimitChange = double.Parse(w.ElementAtOrDefault(3) ?? "0", System.Globalization.CultureInfo.InvariantCulture));
 		}
 
 		private void PrintMonitorStatistics()
 		{
 			EKSStatistics eks = App.PresentationModel.EKSStatistics;
 			ABOStatistics abo = App.PresentationModel.ABOStatistics;
-			Platform.Print("prices: " + (eks == FoodAppConstant.EKSStatisticDummy ? "(not read)" : eks.watchedArticleCount + " watched, " + eks.updatedArticleCount + " changed"));
+			Platform.Print("prices: " + (eks == FoodAppConstant.EKSStatisticDummy ? "(not read)" : eks.watchedArticleCount + " watched, " + eks.updatedArticleCount + " changed"
+				+ " | lists: " + string.Join(", ", eks.wstPrseUpdatedEKLs.Select(l => l.id.toPlainString() + " (" + eks.getUpdatedEKPCount4EKL(l) + ")"))));
 			foreach (WSTPRSEUpdated u in eks.wstPrseUpdatedList)
 			{
 				Platform.Print("  " + u.bstNr + " " + u.wstName + " | " + u.lfkNr + " | " + u.PrseSoll + " -> " + u.PrseIst
@@ -79,37 +98,42 @@ namespace FoodAppHost
 			}
 		}
 
-		/// <summary>The article's report rows as its list's page fetches them (QUERY_ESPS4WST), then the rows the app keeps for it.</summary>
-		private WST PrintESPRows(string key)
+		/// <summary>The article tapped on the page on screen (its transaction fetches the price watches under its own action), then the watches the app keeps for it.</summary>
+		private BrarivanArticle PrintESPRows(string key)
 		{
-			bool found = EspFetch(App.PresentationModel.WST4WGRSearchModel, key) || EspFetch(App.PresentationModel.WST4ExtendedSearchModel, key)
-				|| EspFetch(App.PresentationModel.ArticleListModel, key) || EspFetch(App.PresentationModel.BSPSearchModel, key);
-			if (!found)
+			BrarivanArticle article = ArticleOnPage(key).article;
+			if (article?.WST0 == null)
 			{
-				Platform.Print("article not found: " + (key ?? "(none)"));
+				Platform.Print("article not found on this page: " + (key ?? "(none)"));
 				return null;
 			}
 			Platform.Settle();
-			WST wst = App.PresentationModel.WST4WGRSearchModel.List.Cast<BrarivanArticle>().Concat(App.PresentationModel.WST4ExtendedSearchModel.List)
-				.Concat(App.PresentationModel.ArticleListModel.List).Concat(App.PresentationModel.BSPSearchModel.List).Select(a => a?.WST0).First(w => w != null && (w.id.toPlainString() == key || w.BSTNr == key || w.ean == key));
+			WST wst = article.WST0;
 			Platform.Print("report rows of " + wst.BSTNr + " " + wst.Name + ": " + (wst.EKSList == null ? 0 : wst.EKSList.Count));
 			foreach (EKS eks in wst.EKSList ?? new J2CVector<EKS>())
 			{
 				ESP esp = eks.ESP;
-				Platform.Print("  " + eks.lkd?.nr + " | " + (esp == null ? "not watched" : esp.espsoll + " -> " + esp.espist + (esp.ESAPrz != null ? " | limit " + esp.ESAPrz + "%" : "")));
+				Platform.Print("  " + eks.lkd?.nr + " | " + (esp == null || !eks.BeeingMonitored ? "not watched" : esp.espsoll + " -> " + esp.espist + (esp.ESAPrz != null ? " | limit " + esp.ESAPrz + "%" : "")));
 			}
-			return wst;
+			return article;
 		}
 
-		private bool EspFetch<E, F>(SearchModelIf<E, F> model, string key) where E : BrarivanDataBeanIf where F : BrarivanDataBeanIf
+		/// <summary>The article menu's action on a price watch (all of the article's watches, or the one of ACCOUNT), through the page showing
+		/// the article, then its watches and the statistics again.</summary>
+		private void ESPMenuAction(string[] w, ServerEventType4FoodApp action, MenuActionDescriptor descriptor, Action<EKS> choice)
 		{
-			E item = model.List.FirstOrDefault(e => e is BrarivanArticle a && a.WST0 != null && (a.WST0.id.toPlainString() == key || a.BSTNr == key || a.WST0.ean == key));
-			if (item == null)
+			BrarivanArticle article = PrintESPRows(w.ElementAtOrDefault(1));
+			EKS eks = article?.WST0.EKSList?.FirstOrDefault(e => choice == null ? e.ESP != null : e.lkd?.nr == w.ElementAtOrDefault(2));
+			if (eks == null)
 			{
-				return false;
+				Platform.Print(article == null ? "" : "no report row " + (w.ElementAtOrDefault(2) ?? "to accept"));
+				return;
 			}
-			new ArticlePageServices<E, F>(App).prefetchESPService(item, "host.report.service.fetch.esps.4.wst", model, null);
-			return true;
+			choice?.Invoke(eks);
+			ArticleOnPage(w[1]).page.OnDataBeanMenuAction(article, eks, new FoodAppMenueAction(action, descriptor, w[0]));
+			Platform.Settle();
+			PrintESPRows(w[1]);
+			commands["statistics"](w);
 		}
 	}
 }

@@ -231,6 +231,7 @@ namespace FoodAppHost
 		public IBrarivanPage create(Type apage, Intent intent)
 		{
 			Page page = new Page(App, apage, intent);
+			CurrentPage?.close();
 			CurrentPage = page;
 			Print("page: " + apage.Name);
 			page.open();
@@ -253,7 +254,7 @@ namespace FoodAppHost
 	}
 
 	/// <summary>A page of the host, opened for an activity type: it becomes the app's current activity.</summary>
-	public class Page : DefaultXamarinActivity, IBrarivanPage
+	public partial class Page : DefaultXamarinActivity, IBrarivanPage
 	{
 		private readonly Intent intent;
 		public readonly Type PageType;
@@ -265,6 +266,21 @@ namespace FoodAppHost
 		}
 
 		public override Intent Intent => intent;
+
+		/// <summary>The page's one view that the app asks for: the warning box, where it shows its errors.</summary>
+		public override android.view.View findViewById(int resourceID)
+		{
+			return resourceID == com.selriro.brarivan.toolkit.R.id.activity_warning_msg_box ? new WarningBox((Platform)DefaultPageCreationManager.getDeferredPageCreator()) : null;
+		}
+
+		/// <summary>What ends with the page: the page transactions opened on it.</summary>
+		public event Action Closed;
+
+		/// <summary>The page closes as another one opens: the transactions opened on it end (and with them their services' receivers).</summary>
+		public void close()
+		{
+			Closed?.Invoke();
+		}
 
 		public void open()
 		{
@@ -280,6 +296,55 @@ namespace FoodAppHost
 			if (next != null)
 			{
 				startActivity(next);
+			}
+		}
+	}
+
+	/// <summary>The page's warning box: shown, it is long-clicked as the user does to read the app's message, whose first line is printed.</summary>
+	public class WarningBox : android.widget.Button
+	{
+		private readonly Platform platform;
+
+		public WarningBox(Platform platform)
+		{
+			this.platform = platform;
+		}
+
+		public override int Height => 0;
+
+		public override int Width => 0;
+
+		public override void draw(android.graphics.Canvas c)
+		{
+		}
+
+		public override android.view.View.OnClickListenerIf OnClickListener
+		{
+			set
+			{
+			}
+		}
+
+		public override android.view.View.OnLongClickListenerIf OnLongClickListener
+		{
+			set
+			{
+				value.onLongClick(this);
+			}
+		}
+
+		public override int Visibility
+		{
+			set
+			{
+			}
+		}
+
+		public override string Text
+		{
+			set
+			{
+				platform.Print("warning: " + value.Split('\n')[0]);
 			}
 		}
 	}

@@ -1,5 +1,4 @@
-using System;
-using System.Globalization;
+// Stand-in for the phone host's page of the list articles whose price changed (not in the repo).
 using System.Linq;
 using android.content;
 using com.selriro.brarivan.cloud.beans;
@@ -20,7 +19,7 @@ namespace FoodAppHost
 
 		// issue 19: price updates of the articles in lists
 		// open priceupdates: the dashboard's page of the list articles whose price changed (the price-change list, id in the
-		// price statistics), each with the price when listed (from the statistics, if watched) and now
+		// price statistics), filtered by the page to the selected supplier's selected account and the changed prices
 		private void PriceUpdatesCommands()
 		{
 			pages["priceupdates"] = w => OpenPriceUpdatesPage();
@@ -28,25 +27,27 @@ namespace FoodAppHost
 
 		private void OpenPriceUpdatesPage()
 		{
-			prseUpdatedPage?.commit();
-			prseUpdatedPage = null;
 			Prepare().startEKP0PrseUpdatedActivity(new Intent(App, typeof(EKP0PrseUpdatedActivity)), null);
 			Platform.Settle();
 			if (!OnPage(typeof(EKP0PrseUpdatedActivity)))
 			{
 				return;
 			}
+			// the page's accounts are those of the selected supplier, the selected one preselected
+			LIF lif = App.PresentationModel.ELLSearchModel.Selected;
+			LKDSearchModel lkds = new LKDSearchModel(App, null);
+			lkds.addAll(lif?.LKDs ?? new LKD[0], null, lif);
+			lkds.Selected = lif?.CurrentlySelectedLKD;
 			EKSStatistics stats = App.PresentationModel.EKSStatistics;
-			J2CVector<WSTPRSEUpdated> updated = new J2CVector<WSTPRSEUpdated>(stats.wstPrseUpdatedList);
 			prseUpdatedPage = new WST7ViewDetails4EKP0PrseUpdatedTransaction(App, null, typeof(EKP0PrseUpdatedActivity), "price updates", false,
-				App.PresentationModel.EKL0SearchModel, new LKDSearchModel(App, null), App.PresentationModel.ELLSearchModel, updated, true);
+				App.PresentationModel.EKL0SearchModel, lkds, App.PresentationModel.ELLSearchModel, new J2CVector<WSTPRSEUpdated>(stats.wstPrseUpdatedList), false);
+			Platform.CurrentPage.Closed += prseUpdatedPage.commit;
 			SearchModelIf<EKP, EKL> rows = prseUpdatedPage.FilteredModel;
-			Platform.Print("price updates (list " + stats.wstPrseUpdatedEKLId.toPlainString() + "): " + rows.size());
+			Platform.Settle();
+			Platform.Print("price updates (list " + stats.wstPrseUpdatedEKLId.toPlainString() + ", " + lif?.name + " " + lkds.Selected?.nr + "): " + rows.size());
 			foreach (EKP ekp in rows.List)
 			{
-				WSTPRSEUpdated u = updated.FirstOrDefault(p => p.wstId.Equals(ekp.WST0.id));
-				string F(double? d) => d.HasValue ? d.Value.ToString("0.00", CultureInfo.InvariantCulture) : "-";
-				Platform.Print("  " + ekp.BSTNr + " " + ekp.Name + " | " + ekp.WST0.lifname + " | was " + F(u?.PrseSoll) + " | now " + F(ekp.WST0.prse) + " " + ekp.WST0.wrgcode);
+				Platform.Print("  " + ekp.BSTNr + " " + ekp.Name + " | " + ekp.WST0.lifname + " | now " + ekp.WST0.prse + " " + ekp.WST0.wrgcode + " | change " + stats.getDiff4Article(ekp) + "%");
 			}
 		}
 	}

@@ -1,10 +1,11 @@
+// Part of the host stand-in for the phone (see Host.cs): the product-information commands.
 using System;
 using System.Linq;
 using android.content;
 using com.selriro.brarivan.cloud;
 using com.selriro.brarivan.cloud.beans;
-using com.selriro.brarivan.cloud.db;
 using com.selriro.brarivan.cloud.model;
+using com.selriro.brarivan.cloud.service;
 using com.selriro.brarivan.cloud.transactions;
 using com.selriro.brarivan.j2pcl.math;
 using com.selriro.brarivan.j2pcl.util;
@@ -17,14 +18,14 @@ namespace FoodAppHost
 
 		// issue 17: product information PRDX
 		// productinfo ARTICLE…: finds each article (order number or name) with the article search, selects it in the
-		// hit list (which prefetches its product information) and prints its allergens and additives and whether they came
-		// from the server or from the local cache prdx.db; prdx cleanup [DAYS]: removes the cached products older than DAYS
-		// (default: the maximum age) and prints the DB statistics; prdx wakeup: wakes the service
+		// hit list (which prefetches its product information from the local cache prdx.db or the server) and prints its
+		// allergens and additives, and the prdx.db statistics the app holds; prdx cleanup [DAYS]: hands the service the
+		// removal of the cached products older than DAYS (default: the maximum age); prdx wakeup: wakes the service;
+		// each prints the service's answer, if it sends one, through a receiver registered the way the app registers one
 		private void ProductInfoCommands()
 		{
 			commands["productinfo"] = w =>
 			{
-				long start = DateTimeHelperClass.CurrentUnixTimeMillis();
 				foreach (string article in w.Skip(1))
 				{
 					BrarivanArticle hit = FindProductArticle(article);
@@ -34,7 +35,7 @@ namespace FoodAppHost
 					}
 					productTransaction.ObservedBrarivanArticleSelected = (WST)hit;
 					Platform.Settle();
-					PrintProduct(hit, start);
+					PrintProduct(hit);
 				}
 				string stats = App.PresentationModel.PRDXDBStatisticsStatusMsg;
 				if (stats != null)
@@ -51,14 +52,10 @@ namespace FoodAppHost
 					return;
 				}
 				long maxage = w.Length > 2 ? long.Parse(w[2]) * 86400000L : FoodAppConstant.PRDX_MAXDB_AGE;
+				App.Services.registerServiceBroadcastReceiver(PRDXService.PRDX_SERVICE_RESULT_MSG, new PRDXAnswer(Platform));
+				Platform.Print("prdx " + cmd + ": handed to the service");
 				App.Services.startPRDXService(new PRDXCommand(cmd == "cleanup" ? ServerEventType4FoodAppEnum.PRDX_SERVICE_REMOVE_MAXDB_ENTRIES : ServerEventType4FoodAppEnum.PRDX_SERVICE_WAKEUP, DateTimeHelperClass.CurrentUnixTimeMillis() - maxage));
 				Platform.Settle();
-				if (cmd == "cleanup")
-				{
-					SharedPreferences stats = App.getSharedPreferences(FoodAppConstant.PRDX_STATISTICS_PREF_KEY, 0);
-					string p = "prdx.service.persistent.statistics.";
-					Platform.Print("prdx.db: " + stats.getLong(p + "count", 0) + " products, " + stats.getInt(p + "removed", 0) + " removed");
-				}
 			};
 		}
 
@@ -81,8 +78,8 @@ namespace FoodAppHost
 			return hit;
 		}
 
-		/// <summary>The article's product: allergens and additives, and its source (fetched during this command, or cached before).</summary>
-		private void PrintProduct(BrarivanArticle a, long start)
+		/// <summary>The article's product as the app holds it: allergens and additives.</summary>
+		private void PrintProduct(BrarivanArticle a)
 		{
 			PRD prd = a.PRD0;
 			if (prd == null)
@@ -90,31 +87,29 @@ namespace FoodAppHost
 				Platform.Print(a.BSTNr + " " + a.Name + ": no product information" + (string.IsNullOrEmpty(a.PrdIdStr) ? "" : " (product " + a.PrdIdStr + ")"));
 				return;
 			}
-			long stmp = CachedSince(prd.PrdIdStr);
-			Platform.Print(a.BSTNr + " " + a.Name + ": product " + prd.PrdIdStr + " from " + (stmp >= start ? "server" : stmp > 0 ? "cache" : "the list (loaded before)"));
+			Platform.Print(a.BSTNr + " " + a.Name + ": product " + prd.PrdIdStr);
 			Platform.Print("  allergens: " + string.Join(", ", prd.Allergens.Cast<PRD.Allergen>().Select(x => x.shortName + (x.flag != 0 ? " (traces)" : ""))));
 			Platform.Print("  additives: " + string.Join(", ", prd.DeclaredAdditives.Cast<PRD.Additive>().Select(x => x.additiveShort + " " + x.additiveName + " (" + x.additiveClass + ")")));
 		}
 
-		/// <summary>The time the product was stored in the local cache prdx.db, 0 if it is not there.</summary>
-		private long CachedSince(string prdId)
+		/// <summary>Prints the PRDX service's answer to a command started without a result action of its own.</summary>
+		private class PRDXAnswer : BroadcastReceiver, FoodAppServices.Callback
 		{
-			PRDXDBHelper helper = new PRDXDBHelper(App);
-			try
+			private readonly Platform platform;
+
+			public PRDXAnswer(Platform platform)
 			{
-				android.database.Cursor c = helper.ReadableDatabase.query<PRDXContract>("prdx", new[] { "_id", "stmp" }, "_id = ?", new[] { prdId }, null, null, null);
-				long stmp = 0;
-				if (c.Count > 0)
-				{
-					c.moveToFirst();
-					stmp = c.getLong(c.getColumnIndex("stmp"));
-				}
-				c.close();
-				return stmp;
+				this.platform = platform;
 			}
-			finally
+
+			public BroadcastReceiver createReceiver(string msgselector)
 			{
-				helper.close();
+				return this;
+			}
+
+			public override void onReceive(Context context, Intent intent)
+			{
+				platform.Print("  service's answer: " + intent.getStringExtra(PRDXService.PRDX_SERVICE_RESULT_INFO) + (intent.getBooleanExtra(PRDXService.PRDX_SERVICE_RESULT_ISERROR, false) ? " (error)" : ""));
 			}
 		}
 

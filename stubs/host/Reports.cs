@@ -1,3 +1,4 @@
+// Part of the host stand-in (the phone): the report pages.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,11 +1,11 @@
-using System.Collections.Generic;
+// Host part (stand-in for the phone's UI, not in the repo): the article search of the goods-group page and the extended article search page.
+using System;
 using System.Linq;
 using android.content;
 using com.selriro.brarivan.android;
 using com.selriro.brarivan.cloud.beans;
 using com.selriro.brarivan.cloud.model;
 using com.selriro.brarivan.cloud.transactions;
-using com.selriro.brarivan.j2pcl.math;
 
 namespace FoodAppHost
 {
@@ -16,32 +16,44 @@ namespace FoodAppHost
 
 	public partial class Host
 	{
-		private WSTViewDetails4ExtendedSearchTransaction searchTransaction;
 		private WSTDetails4ExtendedSearchTransaction extendedSearchTransaction;
 
-		// issue 12: article search and extended search
-		// search TEXT: the article (WST7) search of the main view; open wst4search: the extended search page;
-		// xsearch TEXT: the extended search on that page; xfilter lif|lrz|wgr N: narrows it by the Nth filter shown
+		// search TEXT: the search of the goods-group page with its article (WST7) search; open wst4search [N]: the extended
+		// search page, opened for the Nth supplier of `suppliers` (from 0) if given; xsearch TEXT: the extended search on that
+		// page; xfilter lif|lrz|wgr N: narrows it by the Nth filter shown; xalt ID: the page's "find alternative" on hit ID
 		private void SearchCommands()
 		{
 			commands["search"] = w =>
 			{
 				string text = string.Join(" ", w.Skip(1));
-				searchTransaction?.commit();
-				searchTransaction = new WSTViewDetails4ExtendedSearchTransaction(App, null, null, null, null, null);
-				if (!searchTransaction.doPerformWST7Search(text, false, new WST7FISearch(BigDecimal.valueOf(FoodAppUtils.nextUniqueID()), null, null, null, null, null, null, null, text, 100)))
-				{
-					Platform.Print("search not started" + (App.PresentationModel.WST7SearchMarkedDown ? " (article search marked down)" : ""));
-					return;
-				}
+				WST4WGRDetails4WGRTransaction tx = WGRTransaction();
+				WST7ViewDetails4WST4WGRTransaction view = tx.getViewDetailsTransaction();
+				_ = view.FilteredModel;
+				tx.ObservedArtSearch = text;
+				tx.doPerformSearch(text, true);
 				Platform.Settle();
-				PrintHits(searchTransaction.ObservedTransactionStatus);
+				foreach (WST wst in view.FilteredModel.List.Where(x => x is WSTHelp || !x.RemarkOrHeader))
+				{
+					Platform.Print(wst is WSTHelp help ? "  " + help.message : "  " + wst.bstnr + " " + wst.name + " | " + wst.pake + " | " + wst.prse + " " + wst.wrgcode);
+				}
+				Platform.Print("  article search" + (App.PresentationModel.WST7SearchMarkedDown ? " (marked down)" : "") + ":");
+				foreach (WST wst in view.ObservedBrarivanArticleExtendedSearchModel.Cast<WST>().Where(x => !x.RemarkOrHeader))
+				{
+					Platform.Print("  " + Hit(wst));
+				}
+				Platform.Print("  status: " + view.ObservedTransactionStatus?.Message);
 			};
 			pages["wst4search"] = w =>
 			{
 				extendedSearchTransaction?.rollback();
 				extendedSearchTransaction = null;
-				((DefaultXamarinActivity)App.CurrentActivity).getPrepareServerTransaction().startWST4SearchActivity(new Intent(App, typeof(WST4SearchActivity)), null);
+				LIF lif = w.Length > 2 ? App.PresentationModel.ELLSearchModel.getItem(int.Parse(w[2])) : null;
+				if (w.Length > 2 && lif == null)
+				{
+					Platform.Print("no supplier " + w[2]);
+					return;
+				}
+				((DefaultXamarinActivity)App.CurrentActivity).getPrepareServerTransaction().startWST4SearchActivity(new Intent(App, typeof(WST4SearchActivity)), lif);
 			};
 			commands["xsearch"] = w =>
 			{
@@ -73,6 +85,13 @@ namespace FoodAppHost
 				Platform.Settle();
 				PrintHits(tx.getViewDetailsTransaction().ObservedTransactionStatus);
 			};
+			commands["xalt"] = w =>
+			{
+				if (HitMenuAction(w, (view, hit) => view.getDataBeanMenuActions(hit, DataBeanMenuActionEvent.LEFT_CELL_SWIPED).First(a => a.Descriptor == MenuActionDescriptor.WST4SEARCH_FIND_ALTERNATIVE)))
+				{
+					PrintHits(ExtendedSearchTransaction().getViewDetailsTransaction().ObservedTransactionStatus);
+				}
+			};
 		}
 
 		/// <summary>The page transaction of the extended search page (opened first if another page is showing).</summary>
@@ -86,8 +105,30 @@ namespace FoodAppHost
 			{
 				LIF lif = Platform.CurrentPage.Intent.getParcelableExtra(PrepareServerTransaction.navigate_param_page_activity_bean) as LIF;
 				extendedSearchTransaction = new WSTDetails4ExtendedSearchTransaction(App, null, typeof(WST4SearchActivity), "search", lif, null);
+				_ = extendedSearchTransaction.getViewDetailsTransaction().FilteredModel;
+				extendedSearchTransaction.getViewDetailsTransaction().setBrandshopInvokeHandler(Platform.CurrentPage);
 			}
 			return extendedSearchTransaction;
+		}
+
+		/// <summary>Sends a menu action of the extended search page (made from the page and the hit) for the hit with the id given in w[1]; false if no such hit.</summary>
+		private bool HitMenuAction(string[] w, Func<WSTViewDetails4ExtendedSearchTransaction, WST, IFoodAppMenueAction> action)
+		{
+			WSTViewDetails4ExtendedSearchTransaction view = ExtendedSearchTransaction().getViewDetailsTransaction();
+			WST hit = App.PresentationModel.WST4ExtendedSearchModel.List.FirstOrDefault(x => !x.RemarkOrHeader && x.id.toPlainString() == (w.Length > 1 ? w[1] : null));
+			if (hit == null)
+			{
+				Platform.Print("no hit " + (w.Length > 1 ? w[1] : "(none)"));
+				return false;
+			}
+			view.OnDataBeanMenuAction(hit, null, action(view, hit));
+			Platform.Settle();
+			return true;
+		}
+
+		private static string Hit(WST wst)
+		{
+			return wst.id.toPlainString() + " " + wst.name + " | " + wst.lifname + " | " + wst.prse + " " + wst.wrgcode + "/" + wst.pake;
 		}
 
 		/// <summary>The hits of the article search (article, supplier, price), the filters that came back and the status text.</summary>
@@ -95,7 +136,7 @@ namespace FoodAppHost
 		{
 			foreach (WST wst in App.PresentationModel.WST4ExtendedSearchModel.List)
 			{
-				Platform.Print(wst is WSTHelp help ? "  " + help.message : wst is WST4LIFHeader ? "  [" + wst.lifname + "]" : "  " + wst.id.toPlainString() + " " + wst.name + " | " + wst.lifname + " | " + wst.prse + " " + wst.wrgcode + "/" + wst.pake);
+				Platform.Print(wst is WSTHelp help ? "  " + help.message : wst is WST4LIFHeader ? "  [" + wst.lifname + "]" : "  " + Hit(wst));
 			}
 			Platform.Print("  suppliers: " + string.Join(", ", App.PresentationModel.LIF4ExtendedSearchModel.List.Select(l => l.name)));
 			Platform.Print("  brands: " + string.Join(", ", App.PresentationModel.LRZ4ExtendedSearchModel.List.Select(l => l.name)));

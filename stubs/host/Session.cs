@@ -1,3 +1,8 @@
+// Part of the host stand-in for the phone (see Host.cs): the login page's sign-in and the dashboard's sign-out.
+using android.content;
+using com.selriro.brarivan.android;
+using com.selriro.brarivan.cloud;
+
 namespace FoodAppHost
 {
 	public partial class Host
@@ -19,7 +24,7 @@ namespace FoodAppHost
 			};
 			commands["logout"] = w =>
 			{
-				App.doLogout();
+				((DefaultXamarinActivity)App.CurrentActivity).getPrepareServerTransaction().startLogoutActivity(new Intent(App, typeof(LoginActivity2)));
 				Platform.Settle();
 				PrintUser();
 			};

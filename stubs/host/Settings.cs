@@ -1,3 +1,4 @@
+// Part of the host stand-in for the phone (see Host.cs): the settings page.
 using android.content;
 
 namespace FoodAppHost
@@ -13,6 +14,13 @@ namespace FoodAppHost
 			commands["settings"] = w => PrintSettings();
 			commands["set"] = w =>
 			{
+				// the inspection protocol's company, contact and recipe: kept where the app reads them
+				if (w[1].StartsWith("i.foodapp.bsp4mnc.controlled."))
+				{
+					App.putPreference(w[1], string.Join(" ", w, 2, w.Length - 2));
+					Platform.Print(w[1] + " = " + App.getPreference(w[1]));
+					return;
+				}
 				SharedPreferences.Editor editor = App.getDefaultSharedPreferences().edit();
 				bool flag = w[1].StartsWith("pref_Search") || w[1] == "pref_WST7TabletMode";
 				if (flag)
@@ -23,7 +31,6 @@ namespace FoodAppHost
 				{
 					editor.putString(w[1], w[2]);
 				}
-				editor.commit();
 				switch (w[1])
 				{
 					case "pref_Search_WSTX4AS_C_ELLOnly": App.PresentationModel.LimitedSearchOnly = bool.Parse(w[2]); break;
@@ -33,6 +40,8 @@ namespace FoodAppHost
 					case "pref_apptheme_64": App.adaptThemeByUserSetting(int.Parse(w[2])); break;
 					case "pref_MonitorIntervalFactor_132": App.adaptMonitorIntervalFactor(int.Parse(w[2]), true); break;
 				}
+				// stored only once applied: the settings page offers only values the app takes
+				editor.commit();
 				Platform.Settle();
 				PrintSettings();
 			};

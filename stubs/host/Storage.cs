@@ -1,13 +1,12 @@
+// Stand-in for the phone (part of the host, Host.cs): the storage page's commands and what they print.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using android.content;
 using com.selriro.brarivan.android;
-using com.selriro.brarivan.app.transfer;
 using com.selriro.brarivan.cloud.beans;
-using com.selriro.brarivan.cloud.model;
+using com.selriro.brarivan.cloud.lists;
 using com.selriro.brarivan.cloud.transactions;
-using weldedex.brarivan.transfer;
 
 namespace FoodAppHost
 {
@@ -23,8 +22,8 @@ namespace FoodAppHost
 		// issue 20: storage lists LGO/LGB/LGS/LGP
 		// open lgp4lgb: the storage page; select lgo|lgs|lgb|lgplif|lgplkd N: the Nth entry of the page's locations,
 		// shelves, areas, suppliers, accounts (as printed); lgp: print; lgp search TEXT: the page's article search;
-		// lgp next: the next page of positions; lgp refresh: LGL_REFRESH; setlgp POS QTY: a position's quantity (POS: its
-		// number or id), then LGL_REFRESH. Each prints the lists and the positions after it.
+		// lgp next: the next page of positions, if the page's list has more; lgp refresh: the page's refresh; setlgp POS QTY:
+		// a position's quantity (POS: its number or id), then the page's refresh. Each prints the lists and the positions after it.
 		private void StorageCommands()
 		{
 			pages["lgp4lgb"] = w =>
@@ -70,12 +69,15 @@ namespace FoodAppHost
 				}
 				else if (sub == "next")
 				{
-					var model = App.PresentationModel.LGPSearchModel;
-					page.getViewDetailsTransaction().fetchMoreItems(model.FetchOffset, model.FetchCount, model.RealArtCount);
+					ISupportIncrementalLoading list = (ISupportIncrementalLoading)page.ObservedBrarivanArticleSearchModel;
+					if (list.HasMoreItems)
+					{
+						list.LoadMoreItemsAsync(0);
+					}
 				}
 				else if (sub == "refresh")
 				{
-					App.executeRequest(new DefaultServerEvent(new Property[0], ServerEventType4FoodAppConst.LGL_REFRESH));
+					page.executeSelection(page.LGBSearchModel.Selected);
 				}
 				Platform.Settle();
 				PrintStorage();
@@ -91,7 +93,7 @@ namespace FoodAppHost
 				}
 				page.getViewDetailsTransaction().ObservedPropertyChanged(lgp, "Added2PosME", w[2]);
 				Platform.Settle();
-				App.executeRequest(new DefaultServerEvent(new Property[0], ServerEventType4FoodAppConst.LGL_REFRESH));
+				page.executeSelection(page.LGBSearchModel.Selected);
 				Platform.Settle();
 				PrintStorage();
 			};

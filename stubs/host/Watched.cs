@@ -1,5 +1,5 @@
+// Stand-in for the phone host's pages of the watched and the updated products (not in the repo), and the page on screen's articles.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using android.content;
 using com.selriro.brarivan.android;
@@ -21,21 +21,6 @@ namespace FoodAppHost
 	{
 	}
 
-	/// <summary>The service side of a page showing articles: the prefetches the page starts for the articles in view.</summary>
-	public class ArticlePageServices<E, F> : DefaultServiceActivity<E, F> where E : BrarivanDataBeanIf where F : BrarivanDataBeanIf
-	{
-		public ArticlePageServices(FoodApp app) : base(app)
-		{
-		}
-
-		/// <summary>The page's query of both statistics (QUERY_EKSSTATISTICS, QUERY_ABOSTATISTICS).</summary>
-		public void fetchStatistics()
-		{
-			fetchEKSStatisticsService("host.report.service.query.eks.statistics");
-			fetchABOStatisticsService("host.report.service.query.abo.statistics");
-		}
-	}
-
 	public partial class Host
 	{
 		// the open page of watched or updated products, as the page's UI keeps it
@@ -45,7 +30,6 @@ namespace FoodAppHost
 		// issue 18: watched products ABO
 		private void WatchedCommands()
 		{
-			// `open` is shared with other jobs' pages: this one takes "watched" and "updates" and hands the rest on
 			pages["watched"] = w => OpenABOPage(false);
 			pages["updates"] = w => OpenABOPage(true);
 			commands["watch"] = w => ABOMenuAction(w, ServerEventType4FoodAppConst.PRDABO_P_ABO_DML, true);
@@ -66,10 +50,10 @@ namespace FoodAppHost
 				pst.startWatched4IngredientsActivity(new Intent(App, typeof(Watched4IngredientsActivity)), null);
 			}
 			Platform.Settle();
-			// the page shows the app's ABO model through its own transaction
-			aboPage?.commit();
+			// the page shows the app's ABO model through its own transaction, ended when the page closes
 			aboPageUpdates = updates;
 			aboPage = new WST7ViewDetails4ABOTransaction(App, null, updates ? typeof(Updates4IngredientsActivity) : typeof(Watched4IngredientsActivity), updates ? "updates" : "watched", false);
+			Platform.CurrentPage.Closed += aboPage.commit;
 			int count = aboPage.FilteredModel.size();
 			Platform.Settle();
 			Platform.Print((updates ? "updated" : "watched") + " products: " + count);
@@ -89,10 +73,10 @@ namespace FoodAppHost
 		/// <summary>The article's menu action (watch/unwatch: PRDABO_P_ABO_DML, ack: _ACKN), then the list of the open page again.</summary>
 		private void ABOMenuAction(string[] w, ServerEventType4FoodApp action, bool watch)
 		{
-			BrarivanArticle article = w.Length > 1 ? FindABOArticle(w[1]) : null;
+			(IDataBeanMenuActionHandler page, BrarivanArticle article) = ArticleOnPage(w.ElementAtOrDefault(1));
 			if (article == null)
 			{
-				Platform.Print("article not found: " + (w.Length > 1 ? w[1] : "(none)"));
+				Platform.Print("article not found on this page: " + (w.Length > 1 ? w[1] : "(none)"));
 				return;
 			}
 			bool watched = article.ABO0 != null && article.ABO0.Subscription;
@@ -106,40 +90,49 @@ namespace FoodAppHost
 				Platform.Print(article.Name + ": product data not loaded, nothing to acknowledge");
 				return;
 			}
-			WST7ViewDetails4ABOTransaction menu = aboPage ?? new WST7ViewDetails4ABOTransaction(App, null, typeof(Watched4IngredientsActivity), "watched", false);
-			menu.OnDataBeanMenuAction(article, null, new FoodAppMenueAction(action, MenuActionDescriptor.TOGGLE_ACTION, w[0]));
+			page.OnDataBeanMenuAction(article, null, new FoodAppMenueAction(action, MenuActionDescriptor.TOGGLE_ACTION, w[0]));
 			Platform.Settle();
 			Platform.Print(article.Name + ": " + (article.ABO0 == null ? "?" : article.ABO0.Subscription ? "watched" : "not watched"));
 			OpenABOPage(aboPageUpdates);
 		}
 
-		/// <summary>An article in view (the open ABO page, the app's ABO model, the article lists) by product id, article number, id or gtin.</summary>
-		private BrarivanArticle FindABOArticle(string key)
+		/// <summary>The transaction of the page on screen and its article (product id, article number, id or gtin), tapped as the page's UI does:
+		/// the page then fetches the article's watches (ABO, ESP) under its own actions.</summary>
+		private (IDataBeanMenuActionHandler page, BrarivanArticle article) ArticleOnPage(string key)
 		{
-			bool Match(BrarivanArticle a) => a != null && !a.RemarkOrHeader && (a.PrdIdStr == key || a.BSTNr == key
-				|| (a.WST0 != null && (a.WST0.id.toPlainString() == key || a.WST0.ean == key)));
-			if (aboPage != null)
+			switch (Platform.CurrentPage?.PageType.Name)
 			{
-				ABO abo = aboPage.FilteredModel.List.FirstOrDefault(Match);
-				if (abo != null)
-				{
-					return abo;
-				}
+				case nameof(Watched4IngredientsActivity):
+				case nameof(Updates4IngredientsActivity):
+					return Tap(aboPage, aboPage.FilteredModel, key, a => aboPage.ObservedBrarivanArticleSelected = a);
+				case nameof(WST4WGRActivity) when wgrTransaction != null:
+					WST7ViewDetails4WST4WGRTransaction wgr = wgrTransaction.getViewDetailsTransaction();
+					return Tap(wgr, wgr.FilteredModel, key, a => wgr.ObservedBrarivanArticleSelected = a);
+				case nameof(WST4SearchActivity) when extendedSearchTransaction != null:
+					WSTViewDetails4ExtendedSearchTransaction search = extendedSearchTransaction.getViewDetailsTransaction();
+					return Tap(search, search.FilteredModel, key, a => search.ObservedBrarivanArticleSelected = a);
+				case nameof(EKP4EKLActivity) when eklPage != null:
+					WST7ViewDetails4EKPTransaction ekp = eklPage.getViewDetailsTransaction();
+					return Tap(ekp, ekp.FilteredModel, key, a => ekp.ObservedBrarivanArticleSelected = a);
+				case nameof(EKP0PrseUpdatedActivity) when prseUpdatedPage != null:
+					return Tap(prseUpdatedPage, prseUpdatedPage.FilteredModel, key, a => prseUpdatedPage.ObservedBrarivanArticleSelected = a);
+				case nameof(BSP4BSTDetailsActivity) when basketPage != null:
+					return Tap(basketPage, basketPage.FilteredModel, key, a => basketPage.ObservedBrarivanArticleSelected = a);
+				default:
+					return (null, null);
 			}
-			return FindABOIn(App.PresentationModel.ABOSearchModel, Match) ?? FindABOIn(App.PresentationModel.WST4WGRSearchModel, Match)
-				?? FindABOIn(App.PresentationModel.WST4ExtendedSearchModel, Match) ?? FindABOIn(App.PresentationModel.ArticleListModel, Match) ?? FindABOIn(App.PresentationModel.BSPSearchModel, Match);
 		}
 
-		/// <summary>The matching article of an article list; its watch state is looked up first (QUERY_ABOS4PRD) as the list's page does.</summary>
-		private E FindABOIn<E, F>(SearchModelIf<E, F> model, Func<BrarivanArticle, bool> match) where E : BrarivanDataBeanIf where F : BrarivanDataBeanIf
+		private (IDataBeanMenuActionHandler, BrarivanArticle) Tap<E, F>(IDataBeanMenuActionHandler page, SearchModelIf<E, F> model, string key, Action<E> tap) where E : BrarivanDataBeanIf where F : BrarivanDataBeanIf
 		{
-			E item = model.List.FirstOrDefault(e => match(e as BrarivanArticle));
-			if (item != null && !(item is ABO) && (((BrarivanArticle)item).ABO0 == null || ((BrarivanArticle)item).ABO0.NotYetChecked))
+			E item = model.List.FirstOrDefault(e => e is BrarivanArticle a && !a.RemarkOrHeader && (a.PrdIdStr == key || a.BSTNr == key
+				|| (a.WST0 != null && (a.WST0.id.toPlainString() == key || a.WST0.ean == key))));
+			if (item != null)
 			{
-				new ArticlePageServices<E, F>(App).prefetchABOService(item, "host.order.service.fetch.abos.4.prd", model, null);
+				tap(item);
 				Platform.Settle();
 			}
-			return item;
+			return (page, item as BrarivanArticle);
 		}
 	}
 }

@@ -1,3 +1,4 @@
+// Stand-in for the order server's suppliers, accounts and assortment (part of the server, Server.cs): LIF, LKD, LST, WGR, WST and search suggestions.
 using System;
 using System.Collections.Generic;
 using System.Linq;

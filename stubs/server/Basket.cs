@@ -1,3 +1,4 @@
+// Part of the server stand-in (see Server.cs): the baskets (BST) and their positions (BSP), quick order.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -257,8 +258,9 @@ namespace FoodAppServer
 		}
 
 		/// <summary>WSTXROW_QUICKORDER_PING {string[]{lif, lkd, bst, "gtin" or "", hkft}, Property[]{SET_WST_BSTNR, SET_BSP_MENGE},
-		/// string[][]{searches, quantities, gtin flags} or null}: finds each searched article of the supplier by GTIN or
-		/// article number and adds the quantity to the basket; answers the position id of each search, "0" where none.</summary>
+		/// string[][]{searches, quantities, gtin flags} or null}: finds each searched article of the supplier by GTIN where the
+		/// app flags the search "gtin", else by article number, and adds the quantity to the basket; answers the position id
+		/// of each search, "0" where none.</summary>
 		private string[] QuickOrder(Session s, object[] input)
 		{
 			string[] keys = (string[])input[0];
@@ -277,8 +279,9 @@ namespace FoodAppServer
 			for (int i = 0; i < searches.Length; i++)
 			{
 				string search = searches[i]?.Trim();
+				bool gtin = (many != null ? many[2][i] : keys[3]) == "gtin";
 				JsonObject wst = Rows("WST").FirstOrDefault(w => Str(w, "lifId") == keys[0] && !string.IsNullOrEmpty(search)
-					&& (Str(w, "gtin") == search || string.Equals(Str(w, "nr"), search, StringComparison.OrdinalIgnoreCase)));
+					&& (gtin ? Str(w, "gtin") == search : string.Equals(Str(w, "nr"), search, StringComparison.OrdinalIgnoreCase)));
 				// a scan without a quantity (a cold-store record without one: -1) orders one
 				long qty = long.TryParse(qtys[i], out long q) && q > 0 ? q : 1;
 				ids[i] = wst == null ? "0" : SetQuantity(bst, wst, qty, true);

@@ -1,3 +1,4 @@
+// Server stand-in part: the catalogue host (PRD_PRINS), answering product and brand searches from the PRINS, LRZ and ERZ rows of data.json.
 using System;
 using System.Collections.Generic;
 using System.Linq;

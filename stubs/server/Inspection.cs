@@ -1,3 +1,4 @@
+// Part of the server stand-in (see Server.cs): food inspection, the protocols, complaints and PLB requests it files.
 using System;
 using System.Linq;
 using System.Text.Json.Nodes;
@@ -53,7 +54,7 @@ namespace FoodAppServer
 			JsonArray rows = InspectionTable(table);
 			string id = (rows.Count + 1).ToString();
 			rows.Add(new JsonObject { ["id"] = id, ["usr"] = Str(s.user, "usr"), ["subject"] = input[0], ["xml"] = input[1] });
-			Console.WriteLine("server: " + table + " " + id + " filed by " + Str(s.user, "usr") + ": " + input[0] + ", " + input[1].Length + " chars");
+			Console.WriteLine("server: " + table + " " + id + " filed by " + Str(s.user, "usr") + ": " + input[0] + "\n" + input[1]);
 			return id;
 		}
 

@@ -1,3 +1,4 @@
+// Part of the server stand-in (see Server.cs): the shopping lists (EKL) and their positions (EKP).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -71,7 +72,6 @@ namespace FoodAppServer
 			EklAttr("WST_ID", s => Wst(s, "id"));
 			EklAttr("GEB_PRICE", s => Ekp(s).Select(p => double.Parse(Str(p.wst, "price"), CultureInfo.InvariantCulture)).ToArray());
 			EklAttr("WST_PRSE1", s => Wst(s, "price"));
-			EklAttr("CURRENCY_CODE", s => Str(Rows("LIF").FirstOrDefault(r => Str(r, "id") == s.state.GetValueOrDefault("lif")), "currency") ?? "EUR");
 			EklAttr("GEB_TYPE", s => Wst(s, "unit"));
 			EklAttr("GEB_INFO", s => Ekp(s).Select(p => "").ToArray());
 			EklAttr("ART_EE", s => Wst(s, "unit"));
@@ -109,12 +109,12 @@ namespace FoodAppServer
 		}
 
 
-		/// <summary>The lists of the user for the selected supplier and account, by sort.</summary>
+		/// <summary>The lists of the user for the selected supplier and account, the highest sort first (the app puts a new list on top with the first list's sort + 1000).</summary>
 		private IEnumerable<JsonObject> Visible(Session s)
 		{
 			string lif = Str(Lif(s), "id"), lkd = s.state.GetValueOrDefault("lkd");
 			return Rows("EKL").Where(r => Str(r, "usr") == Str(s.user, "usr") && Str(r, "lifId") == lif && (Str(r, "lkdId") == "" || Str(r, "lkdId") == lkd))
-				.OrderBy(r => decimal.Parse(Str(r, "sort"), CultureInfo.InvariantCulture));
+				.OrderByDescending(r => decimal.Parse(Str(r, "sort"), CultureInfo.InvariantCulture));
 		}
 
 		/// <summary>The selected list's id: the dynamic list of price changes, or a visible list (the first one if none is selected).</summary>
@@ -129,25 +129,20 @@ namespace FoodAppServer
 			return Str(ekl, "id") ?? "0";
 		}
 
-		/// <summary>The positions of the selected list with their articles; of the dynamic list: the user's positions whose article's price changed.</summary>
+		/// <summary>The positions of the selected list with their articles; of the dynamic list: the user's positions whose article's watched price changed.</summary>
 		private List<(JsonObject ekp, JsonObject wst)> Ekp(Session s)
 		{
 			string ekl = Ekl(s);
 			HashSet<string> own = Rows("EKL").Where(r => Str(r, "usr") == Str(s.user, "usr")).Select(r => Str(r, "id")).ToHashSet();
 			return Rows("EKP").Where(p => ekl == DynEkl ? own.Contains(Str(p, "eklId")) : Str(p, "eklId") == ekl)
 				.Select(p => (ekp: p, wst: Rows("WST").FirstOrDefault(w => Str(w, "id") == Str(p, "wstId"))))
-				.Where(p => p.wst != null && (ekl != DynEkl || Price(p.ekp, "price") != Price(p.wst, "price")))
-				.OrderBy(p => decimal.Parse(Str(p.ekp, "sort"), CultureInfo.InvariantCulture)).ToList();
+				.Where(p => p.wst != null && (ekl != DynEkl || ChangedWst(s).Contains(Str(p.wst, "id"))))
+				.OrderByDescending(p => decimal.Parse(Str(p.ekp, "sort"), CultureInfo.InvariantCulture)).ToList();
 		}
 
 		private string[] Wst(Session s, string field)
 		{
 			return Ekp(s).Select(p => Str(p.wst, field) ?? "").ToArray();
-		}
-
-		private static decimal Price(JsonObject row, string field)
-		{
-			return decimal.Parse(Str(row, field), CultureInfo.InvariantCulture);
 		}
 
 		/// <summary>A BigDecimal id argument (decimal on the wire) as plain string.</summary>

@@ -1,3 +1,4 @@
+// Part of the server stand-in (see Server.cs): sign-in, sign-out and the signed-in user's credentials.
 using System;
 using System.Collections.Generic;
 using System.Linq;

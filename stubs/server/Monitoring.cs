@@ -1,3 +1,4 @@
+// Stand-in for the report server's statistics and price watches (ESP/ESA) of the signed-in user.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -11,13 +12,16 @@ namespace FoodAppServer
 		// issue 22: statistics, accounts, report rows
 		private void Monitoring()
 		{
-			// statistics of the watched prices: {watched, updated, id of the price-change list (-1), duplicates, updated rows (17 columns), {list id, updated positions}}
+			// statistics of the watched prices: {watched, updated, id of the price-change list, duplicates, updated rows (17 columns),
+			// {list id, positions of the list whose article's price changed}}
 			attributes["EKS_SELLYREPORT.EKSREP_GATHER_ALL4MOBILE123"] = (s, i) =>
 			{
 				List<JsonObject> esps = EspRows(s).ToList();
 				List<JsonObject> updated = esps.Where(e => EspDiff(e) != 0).ToList();
-				return new object[] { esps.Count.ToString(), updated.Count.ToString(), "-1", (esps.Count - esps.Select(e => Str(e, "wstId")).Distinct().Count()).ToString(),
-					updated.Select(EspColumns).ToArray(), new string[0][] };
+				HashSet<string> own = Rows("EKL").Where(r => Str(r, "usr") == Str(s.user, "usr")).Select(r => Str(r, "id")).ToHashSet(), changed = ChangedWst(s);
+				return new object[] { esps.Count.ToString(), updated.Count.ToString(), DynEkl, (esps.Count - esps.Select(e => Str(e, "wstId")).Distinct().Count()).ToString(),
+					updated.Select(EspColumns).ToArray(), Rows("EKP").Where(p => own.Contains(Str(p, "eklId")) && changed.Contains(Str(p, "wstId")))
+						.GroupBy(p => Str(p, "eklId")).Select(g => new[] { g.Key, g.Count().ToString() }).ToArray() };
 			};
 			// statistics of the watched products: {watched, updated, duplicates, {prdId, changed millis} of the updated}
 			attributes["EKS_SELLYREPORT.EKSREP_PRDABO_GATHER_ALL4MOBILE4"] = (s, i) =>
@@ -26,11 +30,14 @@ namespace FoodAppServer
 				return new object[] { AboSelect(s, none).Count().ToString(), AboSelect(s, changed).Count().ToString(), "0",
 					AboSelect(s, changed).Select(r => new[] { Str(r, "prdId"), AboColumn(r, "PRDABO_AGE_IN_MILLIS") }).ToArray() };
 			};
-			// the report rows (ESP) of one article: the same layout, the rows in [4]
+			// the report rows (ESP) of one article: the same layout, the rows in [4]; an account of its supplier not watched has a row with ESP id 0
 			attributes["EKS_SELLYREPORT.EKSREP_4_WSTID"] = (s, i) =>
 			{
 				JsonObject[] esps = EspRows(s).Where(e => Str(e, "wstId") == Arg(i)).ToArray();
-				return new object[] { esps.Length.ToString(), esps.Count(e => EspDiff(e) != 0).ToString(), "0", "0", esps.Select(EspColumns).ToArray(), new string[0][] };
+				JsonObject wst = Rows("WST").FirstOrDefault(w => Str(w, "id") == Arg(i));
+				IEnumerable<JsonObject> unwatched = Rows("LKD").Where(l => s.user != null && Str(l, "lifId") == Str(wst, "lifId") && !esps.Any(e => Str(e, "lkdId") == Str(l, "id")))
+					.Select(l => new JsonObject { ["id"] = "0", ["eksId"] = "0", ["wstId"] = Arg(i), ["lkdId"] = Str(l, "id"), ["prseSoll"] = Str(wst, "price") });
+				return new object[] { esps.Length.ToString(), esps.Count(e => EspDiff(e) != 0).ToString(), "0", "0", esps.Concat(unwatched).Select(EspColumns).ToArray(), new string[0][] };
 			};
 			// the alarms the app has shown: {ESP_ID, ESA_BITS} after a header row
 			commands["EKS_SELLYREPORT.ESA_SET_QUIT4MOBILE"] = (s, a) =>
@@ -96,6 +103,12 @@ namespace FoodAppServer
 		private IEnumerable<JsonObject> EspRows(Session s)
 		{
 			return Rows("ESP").Where(e => s.user != null && Str(e, "usr") == Str(s.user, "usr"));
+		}
+
+		/// <summary>The articles of the user's watch rows whose price changed.</summary>
+		private HashSet<string> ChangedWst(Session s)
+		{
+			return EspRows(s).Where(e => EspDiff(e) != 0).Select(e => Str(e, "wstId")).ToHashSet();
 		}
 
 		private static double Num(string value)

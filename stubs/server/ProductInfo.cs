@@ -1,3 +1,4 @@
+// Part of the server stand-in (see Server.cs): product information, the product XML from its data.
 using System;
 using System.Linq;
 

@@ -1,3 +1,4 @@
+// Stand-in for the report server (part of the server stand-in): the report page's filter lists and reports.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,8 +14,7 @@ namespace FoodAppServer
 		// issue 21: reports (report host, after CUSTOMER_SELLYREPORT.RE_LOGIN): the filter lists of data.json's REPORT
 		// section, LIF, LKD and WGR. A period belongs to the range, an EKF to the EKG, the accounts (LFK) and goods groups to
 		// the supplier, a WUG to the goods group; all lists but range and period start with "All" (id 0). Session state:
-		// "rep.N" (the id selected in list N), "rep.sent.N" (the ids of list N as last sent: positions count in those),
-		// "rep.bat" and "rep.report" (the report asked for).
+		// "rep.N" (the id selected in list N), "rep.sent.N" (the ids of list N as last sent: positions count in those).
 		private void Reports()
 		{
 			for (int i = 0; i < ReportLists.Length; i++)
@@ -45,8 +45,6 @@ namespace FoodAppServer
 			attributes["QUERY_SELLYREPORT.SELECTED_POS"] = (s, i) => Enumerable.Range(0, ReportLists.Length)
 				.Select(list => Array.IndexOf(Col(ReportList(s, list), "id"), ReportSelected(s, list))).ToArray();
 			attributes["PERIOD_SELLYREPORT.REPORT_NAMES"] = (s, i) => data["REPORT"]["reportNames"].AsArray().Select(n => n.ToString()).ToArray();
-			commands["PERIOD_SELLYREPORT.SET_BSK_BAT_ID"] = (s, a) => s.state["rep.bat"] = Arg(a);
-			commands["PERIOD_SELLYREPORT.SET_REPORT_BY_POS"] = (s, a) => s.state["rep.report"] = Pos(a).ToString();
 		}
 
 		/// <summary>The entries of a filter list under the current selections of the lists it depends on.</summary>

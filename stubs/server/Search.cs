@@ -1,3 +1,4 @@
+// Server stand-in part: the article (WST7) search of the order server, answered from the WST, LIF, WGR and LRZ rows of data.json.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -63,7 +63,6 @@ namespace FoodAppServer
 			Search();
 			Catalogue();
 			Basket();
-			ColdStore();
 			Inspection();
 			ProductInfo();
 			Watched();
@@ -234,6 +233,8 @@ namespace FoodAppServer
 
 		private void EnvironmentElements()
 		{
+			// the errors the client reports: printed on the console
+			commands["ENVIRONMENT.SET_APPLET_ERRORMSG"] = (s, a) => Console.WriteLine("client error: " + (a is string[] sa ? string.Join("\n", sa) : a));
 			attributes["ENVIRONMENT.ENV_MODULEFOOTNOTE"] = (s, i) => Str(data["environment"].AsObject(), "footnote");
 			attributes["ENVIRONMENT.ENV_BASELINE"] = (s, i) => Str(data["environment"].AsObject(), "baseline");
 			attributes["ENVIRONMENT._brarivan.app.defaulturl.sellyreport"] = (s, i) => BaseUrl;

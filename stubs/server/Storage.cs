@@ -1,3 +1,4 @@
+// Stand-in for the order server's storage lists (part of the server, Server.cs): locations, areas, shelves and positions.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,7 +12,7 @@ namespace FoodAppServer
 
 		// issue 20: storage lists LGO (locations), LGB (areas), LGS (shelves), LGP (positions) from data.json.
 		// Session state: "lgl.lgo", "lgl.lgb", "lgl.lgs" (the filters: absent = all, "0" = none, else the id),
-		// "lgl.lgbOf" (the location whose areas the app was last sent: LGB positions count in that list),
+		// "lgl.lgbOf" (the location whose areas the app was last sent: an LGB position counts only while that is the location),
 		// "lgl.alllif" (all suppliers), "lgl.text", "lgl.sort" ("manual": by position sort, else by name),
 		// "lgl.pagingoff", "lgl.offset".
 		private void Storage()
@@ -21,11 +22,11 @@ namespace FoodAppServer
 			commands["_LGL.SET_LGS_FILTER_BY_POS"] = (s, a) => SetLgl(s, "lgl.lgs", Pick(Rows("LGS"), Pos(a), 2));
 			commands["_LGL.SET_LGB_FILTER_BY_POS"] = (s, a) =>
 			{
-				// the position counts in the areas the app holds, which may belong to the location it just left
-				string lgb = Pick(Lgbs(s.state.GetValueOrDefault("lgl.lgbOf")), Pos(a), 2);
-				if (lgb == null || lgb == "0" || Lgbs(s.state.GetValueOrDefault("lgl.lgo")).Any(r => Str(r, "id") == lgb))
+				// the position counts in the areas the app holds; those of the location the same request left count no more
+				string lgo = s.state.GetValueOrDefault("lgl.lgo") ?? "";
+				if (s.state.GetValueOrDefault("lgl.lgbOf") == lgo)
 				{
-					SetLgl(s, "lgl.lgb", lgb);
+					SetLgl(s, "lgl.lgb", Pick(Lgbs(lgo), Pos(a), 2));
 				}
 			};
 			commands["_LGL.SET_LGP_IS_ALL_SUPPLIER"] = (s, a) => SetLgl(s, "lgl.alllif", a is bool b ? (b ? "true" : "false") : null);

@@ -1,3 +1,4 @@
+// Stand-in for the order server's watched products (ABO) of the signed-in user.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -8,7 +8,6 @@ namespace com.selriro.brarivan.cloud.beans
 	using Parcelable = android.os.Parcelable;
 
 	using com.selriro.brarivan.j2pcl.util;
-	using com.selriro.brarivan.j2pcl.util;
 
 	public abstract class DefaultArticleBean<E> : DefaultDataBean<E>, BrarivanArticleIf<E> where E : BrarivanDataBean<E>
 	{

@@ -7,7 +7,6 @@ using Utils = com.selriro.brarivan.cloud.model.FoodAppUtils;
 using DateTimeMillis = com.selriro.brarivan.j2pcl.util.DateTimeMillis;
 using StringTokenizer = com.selriro.brarivan.j2pcl.util.StringTokenizer;
 using com.selriro.brarivan.j2pcl.util;
-using com.selriro.brarivan.j2pcl.util;
 using BigDecimal = com.selriro.brarivan.j2pcl.math.BigDecimal;
 using ABO = com.selriro.brarivan.cloud.beans.ABO;
 using LRZ = com.selriro.brarivan.cloud.beans.LRZ;

@@ -5,7 +5,6 @@ using AppModel = com.selriro.brarivan.cloud.model.FoodAppPresentationModel;
 using Utils = com.selriro.brarivan.cloud.model.FoodAppUtils;
 using StringTokenizer = com.selriro.brarivan.j2pcl.util.StringTokenizer;
 using com.selriro.brarivan.j2pcl.util;
-using com.selriro.brarivan.j2pcl.util;
 using BigDecimal = com.selriro.brarivan.j2pcl.math.BigDecimal;
 using ABO = com.selriro.brarivan.cloud.beans.ABO;
 using LRZ = com.selriro.brarivan.cloud.beans.LRZ;

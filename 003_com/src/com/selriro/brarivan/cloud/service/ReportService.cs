@@ -660,7 +660,7 @@ namespace com.selriro.brarivan.cloud.service
         {
             get
             {
-                DateTime adate = new DateTimeMillis().getDateTime();
+                DateTime adate = new DateTimeMillis().getDateTime().ToLocalTime();
                 if (adate.DayOfWeek == DayOfWeek.Saturday) return false;
                 if (adate.DayOfWeek == DayOfWeek.Sunday) return false;
                 if (adate.Hour < 8) return false;

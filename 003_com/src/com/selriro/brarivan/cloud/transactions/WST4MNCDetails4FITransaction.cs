@@ -22,7 +22,6 @@ namespace com.selriro.brarivan.cloud.transactions
 	using WST7FISearch = com.selriro.brarivan.cloud.beans.WST7FISearch;
 	using BigDecimal = com.selriro.brarivan.j2pcl.math.BigDecimal;
 	using com.selriro.brarivan.cloud.lists;
-	using com.selriro.brarivan.cloud.lists;
 	using ELLSearchModel = com.selriro.brarivan.cloud.lists.ELLSearchModel;
 	using FoodAppUtils = com.selriro.brarivan.cloud.model.FoodAppUtils;
 	using LRZSearchModel = com.selriro.brarivan.cloud.lists.LRZSearchModel;

@@ -781,7 +781,7 @@ using ServerEvent = com.selriro.brarivan.app.transfer.ServerEvent;
         }
       }
       // With at least one row, the method prepends the column names and sends the event. It then
-      // clears masterWST's ESP, asks the report service to drop cached ESPs for the touched WSTs,
+      // clears masterWST's ESP and watch list (so that the refresh reads them again), asks the report service to drop cached ESPs for the touched WSTs,
       // and starts a thread that waits for the event before refreshing.
       if(items.Count > 0){
     items.Insert(0, new string[]{"DML_FLAG", "ESP_ID", "EKS_ID", "WST_ID", "VLS_ID", "LIF_ID", "LFK_NR", "LFK_PIN"});
@@ -789,6 +789,7 @@ using ServerEvent = com.selriro.brarivan.app.transfer.ServerEvent;
     sellyapp.executeRequest(aevent, false);
     if(masterWST != null){
       masterWST.ESP = null;
+      masterWST.EKSList = null;
     }
     clearESPServiceCache(wstIds.ToArray());
     sellyapp.executeThread(new WaitForESPEventThenRefreshService(this, aevent, bean));
@@ -902,11 +903,13 @@ using ServerEvent = com.selriro.brarivan.app.transfer.ServerEvent;
       if(dmlFlag != -1){
     items.Add(new string[]{ConvertX.ToString(dmlFlag), aeks.ESP.id.toPlainString(), az, az, "1", "1", null, ConvertX.ToString(15), "mobile4.0"});
       }
-      // Same send, cache-clear and wait sequence as doESPDml0, for the single WST of aeks.
+      // Same send, clear and wait sequence as doESPDml0, for the single WST of aeks.
       if(items.Count > 0){
     items.Insert(0, new string[]{"DML_FLAG", "ESP_ID", "ESA_MIN", "ESA_MAX", "ESA_0PRZ", "ESA_0MLT", "ESA_BIS", "ESA_BITS", "ESA_INFO"});
     ServerEvent aevent = new DefaultServerEvent(new Property[]{new Property("EKS_SELLYREPORT", "EKSREP_ESADML4MOBILE", items.ToArray())}, ServerEventType4FoodAppConst.ESA_DML_WITHINEKSDETAIL_FRAGMENT);
     sellyapp.executeRequest(aevent, false);
+    aeks.wst.ESP = null;
+    aeks.wst.EKSList = null;
     clearESPServiceCache(new string[]{aeks.wst.id.toPlainString()});
     sellyapp.executeThread(new WaitForESPEventThenRefreshService(this, aevent, bean));
       }

@@ -39,7 +39,6 @@ namespace com.selriro.brarivan.cloud.transactions
 	using FoodAppUtils = com.selriro.brarivan.cloud.model.FoodAppUtils;
 	using BigDecimal = com.selriro.brarivan.j2pcl.math.BigDecimal;
 	using com.selriro.brarivan.j2pcl.util;
-	using com.selriro.brarivan.j2pcl.util;
 	using TextUtils = android.text.TextUtils;
 	using Property = weldedex.brarivan.transfer.Property;
 

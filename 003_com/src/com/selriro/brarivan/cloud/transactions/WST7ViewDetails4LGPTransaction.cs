@@ -34,7 +34,6 @@ namespace com.selriro.brarivan.cloud.transactions
 	using WST = com.selriro.brarivan.cloud.beans.WST;
 	using ELLSearchModel = com.selriro.brarivan.cloud.lists.ELLSearchModel;
 	using LRZSearchModel = com.selriro.brarivan.cloud.lists.LRZSearchModel;
-	using com.selriro.brarivan.cloud.lists;
 	using WGRSearchModel = com.selriro.brarivan.cloud.lists.WGRSearchModel;
 	using FoodApp = com.selriro.brarivan.cloud.app.FoodApp;
 	using LIF = com.selriro.brarivan.cloud.beans.LIF;

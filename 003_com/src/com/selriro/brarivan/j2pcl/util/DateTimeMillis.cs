@@ -20,12 +20,12 @@ namespace com.selriro.brarivan.j2pcl.util
 
 		public virtual DateTime getDateTime()
 		{
-			return DateTimeOffset.FromUnixTimeMilliseconds(millis).LocalDateTime;
+			return DateTimeOffset.FromUnixTimeMilliseconds(millis).UtcDateTime;
 		}
 
 		public override string ToString()
 		{
-			return getDateTime().ToString("yyyy-MM-dd HH:mm:ss");
+			return getDateTime().ToLocalTime().ToString("yyyy-MM-dd HH:mm:ss");
 		}
 	}
 }
