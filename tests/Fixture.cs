@@ -45,4 +45,26 @@ namespace FoodApp.Tests
 			Server.Stop();
 		}
 	}
+
+	/// <summary>What the server prints on its console (what it filed) while it lives; the console is given back on Dispose.</summary>
+	public sealed class ServerConsole : IDisposable
+	{
+		private readonly TextWriter console = Console.Out;
+		private readonly StringWriter printed = new StringWriter();
+
+		public ServerConsole()
+		{
+			Console.SetOut(printed);
+		}
+
+		public override string ToString()
+		{
+			return printed.ToString();
+		}
+
+		public void Dispose()
+		{
+			Console.SetOut(console);
+		}
+	}
 }

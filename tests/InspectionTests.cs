@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using com.selriro.brarivan.cloud.beans;
 using com.selriro.brarivan.j2pcl.util;
 using Xunit;
@@ -11,9 +10,7 @@ namespace FoodApp.Tests
 		[Fact]
 		public void InspectionItemsComplaintsAndTestProtocolAreFiledByTheServer()
 		{
-			TextWriter stdout = Console.Out;
-			StringWriter server = new StringWriter();
-			Console.SetOut(server);
+			using ServerConsole server = new ServerConsole();
 			using Run run = new Run();
 			run.Do("login demo secret");
 			string search = run.Do("fisearch milk");
@@ -30,7 +27,6 @@ namespace FoodApp.Tests
 			Assert.Contains("server's answer: protocol 1, confirmed True", protocol);
 			Assert.Contains("report: COMPLETED Test protocol completed.", protocol);
 			Assert.Contains("server's answer: protocol 2, confirmed True", run.Do("protocol"));
-			Console.SetOut(stdout);
 			// what the server filed
 			string filed = server.ToString();
 			Assert.Contains("BSP4MNC_PROTOCOL 1 filed by demo", filed);
@@ -42,12 +38,9 @@ namespace FoodApp.Tests
 		[Fact]
 		public void ComplaintSendsTheCheckedAllergens()
 		{
-			TextWriter stdout = Console.Out;
-			StringWriter server = new StringWriter();
-			Console.SetOut(server);
+			using ServerConsole server = new ServerConsole();
 			using Run run = new Run();
 			Assert.Contains("complaint handed to the app", run.Do("login demo secret", "complain D-200 Milk Celery"));
-			Console.SetOut(stdout);
 			string filed = server.ToString();
 			Assert.Contains("PRDX_COMPLAIN 1 filed by demo", filed);
 			Assert.Contains("<allergen id=\"7\" name=\"Milk\" />", filed);

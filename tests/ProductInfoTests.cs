@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -10,9 +8,7 @@ namespace FoodApp.Tests
 		[Fact]
 		public void ProductInfoComesFromServerThenFromLocalCacheUntilCleanedUp()
 		{
-			TextWriter stdout = Console.Out;
-			StringWriter server = new StringWriter();
-			Console.SetOut(server);
+			using ServerConsole server = new ServerConsole();
 			string dir;
 			using (Run run = new Run())
 			{
@@ -35,7 +31,6 @@ namespace FoodApp.Tests
 			{
 				Assert.Contains("statistics.count=0;", run.Do("productinfo F-100"));
 			}
-			Console.SetOut(stdout);
 			Assert.Equal(2, Regex.Matches(server.ToString(), "product XML 5001 sent").Count);
 		}
 	}
