@@ -8,6 +8,7 @@ namespace FoodApp.Tests
 		public void BrowsesTheGoodsGroupsOfTheSelectedSupplierAndPagesTheirArticles()
 		{
 			using Run run = new Run();
+			Assert.Contains("error: this command is for WST4WGRActivity, but LoginActivity2 is on screen", run.Do("artsearch matjes"));
 			string signin = run.Do("login demo secret", "suppliers");
 			Assert.Contains("suppliers: 2", signin);
 			Assert.Contains("* 1 Fresh Foods Ltd | account 11 C-1001 Main kitchen | accounts 2", signin);

@@ -14,10 +14,11 @@ namespace FoodApp.Tests
 			Assert.Contains("basket 7001: Fresh Foods Ltd / C-1001, 2 positions, sum 19.860 €", open);
 			Assert.Contains("pos 8001: F-100 Apples Elstar | 4 kg x 2.49 = 9.96", open);
 			Assert.Contains("pos 8002: F-200 Carrots | 10 kg x 0.99 = 9.90 | note: washed", open);
-			run.Do("search Bananas");
+			// articles go into the basket through the swipe actions of the page on screen, here the assortment page
+			run.Do("open wst4wgr");
 			Assert.Contains("F-101 Bananas | 3 kg x 1.79 = 5.37", run.Do("tobasket F-101 3"));
 			Assert.Contains("F-100 Apples Elstar | 5 kg x 2.49 = 12.45", run.Do("tobasket F-100"));
-			Assert.Contains("F-100 Apples Elstar | 6 kg x 2.49 = 14.94 | note: ripe", run.Do("setqty 8001 6", "note 8001 ripe"));
+			Assert.Contains("F-100 Apples Elstar | 6 kg x 2.49 = 14.94 | note: ripe", run.Do("open bsp4bst", "setqty 8001 6", "note 8001 ripe"));
 			string removed = run.Do("remove F-200");
 			Assert.Contains("2 positions, sum 20.310 €", removed);
 			Assert.DoesNotContain("Carrots", removed);
@@ -45,9 +46,13 @@ namespace FoodApp.Tests
 		{
 			using Run run = new Run();
 			run.Do("login demo secret", "open bsp4bst", "open wst4wgr", "select ell 1");
+			// another supplier's article is not on this assortment page
+			Assert.Contains("article F-100 is not in the list of the page on screen (WST4WGRActivity)", run.Do("tobasket F-100"));
 			string dairy = run.Do("open bsp4bst", "quickorder D-200");
 			Assert.Contains("basket 7003: Dairy Farm Co / D-2001, 0 positions", dairy);
 			Assert.Contains("D-200 Gouda cheese | 1 kg x 9.90 = 9.90", dairy);
+			// the supplier's currency is CHF: the basket's sum counts its position, in CHF
+			Assert.Contains("1 positions, sum 9.900 CHF", dairy);
 		}
 	}
 }

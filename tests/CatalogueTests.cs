@@ -8,7 +8,7 @@ namespace FoodApp.Tests
 		public void BrandShopOfAnArticlesMakerBringsItsProductsAndBrands()
 		{
 			using Run run = new Run();
-			run.Do("login demo secret", "xsearch apple");
+			run.Do("login demo secret", "open wst4search", "xsearch apple");
 			Assert.Contains("page: BrandShopActivity", run.Do("xbrandshop 1004"));
 			string found = run.Do("catalogue apple");
 			Assert.Contains("maker: 701", found);
@@ -26,7 +26,7 @@ namespace FoodApp.Tests
 		public void CatalogueFindsByEanWithinTheMakerAndReportsNoProducts()
 		{
 			using Run run = new Run();
-			run.Do("login demo secret", "xsearch milk", "xbrandshop 2001");
+			run.Do("login demo secret", "open wst4search", "xsearch milk", "xbrandshop 2001");
 			string ean = run.Do("catalogue 4000000000099");
 			Assert.Contains("5102 Butter 250 g | Alpenmilch", ean);
 			Assert.DoesNotContain("Gouda", ean);

@@ -24,7 +24,7 @@ namespace FoodApp.Tests
 			Assert.Contains("No article found for \"unknown-thing\"", transfer);
 			Assert.Contains("pos 8001: F-100 Apples Elstar | 6 kg", transfer);
 			Assert.Contains("F-101 Bananas | 3 kg x 1.79 = 5.37", transfer);
-			string left = run.Do("records");
+			string left = run.Do("open coldstore", "records");
 			Assert.Contains("unknown-thing -> unknown-thing | 1", left);
 			Assert.DoesNotContain("4000000000020 ->", left);
 			Assert.DoesNotContain("F-100 ->", left);

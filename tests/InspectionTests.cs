@@ -13,8 +13,8 @@ namespace FoodApp.Tests
 			using ServerConsole server = new ServerConsole();
 			using Run run = new Run();
 			run.Do("login demo secret");
+			Assert.Contains("page: WST4MNCActivity", run.Do("open wst4mnc"));
 			string search = run.Do("fisearch milk");
-			Assert.Contains("page: WST4MNCActivity", search);
 			Assert.Contains("D-101 Skimmed milk 1 l | Dairy Farm Co | allergens: Milk | additives: E407", search);
 			Assert.Contains("has been added", run.Do("fiadd D-100 Main"));
 			string items = run.Do("open bsp4mnc");

@@ -41,6 +41,14 @@ namespace FoodApp.Tests
 		}
 
 		[Fact]
+		public void ANetworkChangeReachesTheConnectivityReceiverWhichRefreshesTheStatistics()
+		{
+			using Run run = new Run();
+			run.Do("login demo secret");
+			Assert.Contains("tile: 1 price above limit +8.73% | F-100 - Apples Elstar", run.Do("network on"));
+		}
+
+		[Fact]
 		public void WithoutSignInTheAlarmReadsNothing()
 		{
 			using Run run = new Run();

@@ -26,12 +26,13 @@ namespace FoodApp.Tests
 				Assert.Contains("service's answer: service woken up.", run.Do("prdx wakeup"));
 				run.Do("prdx cleanup 0");
 			}
-			// the cleanup emptied prdx.db: the server is asked again, and the app gets the statistics of the cleanup
+			// the cleanup emptied prdx.db: the server is asked again, and the app sends the statistics with the next sign-in
 			using (Run run = new Run(dir))
 			{
-				Assert.Contains("statistics.count=0;", run.Do("productinfo F-100"));
+				Assert.DoesNotContain("statistics", run.Do("productinfo F-100", "login demo secret"));
 			}
 			Assert.Equal(2, Regex.Matches(server.ToString(), "product XML 5001 sent").Count);
+			Assert.Matches("device statistics with the sign-in of demo: (.|\\n)*statistics.count=0;", server.ToString());
 		}
 	}
 }

@@ -8,7 +8,7 @@ namespace FoodApp.Tests
 		public void MainPageSearchShowsTheFirstHitAndPointsToTheExtendedSearch()
 		{
 			using Run run = new Run();
-			run.Do("login demo secret");
+			run.Do("login demo secret", "open wst4wgr");
 			string apple = run.Do("search apple");
 			Assert.Contains("1001 Apples Elstar | Fresh Foods Ltd | 2.49 €/kg", apple);
 			Assert.DoesNotContain("1004 Organic apples", apple);
@@ -37,9 +37,10 @@ namespace FoodApp.Tests
 		public void ExtendedSearchPageNarrowsTheHitsByTheChosenFilter()
 		{
 			using Run run = new Run();
-			run.Do("login demo secret");
+			run.Do("login demo secret", "open wst4search");
 			run.Do("xsearch apple");
-			string brand = run.Do("xfilter lrz 2");
+			Assert.Contains("no brand 2", run.Do("xfilter lrz 2"));
+			string brand = run.Do("xfilter lrz 1");
 			Assert.Contains("1004 Organic apples", brand);
 			Assert.DoesNotContain("Apples Elstar", brand);
 			Assert.Contains("status: 1 article found in the extended search.", brand);
@@ -51,7 +52,7 @@ namespace FoodApp.Tests
 			using Run run = new Run();
 			run.Do("login demo secret");
 			run.Host.Platform.Online = false;
-			run.Do("search apple");
+			run.Do("open wst4wgr", "search apple");
 			run.Host.Platform.Online = true;
 			string again = run.Do("search apple");
 			Assert.Contains("article search (marked down):", again);

@@ -39,14 +39,25 @@ namespace FoodApp.Tests
 		}
 
 		[Fact]
-		public void TheSecondPageStaysThroughEveryRefresh()
+		public void ARefreshOnTheSecondPageStartsAgainAtTheFirstRow()
 		{
 			using Run run = new Run();
 			run.Do("login demo secret", "open lgp4lgb", "select lgo 3");
 			Assert.Contains("101. [647] Carrots | qty 1", run.Do("lgp next"));
-			Assert.Contains("101. [647] Carrots | qty 1", run.Do("lgp refresh"));
-			Assert.Contains("101. [647] Carrots | qty 1", run.Do("lgp refresh"));
-			Assert.Contains("101. [647] Carrots | qty 7", run.Do("setlgp 101 7"));
+			// the app empties its list before a refresh and pages down from the first page only
+			string refresh = run.Do("lgp refresh").Replace("\r", "");
+			Assert.Contains("positions 0-100 of 101:\n  1. [547] Carrots", refresh);
+			Assert.DoesNotContain("[647]", refresh);
+			Assert.Contains("101. [647] Carrots | qty 7", run.Do("lgp next", "setlgp 101 7", "lgp next"));
+		}
+
+		[Fact]
+		public void TheNextPageAddsToThePagesListAndItsRowsCanBeChanged()
+		{
+			using Run run = new Run();
+			string next = run.Do("login demo secret", "open lgp4lgb", "select lgo 3", "lgp next");
+			Assert.Contains("1. [547] Carrots | qty 1", next);
+			Assert.Contains("5. [551] Carrots | qty 9", run.Do("setlgp 5 9"));
 		}
 
 		[Fact]

@@ -89,13 +89,10 @@ namespace FoodAppHost
 			PrintAssortment(WGRTransaction());
 		}
 
-		/// <summary>The page transaction of the goods-group page (opened first if another page is showing).</summary>
+		/// <summary>The page transaction of the goods-group page on screen.</summary>
 		private WST4WGRDetails4WGRTransaction WGRTransaction()
 		{
-			if (Platform.CurrentPage == null || Platform.CurrentPage.PageType != typeof(WST4WGRActivity))
-			{
-				Run("open wst4wgr");
-			}
+			RequirePage(typeof(WST4WGRActivity));
 			if (wgrTransaction == null)
 			{
 				wgrTransaction = new WST4WGRDetails4WGRTransaction(App, App.PresentationModel.WGRSearchModel.Selected, typeof(WST4WGRActivity), "assortment");

@@ -25,8 +25,9 @@ namespace FoodAppHost
 		// issue 14: basket and orders, quick order
 		// open bsp4bst: the basket page of the supplier and account selected (another basket: `open wst4wgr`, `select ell|lkd N`,
 		// then `open bsp4bst`); baskets: the user's baskets;
-		// tobasket ARTICLE [QTY]: an article (number, id or GTIN; from the basket or a loaded article list) into the basket,
-		// one more or QTY; setqty POS QTY, remove POS, note POS TEXT: a basket position (id or article number); quickorder GTIN|NUMBER: the page's quick order.
+		// tobasket ARTICLE [QTY]: an article (number, id or GTIN) of the list of the page on screen (basket, assortment or extended
+		// search page) into the basket through that page's swipe actions, one more or QTY; on the basket page: setqty POS QTY,
+		// remove POS, note POS TEXT: a basket position (id or article number); quickorder GTIN|NUMBER: the page's quick order.
 		// Each prints the basket after the change.
 		private void BasketCommands()
 		{
@@ -35,21 +36,27 @@ namespace FoodAppHost
 			commands["basket"] = w => PrintBasket();
 			commands["tobasket"] = w =>
 			{
-				BrarivanArticle article = FindBasketArticle(w[1]);
+				(IDataBeanMenuActionHandler page, BrarivanArticle article) = BasketArticleOnPage(w[1]);
 				if (article == null)
 				{
-					Platform.Print("article " + w[1] + " is neither in the basket nor in a loaded article list");
+					Platform.Print("article " + w[1] + " is not in the list of the page on screen (" + Platform.CurrentPage.PageType.Name + ")");
 					return;
 				}
+				// the row's swipe actions: "Add 1 to basket", or "Set quantity in basket" and then the quantity typed
+				MenuActionDescriptor descriptor = w.Length > 2 ? MenuActionDescriptor.SET_BSPME : MenuActionDescriptor.INCR_BSP_ME;
+				IFoodAppMenueAction action = page.getDataBeanMenuActions(article, DataBeanMenuActionEvent.LEFT_CELL_SWIPED)?.FirstOrDefault(a => a.Descriptor == descriptor);
+				if (action == null)
+				{
+					Platform.Print("the page offers no " + descriptor + " for " + article.Name);
+					return;
+				}
+				page.OnDataBeanMenuAction(article, null, action);
+				Platform.Settle();
 				if (w.Length > 2)
 				{
-					BasketPage().ObservedPropertyChanged(article, "Added2BasketME", w[2]);
+					((IObservedBrarivanDataBeanPropertyChannel)page).ObservedPropertyChanged(article, "Added2BasketME", w[2]);
+					Platform.Settle();
 				}
-				else
-				{
-					BasketMenuAction(article, MenuActionDescriptor.ADD_BSP);
-				}
-				Platform.Settle();
 				PrintBasket();
 			};
 			commands["setqty"] = w =>
@@ -94,7 +101,7 @@ namespace FoodAppHost
 			};
 		}
 
-		/// <summary>Opens the basket page the way the dashboard does, then builds the page's transaction and prints the basket.</summary>
+		/// <summary>Opens the basket page the way the dashboard does, then builds the page's transaction (ended when the page closes) and prints the basket.</summary>
 		private void OpenBasketPage()
 		{
 			basketPage?.commit();
@@ -106,18 +113,16 @@ namespace FoodAppHost
 				coldStoreRecordsFound = null;
 				basketPage = new WST7ViewDetails4BSPTransaction(App, null, typeof(BSP4BSTDetailsActivity), "basket", new QuickOrderPrinter(Platform, "quick order"), new ColdStoreRecordsOffer(this));
 				basketPage.registerBSPDMLListener();
+				Platform.CurrentPage.Closed += basketPage.commit;
 				_ = basketPage.FilteredModel;
 				PrintBasket();
 			}
 		}
 
-		/// <summary>The basket page's transaction; opens the page first when another page is showing.</summary>
+		/// <summary>The basket page's transaction, with the basket page on screen.</summary>
 		private WST7ViewDetails4BSPTransaction BasketPage()
 		{
-			if (basketPage == null || Platform.CurrentPage == null || Platform.CurrentPage.PageType != typeof(BSP4BSTDetailsActivity))
-			{
-				OpenBasketPage();
-			}
+			RequirePage(typeof(BSP4BSTDetailsActivity));
 			return basketPage ?? throw new InvalidOperationException("the basket page did not open");
 		}
 
@@ -129,7 +134,7 @@ namespace FoodAppHost
 		/// <summary>A basket position by its id or its article number.</summary>
 		private BSP FindBasketPosition(string key)
 		{
-			BSP bsp = App.PresentationModel.BSPSearchModel.List.FirstOrDefault(b => b.id.toPlainString() == key || b.BSTNr == key);
+			BSP bsp = BasketPage().FilteredModel.List.FirstOrDefault(b => b.id.toPlainString() == key || b.BSTNr == key);
 			if (bsp == null)
 			{
 				Platform.Print("no basket position " + key);
@@ -137,13 +142,25 @@ namespace FoodAppHost
 			return bsp;
 		}
 
-		/// <summary>An article by number, id or GTIN: a basket position, else an article of a list the app has loaded.</summary>
-		private BrarivanArticle FindBasketArticle(string key)
+		/// <summary>The page on screen that puts articles into the basket (basket, assortment or extended search page) and the article
+		/// (number, id or GTIN) in that page's own list.</summary>
+		private (IDataBeanMenuActionHandler page, BrarivanArticle article) BasketArticleOnPage(string key)
 		{
-			bool Matches(WST w) => w != null && (w.id.toPlainString() == key || w.bstnr == key || w.ean == key);
-			BrarivanArticle article = App.PresentationModel.BSPSearchModel.List.FirstOrDefault(b => Matches(b.WST0));
-			IEnumerable<WST> loaded = App.PresentationModel.WST4WGRSearchModel.List.Concat(App.PresentationModel.WST4ExtendedSearchModel.List);
-			return article ?? loaded.FirstOrDefault(Matches);
+			bool Matches(BrarivanArticle a) => a != null && !a.RemarkOrHeader && a.WST0 != null && (a.WST0.id.toPlainString() == key || a.WST0.bstnr == key || a.WST0.ean == key);
+			switch (Platform.CurrentPage?.PageType.Name)
+			{
+				case nameof(BSP4BSTDetailsActivity):
+					WST7ViewDetails4BSPTransaction basket = BasketPage();
+					return (basket, basket.FilteredModel.List.FirstOrDefault(Matches));
+				case nameof(WST4WGRActivity):
+					WST7ViewDetails4WST4WGRTransaction wgr = WGRTransaction().getViewDetailsTransaction();
+					return (wgr, wgr.FilteredModel.List.Cast<BrarivanArticle>().Concat(wgr.ObservedBrarivanArticleExtendedSearchModel).FirstOrDefault(Matches));
+				case nameof(WST4SearchActivity):
+					WSTViewDetails4ExtendedSearchTransaction search = ExtendedSearchTransaction().getViewDetailsTransaction();
+					return (search, search.FilteredModel.List.FirstOrDefault(Matches));
+				default:
+					throw new InvalidOperationException("this command is for BSP4BSTDetailsActivity, WST4WGRActivity or WST4SearchActivity, but " + (Platform.CurrentPage?.PageType.Name ?? "no page") + " is on screen");
+			}
 		}
 
 		private void PrintBaskets()

@@ -20,7 +20,13 @@ namespace FoodAppHost
 	{
 		public void OnBrowseBrandshop4ERZ(IList<object> beans, IDataBeanMenuActionHandler handler, IFoodAppMenueAction beanaction)
 		{
-			ERZ erz = new ERZ(FoodAppUtils.makeId(((BrarivanArticle)beans[0]).ErzIdStr), null, null, false);
+			BrarivanArticle article = (BrarivanArticle)beans[0];
+			if (string.IsNullOrEmpty(article.ErzIdStr))
+			{
+				((Platform)DefaultPageCreationManager.getDeferredPageCreator()).Print(article.Name + ": the article names no maker");
+				return;
+			}
+			ERZ erz = new ERZ(FoodAppUtils.makeId(article.ErzIdStr), null, null, false);
 			ERZSearchModel makers = brarivanApp.PresentationModel.ERZSearchModel;
 			if (makers.getItem(erz) == null)
 			{
@@ -37,8 +43,8 @@ namespace FoodAppHost
 		private Page brandShopPage;
 
 		// xbrandshop ID: the brand shop of hit ID's maker, from the extended search page; open brandshop: the brand-shop page
-		// from the dashboard; catalogue TEXT: the catalogue search on it; select lrz N: the products of the Nth brand shown
-		// (0: the blank entry)
+		// from the dashboard; catalogue TEXT: the catalogue search on it, with the brand selected there; select lrz N: the
+		// products of the Nth brand shown (0: the blank entry)
 		private void CatalogueCommands()
 		{
 			commands["xbrandshop"] = w => HitMenuAction(w, (view, hit) => new FoodAppMenueAction(ServerEventType4FoodAppConst.PRD7_SEARCH, MenuActionDescriptor.PRDX_BROWSE_BRANDSHOP4ERZ, "brand shop"));
@@ -48,7 +54,7 @@ namespace FoodAppHost
 				PRD4LRZDetails4LRZTransaction tx = BrandShopTransaction();
 				string text = string.Join(" ", w.Skip(1));
 				tx.getViewDetailsTransaction().ObservedArtSearch = text;
-				if (!tx.doPerformSearch(text, true, false, null))
+				if (!tx.doPerformSearch(text, true, false, tx.ObservedLRZSelected))
 				{
 					Platform.Print("catalogue search not started" + (App.PresentationModel.PrinsSearchMarkedDown ? " (catalogue search marked down)" : ""));
 					return;
@@ -76,13 +82,10 @@ namespace FoodAppHost
 			};
 		}
 
-		/// <summary>The page transaction of the brand-shop page showing (the page is opened first if another one is showing).</summary>
+		/// <summary>The page transaction of the brand-shop page on screen.</summary>
 		private PRD4LRZDetails4LRZTransaction BrandShopTransaction()
 		{
-			if (Platform.CurrentPage == null || Platform.CurrentPage.PageType != typeof(BrandShopActivity))
-			{
-				Run("open brandshop");
-			}
+			RequirePage(typeof(BrandShopActivity));
 			if (brandShopPage != Platform.CurrentPage)
 			{
 				brandShopPage = Platform.CurrentPage;

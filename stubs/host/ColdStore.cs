@@ -48,14 +48,8 @@ namespace FoodAppHost
 			};
 			commands["records"] = w =>
 			{
-				if (coldStorePage != null && Platform.CurrentPage != null && Platform.CurrentPage.PageType == typeof(ColdStoreActivity))
-				{
-					PrintColdStoreRecords();
-				}
-				else
-				{
-					OpenColdStorePage();
-				}
+				ColdStorePage();
+				PrintColdStoreRecords();
 			};
 			commands["clearrecords"] = w =>
 			{
@@ -63,11 +57,12 @@ namespace FoodAppHost
 				Platform.Settle();
 				PrintColdStoreRecords();
 			};
-			// network off|on: the phone without and with a connection
+			// network off|on: the phone without and with a connection; the system delivers the change to the app's ConnectivityReceiver
 			commands["network"] = w =>
 			{
 				Platform.Online = w.Length < 2 || w[1] != "off";
 				Platform.Print("network: " + (Platform.Online ? "on" : "off"));
+				new ConnectivityReceiver().onReceive(App, new Intent("android.net.conn.CONNECTIVITY_CHANGE", null));
 			};
 			commands["transfer"] = w =>
 			{
@@ -102,13 +97,10 @@ namespace FoodAppHost
 			}
 		}
 
-		/// <summary>The cold-store page's transaction; opens the page first when another page is showing.</summary>
+		/// <summary>The cold-store page's transaction, with the cold-store page on screen.</summary>
 		private BSP4BSTDetails4ColdStoreTransaction ColdStorePage()
 		{
-			if (coldStorePage == null || Platform.CurrentPage == null || Platform.CurrentPage.PageType != typeof(ColdStoreActivity))
-			{
-				OpenColdStorePage();
-			}
+			RequirePage(typeof(ColdStoreActivity));
 			return coldStorePage ?? throw new InvalidOperationException("the cold-store page did not open");
 		}
 

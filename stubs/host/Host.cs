@@ -151,6 +151,15 @@ namespace FoodAppHost
 			}
 		}
 
+		/// <summary>A page's commands act only on that page: with another page on screen they go no further and say which page is on screen.</summary>
+		private void RequirePage(Type page)
+		{
+			if (Platform.CurrentPage?.PageType != page)
+			{
+				throw new InvalidOperationException("this command is for " + page.Name + ", but " + (Platform.CurrentPage?.PageType.Name ?? "no page") + " is on screen");
+			}
+		}
+
 		private void Commands()
 		{
 			commands["help"] = w => Platform.Print("commands: " + string.Join(", ", commands.Keys.OrderBy(k => k)) + ", quit");

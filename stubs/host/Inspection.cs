@@ -31,7 +31,8 @@ namespace FoodAppHost
 		// open bsp4mnc: the inspection page with the items, their allergens and additives;
 		// plb ARTICLE [ALLERGEN…]: the item's product-data menu: a PLB request, or the complaint dialog marking the allergens;
 		// protocol: builds and sends the test protocol, prints the server's answer and the report as the page shows them;
-		// complain ARTICLE ALLERGEN…: a product-data complaint from the article search list (the complaint dialog's send)
+		// complain ARTICLE ALLERGEN…: a product-data complaint from the hit list of the extended search page (opened as by
+		// productinfo): the row's complaint menu, and the dialog's send if the app opens the dialog
 		private void InspectionCommands()
 		{
 			pages["wst4mnc"] = w =>
@@ -126,43 +127,66 @@ namespace FoodAppHost
 				{
 					return;
 				}
-				productTransaction.ObservedBrarivanArticleSelected = (WST)article;
+				WSTViewDetails4ExtendedSearchTransaction view = ExtendedSearchTransaction().getViewDetailsTransaction();
+				view.ObservedBrarivanArticleSelected = (WST)article;
 				Platform.Settle();
-				if (article.PRD0 == null)
+				// the row's complaint menu: the app opens the complaint dialog (the page's handler) if it finds the article's product
+				ComplainDialogHandler dialog = new ComplainDialogHandler(this, w.Skip(2).ToArray());
+				view.setPRDXComplainHandler(dialog);
+				view.OnDataBeanMenuAction(article, null, new FoodAppMenueAction(ServerEventType4FoodAppConst.WST7_R_PLB_INS, MenuActionDescriptor.PRDX_PLB_INS_COMPLAIN_DLG, App.Resources.getString("action_menu_plb_ins_complain")));
+				Platform.Settle();
+				if (!dialog.Opened)
 				{
-					Platform.Print(w[1] + ": no product information to complain about");
-					return;
+					Platform.Print("  the app opened no complaint dialog");
 				}
-				ComplainDialog(article, w.Skip(2).ToArray());
-				productTransaction.OnDataBeanMenuAction(article, null, new FoodAppMenueAction(ServerEventType4FoodAppConst.WST7_R_PLB_INS, MenuActionDescriptor.PRDX_PLB_INS_COMPLAIN, App.Resources.getString("action_menu_plb_ins_complain")));
-				Platform.Settle();
-				// the app's complaint consumer has no callback: its answer reaches no page
-				Platform.Print("  complaint handed to the app");
 			};
 		}
 
+		/// <summary>The complaint dialog of the article search page, opened by the app through the page's handler: played
+		/// with the allergens given, then its send, the app's complaint action.</summary>
+		private class ComplainDialogHandler : IPRDXComplainHandler
+		{
+			private readonly Host host;
+			private readonly string[] allergens;
+			public bool Opened;
+
+			public ComplainDialogHandler(Host host, string[] allergens)
+			{
+				this.host = host;
+				this.allergens = allergens;
+			}
+
+			public void OnComplain4PRDX(IList<object> beans, IDataBeanMenuActionHandler handler, IFoodAppMenueAction beanaction)
+			{
+				Opened = true;
+				BrarivanArticle article = (BrarivanArticle)beans[0];
+				host.ComplainDialog(article, allergens);
+				handler.OnDataBeanMenuAction(article, null, new FoodAppMenueAction(ServerEventType4FoodAppConst.WST7_R_PLB_INS, MenuActionDescriptor.PRDX_PLB_INS_COMPLAIN, host.App.Resources.getString("action_menu_plb_ins_complain")));
+				// the app's complaint consumer has no callback: its answer reaches no page
+				host.Platform.Print("  complaint handed to the app");
+			}
+		}
+
 		/// <summary>Plays the complaint dialog: marks the named allergens of the product (and the allergens attribute)
-		/// as complained; names the product does not list go into the remark.</summary>
+		/// as complained; names the product does not list (all of them without product data) go into the remark.</summary>
 		private void ComplainDialog(BrarivanArticle article, string[] allergens)
 		{
-			PRD complained = new PRD(article.PRD0.PrdIdStr, article.PRD0.XML, false);
-			foreach (PRD.Allergen a in complained.Allergens.Cast<PRD.Allergen>())
+			PRD complained = article.PRD0 != null ? new PRD(article.PRD0.PrdIdStr, article.PRD0.XML, false) : null;
+			PRD.Allergen[] listed = complained != null ? complained.Allergens.Cast<PRD.Allergen>().ToArray() : new PRD.Allergen[0];
+			foreach (PRD.Allergen a in listed)
 			{
 				a.Checked = allergens.Any(n => n.Equals(a.shortName, StringComparison.OrdinalIgnoreCase));
 			}
-			string[] undeclared = allergens.Where(n => !complained.Allergens.Cast<PRD.Allergen>().Any(a => n.Equals(a.shortName, StringComparison.OrdinalIgnoreCase))).ToArray();
+			string[] undeclared = allergens.Where(n => !listed.Any(a => n.Equals(a.shortName, StringComparison.OrdinalIgnoreCase))).ToArray();
 			article.PrdxComplainedAllergens = complained;
 			article.ComplainedAboutAttribute(2, true);
 			article.ComplainRemark = undeclared.Length > 0 ? "not declared: " + string.Join(", ", undeclared) : null;
 		}
 
-		/// <summary>The page transaction of the inspection article page (opened first if another page is showing).</summary>
+		/// <summary>The page transaction of the inspection article page on screen.</summary>
 		private WST4MNCDetails4FITransaction WST4MNC()
 		{
-			if (Platform.CurrentPage?.PageType != typeof(WST4MNCActivity))
-			{
-				Run("open wst4mnc");
-			}
+			RequirePage(typeof(WST4MNCActivity));
 			if (wst4mncTransaction == null)
 			{
 				wst4mncTransaction = new WST4MNCDetails4FITransaction(App, null, typeof(WST4MNCActivity), "food inspection");
@@ -172,13 +196,10 @@ namespace FoodAppHost
 			return wst4mncTransaction;
 		}
 
-		/// <summary>The page transaction of the inspection page (opened first if another page is showing).</summary>
+		/// <summary>The page transaction of the inspection page on screen.</summary>
 		private BSP4MNCDetails4FITransaction BSP4MNC()
 		{
-			if (Platform.CurrentPage?.PageType != typeof(BSP4MNCActivity))
-			{
-				Run("open bsp4mnc");
-			}
+			RequirePage(typeof(BSP4MNCActivity));
 			if (bsp4mncTransaction == null)
 			{
 				bsp4mncTransaction = new BSP4MNCDetails4FITransaction(App, null, typeof(BSP4MNCActivity), "food inspection");

@@ -72,14 +72,7 @@ namespace FoodAppHost
 
 		private void SelectOnEKP4EKLPage(string what, string key)
 		{
-			if (eklPage == null || !OnPage(typeof(EKP4EKLActivity)))
-			{
-				Run("open ekp4ekl");
-			}
-			if (eklPage == null)
-			{
-				return;
-			}
+			RequirePage(typeof(EKP4EKLActivity));
 			int.TryParse(key, out int n);
 			switch (what)
 			{
@@ -160,14 +153,7 @@ namespace FoodAppHost
 				Platform.Print("usage: ekl new NAME | rename N NAME | copy N | remove N");
 				return;
 			}
-			if (eklEditPage == null || !OnPage(typeof(EditEKLActivity)))
-			{
-				Run("open editekl");
-			}
-			if (eklEditPage == null)
-			{
-				return;
-			}
+			RequirePage(typeof(EditEKLActivity));
 			SearchModelIf<EKL, LIF> lists = eklEditPage.FilteredModel;
 			if (w[1] == "new")
 			{

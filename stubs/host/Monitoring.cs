@@ -2,12 +2,14 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using android.content;
 using com.selriro.brarivan.android;
 using com.selriro.brarivan.cloud;
 using com.selriro.brarivan.cloud.app;
 using com.selriro.brarivan.cloud.beans;
 using com.selriro.brarivan.cloud.lists;
 using com.selriro.brarivan.cloud.model;
+using com.selriro.brarivan.cloud.receiver;
 using com.selriro.brarivan.j2pcl.util;
 
 namespace FoodAppHost
@@ -63,6 +65,8 @@ namespace FoodAppHost
 				services.onDestroy();
 				PrintMonitorStatistics();
 			};
+			// boot: the system's BOOT_COMPLETED, delivered to the app's AlarmBootReceiver
+			commands["boot"] = w => new AlarmBootReceiver().onReceive(App, new Intent("android.intent.action.BOOT_COMPLETED", null));
 			commands["accounts"] = w => PrintMirroredAccounts();
 			commands["reportrows"] = w => PrintESPRows(w.ElementAtOrDefault(1));
 			commands["reportaccept"] = w => ESPMenuAction(w, ServerEventType4FoodAppConst.ESP_DML_WITHINEKSDETAIL_FRAGMENT, MenuActionDescriptor.ACKN_ACTION, null);

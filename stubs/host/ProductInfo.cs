@@ -7,21 +7,19 @@ using com.selriro.brarivan.cloud.beans;
 using com.selriro.brarivan.cloud.model;
 using com.selriro.brarivan.cloud.service;
 using com.selriro.brarivan.cloud.transactions;
-using com.selriro.brarivan.j2pcl.math;
 using com.selriro.brarivan.j2pcl.util;
 
 namespace FoodAppHost
 {
 	public partial class Host
 	{
-		private WSTViewDetails4ExtendedSearchTransaction productTransaction;
-
 		// issue 17: product information PRDX
-		// productinfo ARTICLE…: finds each article (order number or name) with the article search, selects it in the
-		// hit list (which prefetches its product information from the local cache prdx.db or the server) and prints its
-		// allergens and additives, and the prdx.db statistics the app holds; prdx cleanup [DAYS]: hands the service the
-		// removal of the cached products older than DAYS (default: the maximum age); prdx wakeup: wakes the service;
-		// each prints the service's answer, if it sends one, through a receiver registered the way the app registers one
+		// productinfo ARTICLE…: opens the extended search page (unless it is on screen), finds each article (order number
+		// or name) with the page's search, selects it in the page's hit list (which prefetches its product information from
+		// the local cache prdx.db or the server) and prints its allergens and additives; prdx cleanup [DAYS]: hands the
+		// service the removal of the cached products older than DAYS (default: the maximum age); prdx wakeup: wakes the
+		// service; each prints the service's answer, if it sends one, through a receiver registered the way the app
+		// registers one (the prdx.db statistics the app keeps go to the server with the next sign-in)
 		private void ProductInfoCommands()
 		{
 			commands["productinfo"] = w =>
@@ -33,14 +31,9 @@ namespace FoodAppHost
 					{
 						continue;
 					}
-					productTransaction.ObservedBrarivanArticleSelected = (WST)hit;
+					ExtendedSearchTransaction().getViewDetailsTransaction().ObservedBrarivanArticleSelected = (WST)hit;
 					Platform.Settle();
 					PrintProduct(hit);
-				}
-				string stats = App.PresentationModel.PRDXDBStatisticsStatusMsg;
-				if (stats != null)
-				{
-					Platform.Print("  prdx.db: " + stats);
 				}
 			};
 			commands["prdx"] = w =>
@@ -59,16 +52,22 @@ namespace FoodAppHost
 			};
 		}
 
-		/// <summary>Runs the article search for the text and returns the hit with that order number or name.</summary>
+		/// <summary>Runs the search of the extended search page (opened first if another page is on screen) for the text
+		/// and returns the hit of the page's list with that order number or name.</summary>
 		private BrarivanArticle FindProductArticle(string text)
 		{
-			if (productTransaction == null)
+			if (Platform.CurrentPage?.PageType != typeof(WST4SearchActivity))
 			{
-				productTransaction = new WSTViewDetails4ExtendedSearchTransaction(App, null, null, null, null, null);
+				Run("open wst4search");
 			}
-			productTransaction.doPerformWST7Search(text, false, new WST7FISearch(BigDecimal.valueOf(FoodAppUtils.nextUniqueID()), null, null, null, null, null, null, null, text, 100));
+			WSTViewDetails4ExtendedSearchTransaction view = ExtendedSearchTransaction().getViewDetailsTransaction();
+			if (!view.doPerformSearch(text, true, 0, null))
+			{
+				Platform.Print(text + ": search not started");
+				return null;
+			}
 			Platform.Settle();
-			WST[] hits = productTransaction.FilteredModel.List.Where(a => a != null && !a.RemarkOrHeader && a.WST0 != null).ToArray();
+			WST[] hits = view.FilteredModel.List.Where(a => a != null && !a.RemarkOrHeader && a.WST0 != null).ToArray();
 			WST hit = hits.FirstOrDefault(a => text.Equals(a.BSTNr, StringComparison.OrdinalIgnoreCase))
 				?? hits.FirstOrDefault(a => a.Name != null && a.Name.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0);
 			if (hit == null)

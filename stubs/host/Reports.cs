@@ -88,15 +88,12 @@ namespace FoodAppHost
 			};
 		}
 
-		/// <summary>The open report page's transaction, made as the page makes it when it opens.</summary>
+		/// <summary>The report page's transaction, with the report page on screen, made as the page makes it when it opens.</summary>
 		private WSTDetails4BrarivanReportTransaction ReportPage()
 		{
+			RequirePage(typeof(BrarivanReportActivity));
 			if (reportPage == null)
 			{
-				if (Platform.CurrentPage == null || Platform.CurrentPage.PageType != typeof(BrarivanReportActivity))
-				{
-					throw new InvalidOperationException("the report page is not open (open report)");
-				}
 				reportPage = new WSTDetails4BrarivanReportTransaction(App, null, typeof(BrarivanReportActivity), "reports", null);
 				_ = reportPage.FilteredModel;
 				_ = reportPage.getViewDetailsTransaction().FilteredModel;

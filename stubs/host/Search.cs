@@ -20,21 +20,31 @@ namespace FoodAppHost
 
 		// search TEXT: the search of the goods-group page with its article (WST7) search; open wst4search [N]: the extended
 		// search page, opened for the Nth supplier of `suppliers` (from 0) if given; xsearch TEXT: the extended search on that
-		// page; xfilter lif|lrz|wgr N: narrows it by the Nth filter shown; xalt ID: the page's "find alternative" on hit ID
+		// page; xfilter lif|lrz|wgr N: narrows it by the Nth filter shown (from 0); xalt ID: the page's "find alternative" on
+		// hit ID
 		private void SearchCommands()
 		{
 			commands["search"] = w =>
 			{
 				string text = string.Join(" ", w.Skip(1));
+				RequirePage(typeof(WST4WGRActivity));
 				WST4WGRDetails4WGRTransaction tx = WGRTransaction();
 				WST7ViewDetails4WST4WGRTransaction view = tx.getViewDetailsTransaction();
 				_ = view.FilteredModel;
 				tx.ObservedArtSearch = text;
-				tx.doPerformSearch(text, true);
+				bool started = tx.doPerformSearch(text, true);
 				Platform.Settle();
-				foreach (WST wst in view.FilteredModel.List.Where(x => x is WSTHelp || !x.RemarkOrHeader))
+				if (!started)
 				{
-					Platform.Print(wst is WSTHelp help ? "  " + help.message : "  " + wst.bstnr + " " + wst.name + " | " + wst.pake + " | " + wst.prse + " " + wst.wrgcode);
+					// the goods-group search did not start; the page's article search runs all the same
+					Platform.Print("search not started (one search in 2.5 s)");
+				}
+				else
+				{
+					foreach (WST wst in view.FilteredModel.List.Where(x => x is WSTHelp || !x.RemarkOrHeader))
+					{
+						Platform.Print(wst is WSTHelp help ? "  " + help.message : "  " + wst.bstnr + " " + wst.name + " | " + wst.pake + " | " + wst.prse + " " + wst.wrgcode);
+					}
 				}
 				Platform.Print("  article search" + (App.PresentationModel.WST7SearchMarkedDown ? " (marked down)" : "") + ":");
 				foreach (WST wst in view.ObservedBrarivanArticleExtendedSearchModel.Cast<WST>().Where(x => !x.RemarkOrHeader))
@@ -69,17 +79,35 @@ namespace FoodAppHost
 			commands["xfilter"] = w =>
 			{
 				WSTDetails4ExtendedSearchTransaction tx = ExtendedSearchTransaction();
-				int n = int.Parse(w[2]) - 1;
+				int n = int.Parse(w[2]);
 				switch (w[1])
 				{
 					case "lif":
-						tx.ObservedELLSelected = tx.ELLSearchModel.getItem(n);
+						LIF lif = n >= 0 && n < tx.ELLSearchModel.size() ? tx.ELLSearchModel.getItem(n) : null;
+						if (lif == null)
+						{
+							Platform.Print("no supplier " + n);
+							return;
+						}
+						tx.ObservedELLSelected = lif;
 						break;
 					case "lrz":
-						tx.ObservedLRZSelected = tx.LRZSearchModel.getItem(n);
+						LRZ lrz = n >= 0 && n < tx.LRZSearchModel.size() ? tx.LRZSearchModel.getItem(n) : null;
+						if (lrz == null)
+						{
+							Platform.Print("no brand " + n);
+							return;
+						}
+						tx.ObservedLRZSelected = lrz;
 						break;
 					default:
-						tx.ObservedWGRSelected = tx.WGRSearchModel.getItem(n);
+						WGR wgr = n >= 0 && n < tx.WGRSearchModel.size() ? tx.WGRSearchModel.getItem(n) : null;
+						if (wgr == null)
+						{
+							Platform.Print("no goods group " + n);
+							return;
+						}
+						tx.ObservedWGRSelected = wgr;
 						break;
 				}
 				Platform.Settle();
@@ -94,13 +122,10 @@ namespace FoodAppHost
 			};
 		}
 
-		/// <summary>The page transaction of the extended search page (opened first if another page is showing).</summary>
+		/// <summary>The page transaction of the extended search page on screen.</summary>
 		private WSTDetails4ExtendedSearchTransaction ExtendedSearchTransaction()
 		{
-			if (Platform.CurrentPage == null || Platform.CurrentPage.PageType != typeof(WST4SearchActivity))
-			{
-				Run("open wst4search");
-			}
+			RequirePage(typeof(WST4SearchActivity));
 			if (extendedSearchTransaction == null)
 			{
 				LIF lif = Platform.CurrentPage.Intent.getParcelableExtra(PrepareServerTransaction.navigate_param_page_activity_bean) as LIF;
@@ -111,11 +136,11 @@ namespace FoodAppHost
 			return extendedSearchTransaction;
 		}
 
-		/// <summary>Sends a menu action of the extended search page (made from the page and the hit) for the hit with the id given in w[1]; false if no such hit.</summary>
+		/// <summary>Sends a menu action of the extended search page (made from the page and the hit) for the hit with the id given in w[1] in the page's own list; false if no such hit.</summary>
 		private bool HitMenuAction(string[] w, Func<WSTViewDetails4ExtendedSearchTransaction, WST, IFoodAppMenueAction> action)
 		{
 			WSTViewDetails4ExtendedSearchTransaction view = ExtendedSearchTransaction().getViewDetailsTransaction();
-			WST hit = App.PresentationModel.WST4ExtendedSearchModel.List.FirstOrDefault(x => !x.RemarkOrHeader && x.id.toPlainString() == (w.Length > 1 ? w[1] : null));
+			WST hit = view.FilteredModel.List.FirstOrDefault(x => !x.RemarkOrHeader && x.id.toPlainString() == (w.Length > 1 ? w[1] : null));
 			if (hit == null)
 			{
 				Platform.Print("no hit " + (w.Length > 1 ? w[1] : "(none)"));

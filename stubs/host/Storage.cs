@@ -23,7 +23,8 @@ namespace FoodAppHost
 		// open lgp4lgb: the storage page; select lgo|lgs|lgb|lgplif|lgplkd N: the Nth entry of the page's locations,
 		// shelves, areas, suppliers, accounts (as printed); lgp: print; lgp search TEXT: the page's article search;
 		// lgp next: the next page of positions, if the page's list has more; lgp refresh: the page's refresh; setlgp POS QTY:
-		// a position's quantity (POS: its number or id), then the page's refresh. Each prints the lists and the positions after it.
+		// a position's quantity (POS: its number or id in the page's list), then the page's refresh. Each prints the lists and
+		// the positions of the page's list after it.
 		private void StorageCommands()
 		{
 			pages["lgp4lgb"] = w =>
@@ -85,7 +86,7 @@ namespace FoodAppHost
 			commands["setlgp"] = w =>
 			{
 				LGP4LGBDetails4LGBTransaction page = StoragePage();
-				LGP lgp = w.Length > 2 ? App.PresentationModel.LGPSearchModel.List.FirstOrDefault(p => p.Ordinal.ToString() == w[1] || p.id.toPlainString() == w[1]) : null;
+				LGP lgp = w.Length > 2 ? page.ObservedBrarivanArticleSearchModel.FirstOrDefault(p => p.Ordinal.ToString() == w[1] || p.id.toPlainString() == w[1]) : null;
 				if (lgp == null)
 				{
 					Platform.Print("usage: setlgp POS QTY (POS: a position's number or id as printed)");
@@ -112,10 +113,7 @@ namespace FoodAppHost
 		/// <summary>The open storage page's transaction, made as the page makes it when it opens.</summary>
 		private LGP4LGBDetails4LGBTransaction StoragePage()
 		{
-			if (Platform.CurrentPage == null || Platform.CurrentPage.PageType != typeof(LGP4LGBActivity))
-			{
-				throw new InvalidOperationException("the storage page is not open (open lgp4lgb)");
-			}
+			RequirePage(typeof(LGP4LGBActivity));
 			if (storagePage == null)
 			{
 				storagePage = new LGP4LGBDetails4LGBTransaction(App, null, typeof(LGP4LGBActivity), "storage", true);
@@ -140,7 +138,7 @@ namespace FoodAppHost
 			var model = App.PresentationModel.LGPSearchModel;
 			Platform.Print("positions " + model.FetchOffset + "-" + model.FetchCount + " of " + model.RealArtCount
 				+ (string.IsNullOrEmpty(model.ArtSearch) ? "" : " for '" + model.ArtSearch + "'") + ":");
-			foreach (LGP p in model.List)
+			foreach (LGP p in page.ObservedBrarivanArticleSearchModel)
 			{
 				Platform.Print("  " + p.Ordinal + ". [" + p.id.toPlainString() + "] " + p.Name + " | qty " + p.PosME + " | " + p.lgoname
 					+ (string.IsNullOrEmpty(p.lgbname) ? "" : " / " + p.lgbname) + (p.lgsId.toPlainString() == "0" ? "" : " / shelf " + p.lgsId.toPlainString()));

@@ -80,7 +80,7 @@ namespace FoodAppServer
 				("ART_EE", (s, w) => Str(w, "unit")), ("WST_ANZ", (s, w) => "1"), ("ART_NO", (s, w) => Str(w, "nr")), ("PIC_ID", (s, w) => null),
 				("PRD_ID", (s, w) => Str(w, "prdId")), ("WST_VLS_ID", (s, w) => null), ("WST_VST_ID", (s, w) => null), ("LIF_ID", (s, w) => Str(w, "lifId")),
 				("LST_CODE", (s, w) => Str(Lst(s), "name")), ("ART_GROUP", (s, w) => Str(Rows("WGR").FirstOrDefault(g => Str(g, "id") == Str(w, "wgrId")), "name")),
-				("WST_WRG_ID", (s, w) => null), ("WST_BSPME", (s, w) => InBasket(s, w)), ("ART_BRAND", (s, w) => null), ("ART_EAN", (s, w) => Str(w, "gtin")),
+				("WST_WRG_ID", (s, w) => Str(Lif(s), "wrgId")), ("WST_BSPME", (s, w) => InBasket(s, w)), ("ART_BRAND", (s, w) => null), ("ART_EAN", (s, w) => Str(w, "gtin")),
 				("ART_INFO", (s, w) => null), ("ART_INFO2", (s, w) => null), ("WST_WEK_INFO_LOGISTIC", (s, w) => null), ("WST_WEK_INFO_TIME", (s, w) => null),
 				("WST_WET_BITS", (s, w) => null), ("ART_NGEG", (s, w) => null), ("ART_BGEG", (s, w) => null), ("ART_SUBGROUP", (s, w) => null),
 				("PAT_CODE", (s, w) => null), ("ART_GE", (s, w) => null), ("ART_BLS", (s, w) => null),

@@ -26,7 +26,7 @@ namespace FoodAppServer
 			attributes["E_BSK_TV.BSKTV_LFK_NR"] = (s, i) => Baskets(s).Select(b => Str(Find("LKD", Str(b, "lkdId")), "nr")).ToArray();
 			attributes["E_BSK_TV.BSKTV_BDAT"] = (s, i) => Col(Baskets(s), "date");
 			attributes["E_BSK_TV.BSKTV_WERT"] = (s, i) => Baskets(s).Select(b => Money(Positions(Str(b, "id")).Sum(p => Qty(p) * Price(p)))).ToArray();
-			attributes["E_BSK_TV.BSKTV_WRG_ID"] = (s, i) => Baskets(s).Select(b => "1").ToArray();
+			attributes["E_BSK_TV.BSKTV_WRG_ID"] = (s, i) => Baskets(s).Select(b => Str(Find("LIF", Str(b, "lifId")), "wrgId")).ToArray();
 			attributes["E_BSK_TV.BSKTV_INFO"] = (s, i) => Col(Baskets(s), "info");
 
 			commands["ORDER.ART_REMOVE"] = (s, a) => RemovePositions(s, (string[])a);
@@ -61,7 +61,7 @@ namespace FoodAppServer
 				["BSPT_LIF_ID"] = (p, w) => Str(w, "lifId"),
 				["WST_LST_CODE"] = (p, w) => Str(Find("LST", Str(Find("WGR", Str(w, "wgrId")), "lstId")), "name"),
 				["ART_GROUP"] = (p, w) => Str(Find("WGR", Str(w, "wgrId")), "name"),
-				["WST_WRG_ID"] = (p, w) => "1",
+				["WST_WRG_ID"] = (p, w) => Str(Lif(w), "wrgId"),
 				["BSPT_SORT"] = (p, w) => Str(p, "id"),
 				["WST_DEL"] = (p, w) => "0",
 				["WST_BSP_MENGE"] = (p, w) => Str(p, "qty"),

@@ -11,7 +11,8 @@ namespace FoodAppServer
 		// issue 13: catalogue and brand products (PRD_PRINS)
 		// the catalogue host: the SET_SUCHE_PRODUKT_* commands set the search (maker, name words or EAN, brand, max rows),
 		// the SUCHE_ERG_* columns answer the products found (PRINS rows, promoted ones first), MRK_* the brands (LRZ) of
-		// the maker asked by MRK_WEBSEARCH_ERZ_ID (0: all makers) and SUCHE_PRODUKT_MARKE the brand names found.
+		// the maker asked by MRK_WEBSEARCH_ERZ_ID and SUCHE_PRODUKT_MARKE the brand names found. The app sends every search
+		// with the maker's id, 0 for a maker it doesn't know: no id stands for all makers.
 		private void Catalogue()
 		{
 			commands["PRD_PRINS.SET_SUCHE_PRODUKT_BLANKO"] = (s, a) =>
@@ -56,11 +57,11 @@ namespace FoodAppServer
 
 		private JsonObject ById(string table, string id) => Rows(table).FirstOrDefault(r => Str(r, "id") == id);
 
-		/// <summary>A search value of the session, null when unset, empty or the id 0 (all).</summary>
+		/// <summary>A search value of the session, null when unset or empty.</summary>
 		private static string Some(Session s, string key)
 		{
 			string v = s.state.GetValueOrDefault(key)?.Trim();
-			return string.IsNullOrEmpty(v) || v == "0" ? null : v;
+			return string.IsNullOrEmpty(v) ? null : v;
 		}
 
 		/// <summary>The catalogue products of the maker and brand whose EAN is the asked one or whose texts (name, number, EAN,

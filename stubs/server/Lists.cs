@@ -9,10 +9,14 @@ namespace FoodAppServer
 {
 	public partial class Server
 	{
-		// issue 11: shopping lists EKL/EKP. Data: "EKL" (id, usr, lifId, lkdId ("" for every account), name, sort) and
-		// "EKP" (id, eklId, wstId, qty, price (the price when added), sort). Session state: "ekl" (the selected list),
-		// "ekl.last" (the list last edited on the list page).
+		// issue 11: shopping lists EKL/EKP. Data: "EKL" (id, usr, lifId, lkdId ("" for every account), name, sort, the flags
+		// below) and "EKP" (id, eklId, wstId, qty, price (the price when added), sort). Session state: "ekl" (the selected
+		// list), "ekl.last" (the list last edited on the list page).
 		private const string DynEkl = "-1";
+
+		/// <summary>The flags of a list, as the app reads them, and their fields in its row (absent: "0"): a system list, a
+		/// favourite list, a distributed list.</summary>
+		private static readonly (string attr, string field)[] EklFlags = { ("EKL_0DYN", "dyn"), ("EKL_F0ZEKL", "zekl"), ("EKL_F0DEKL", "dekl") };
 
 		private void Lists()
 		{
@@ -60,9 +64,10 @@ namespace FoodAppServer
 			EklAttr("EKL_LFK_NR", s => Visible(s).Select(r => Str(Rows("LKD").FirstOrDefault(k => Str(k, "id") == Str(r, "lkdId")), "nr") ?? "").ToArray());
 			EklAttr("EKL_LIF_ID", s => Col(Visible(s), "lifId"));
 			EklAttr("EKL_LKD_ID", s => Visible(s).Select(r => Str(r, "lkdId") is string k && k != "" ? k : "0").ToArray());
-			EklAttr("EKL_0DYN", s => Visible(s).Select(r => "0").ToArray());
-			EklAttr("EKL_F0ZEKL", s => Visible(s).Select(r => "0").ToArray());
-			EklAttr("EKL_F0DEKL", s => Visible(s).Select(r => "0").ToArray());
+			foreach ((string attr, string field) in EklFlags)
+			{
+				EklAttr(attr, s => Visible(s).Select(r => Str(r, field) ?? "0").ToArray());
+			}
 			attributes["EKL.EKL_ID|System.String[]"] = (s, i) => Col(Visible(s), "id");
 			attributes["EKL.EKL_ID"] = (s, i) => Ekl(s);
 
@@ -72,6 +77,8 @@ namespace FoodAppServer
 			EklAttr("WST_ID", s => Wst(s, "id"));
 			EklAttr("GEB_PRICE", s => Ekp(s).Select(p => double.Parse(Str(p.wst, "price"), CultureInfo.InvariantCulture)).ToArray());
 			EklAttr("WST_PRSE1", s => Wst(s, "price"));
+			// one currency per answer: the selected supplier's, whose rows alone the page of the price-change list (-1) shows
+			EklAttr("CURRENCY_CODE", s => Str(Lif(s), "currency"));
 			EklAttr("GEB_TYPE", s => Wst(s, "unit"));
 			EklAttr("GEB_INFO", s => Ekp(s).Select(p => "").ToArray());
 			EklAttr("ART_EE", s => Wst(s, "unit"));
@@ -86,7 +93,7 @@ namespace FoodAppServer
 			EklAttr("EKP_LIF_ID", s => Wst(s, "lifId"));
 			EklAttr("WST_LST_CODE", s => Ekp(s).Select(p => "").ToArray());
 			EklAttr("ART_GROUP", s => Ekp(s).Select(p => Str(Rows("WGR").FirstOrDefault(r => Str(r, "id") == Str(p.wst, "wgrId")), "name")).ToArray());
-			EklAttr("WST_WRG_ID", s => Wst(s, "wgrId"));
+			EklAttr("WST_WRG_ID", s => Ekp(s).Select(p => Str(Lif(p.wst), "wrgId")).ToArray());
 			EklAttr("EKP_SORT", s => Ekp(s).Select(p => Str(p.ekp, "sort")).ToArray());
 			EklAttr("WST_DEL", s => Ekp(s).Select(p => "0").ToArray());
 			EklAttr("ART_ME", s => Ekp(s).Select(p => Str(p.ekp, "qty")).ToArray());
@@ -157,7 +164,8 @@ namespace FoodAppServer
 		}
 
 		/// <summary>EKL0_DML rows after the header DML, ID, NAME, SORT, LIF_ID, LFK_NR, LKD_ID: 1 update (rename, sort), 2 insert
-		/// (a copy of list ID with its positions, if ID is given), 3 delete; only the user's own lists.</summary>
+		/// (a copy of list ID with its positions and flags, as the app's copy keeps them, if ID is given), 3 delete; only the
+		/// user's own lists.</summary>
 		private void EklDml(Session s, string[][] rows)
 		{
 			JsonArray ekls = data["EKL"].AsArray(), ekps = data["EKP"].AsArray();
@@ -172,7 +180,15 @@ namespace FoodAppServer
 						break;
 					case "2":
 						string id = NextId("EKL");
-						ekls.Add(new JsonObject { ["id"] = id, ["usr"] = Str(s.user, "usr"), ["lifId"] = row[4], ["lkdId"] = row[6] ?? "", ["name"] = row[2], ["sort"] = row[3] });
+						JsonObject added = new JsonObject { ["id"] = id, ["usr"] = Str(s.user, "usr"), ["lifId"] = row[4], ["lkdId"] = row[6] ?? "", ["name"] = row[2], ["sort"] = row[3] };
+						foreach (var (_, field) in EklFlags)
+						{
+							if (Str(ekl, field) is string flag)
+							{
+								added[field] = flag;
+							}
+						}
+						ekls.Add(added);
 						foreach (JsonObject p in Rows("EKP").Where(p => ekl != null && Str(p, "eklId") == Str(ekl, "id")).ToList())
 						{
 							JsonObject copy = p.DeepClone().AsObject();

@@ -16,6 +16,8 @@ namespace FoodAppServer
 		{
 			commands["CUSTOMER_SELLYORDER.LOGOUT"] = (s, a) => s.user = null;
 			commands["CUSTOMER_SELLYORDER.LOGIN"] = (s, a) => SignIn(s, (Property[])a);
+			// the device statistics the app sends ahead of a sign-in: printed with the sign-in
+			commands["ENVIRONMENT.ENV_PRELOAD4CTX"] = (s, a) => s.state["ENV_PRELOAD4CTX"] = a is string[] sa && sa.Length > 6 ? sa[6] : null;
 			commands["CUSTOMER_SELLYREPORT.RE_LOGIN"] = (s, a) => SignIn(s, (Property[])a);
 			foreach (string ro in new[] { "CUSTOMER_SELLYORDER", "CUSTOMER_SELLYREPORT" })
 			{
@@ -54,6 +56,10 @@ namespace FoodAppServer
 			}
 			s.user = user;
 			s.failedTrials = user == null ? s.failedTrials + 1 : 0;
+			if (s.state.Remove("ENV_PRELOAD4CTX", out string device))
+			{
+				Console.WriteLine("server: device statistics with the sign-in of " + (usr ?? "the device") + ": " + device);
+			}
 		}
 
 		private static string Encrypt(string pwd)

@@ -38,7 +38,7 @@ namespace FoodAppServer
 			Column("WST_PRSE", w => Str(w, "price"));
 			Column("WST_PRSE1", w => Str(w, "price"));
 			Column("WRG_CODE", w => Str(Lif(w), "currency"));
-			Column("WRG_ID", w => Str(Lif(w), "currency") == "EUR" ? "978" : null);
+			Column("WRG_ID", w => Str(Lif(w), "wrgId"));
 			Column("WST_PAKE", w => Str(w, "unit"));
 			Column("WST_PAKI", w => Str(w, "unit"));
 			Column("WST_PAKE1", w => Str(w, "unit"));

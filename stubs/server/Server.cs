@@ -59,7 +59,6 @@ namespace FoodAppServer
 			Login();
 			Assortment();
 			Lists();
-			PriceUpdates();
 			Search();
 			Catalogue();
 			Basket();

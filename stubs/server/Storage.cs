@@ -110,7 +110,7 @@ namespace FoodAppServer
 				["LGP_LIF_ID"] = r => Str(LgpWst(r), "lifId"),
 				["LGP_LST_CODE"] = none,
 				["LGP_WGR_NAME"] = r => Str(Rows("WGR").FirstOrDefault(g => Str(g, "id") == Str(LgpWst(r), "wgrId")), "name"),
-				["LGP_WRG_ID"] = r => Str(LgpWst(r), "wgrId"),
+				["LGP_WRG_ID"] = r => Str(Lif(LgpWst(r)), "wrgId"),
 				["LGP_SORT"] = r => Str(r, "sort"),
 				["LGP_WSTDELFLAG"] = r => "0",
 				["LGP_POS_MENGE"] = r => Str(r, "qty"),
@@ -147,16 +147,15 @@ namespace FoodAppServer
 			attributes["_LGL." + attr] = (s, i) => answer(s);
 		}
 
-		/// <summary>Sets (null: removes) a filter; a changed filter starts the positions again at the first page.</summary>
+		/// <summary>Sets (null: removes) a filter, and starts the positions again at the first page, changed or not: the app
+		/// sends filters with every query of the positions but the next page (LGP_REQUEST_RANGE PAGEDOWN alone), and before
+		/// such a query it empties its list and zeroes its offsets.</summary>
 		private static void SetLgl(Session s, string key, string value)
 		{
+			s.state.Remove("lgl.offset");
 			if (value == "-")
 			{
 				return;
-			}
-			if (s.state.GetValueOrDefault(key) != value)
-			{
-				s.state.Remove("lgl.offset");
 			}
 			if (key == "lgl.lgo" && s.state.GetValueOrDefault(key) != value)
 			{

@@ -100,7 +100,7 @@ namespace com.selriro.brarivan.cloud.consumer
 				{
 					return;
 				}
-				bsk4article.setSum(bsk4article.getWrgId(), bsk4article.WrgCode, 0);
+				bsk4article.setSum(bsk4article.getWrgId(), currencycode ?? bsk4article.WrgCode, 0);
 				bsk4article.Count = 0;
 				double currentbstprice = 0;
 				BigDecimal newbstwrgid = bsk4article.getWrgId();
@@ -151,7 +151,7 @@ namespace com.selriro.brarivan.cloud.consumer
 						}
 					}
 				}
-				bsk4article.setSum(bsk4article.getWrgId(), bsk4article.WrgCode, currentbstprice);
+				bsk4article.setSum(bsk4article.getWrgId(), currencycode ?? bsk4article.WrgCode, currentbstprice);
 				bsk4article.Count = list.Count;
 
 				{
