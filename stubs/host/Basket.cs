@@ -147,7 +147,8 @@ namespace FoodAppHost
 		private (IDataBeanMenuActionHandler page, BrarivanArticle article) BasketArticleOnPage(string key)
 		{
 			bool Matches(BrarivanArticle a) => a != null && !a.RemarkOrHeader && a.WST0 != null && (a.WST0.id.toPlainString() == key || a.WST0.bstnr == key || a.WST0.ean == key);
-			switch (Platform.CurrentPage?.PageType.Name)
+			RequirePage(typeof(BSP4BSTDetailsActivity), typeof(WST4WGRActivity), typeof(WST4SearchActivity));
+			switch (Platform.CurrentPage.PageType.Name)
 			{
 				case nameof(BSP4BSTDetailsActivity):
 					WST7ViewDetails4BSPTransaction basket = BasketPage();
@@ -155,11 +156,9 @@ namespace FoodAppHost
 				case nameof(WST4WGRActivity):
 					WST7ViewDetails4WST4WGRTransaction wgr = WGRTransaction().getViewDetailsTransaction();
 					return (wgr, wgr.FilteredModel.List.Cast<BrarivanArticle>().Concat(wgr.ObservedBrarivanArticleExtendedSearchModel).FirstOrDefault(Matches));
-				case nameof(WST4SearchActivity):
+				default:
 					WSTViewDetails4ExtendedSearchTransaction search = ExtendedSearchTransaction().getViewDetailsTransaction();
 					return (search, search.FilteredModel.List.FirstOrDefault(Matches));
-				default:
-					throw new InvalidOperationException("this command is for BSP4BSTDetailsActivity, WST4WGRActivity or WST4SearchActivity, but " + (Platform.CurrentPage?.PageType.Name ?? "no page") + " is on screen");
 			}
 		}
 

@@ -152,11 +152,11 @@ namespace FoodAppHost
 		}
 
 		/// <summary>A page's commands act only on that page: with another page on screen they go no further and say which page is on screen.</summary>
-		private void RequirePage(Type page)
+		private void RequirePage(params Type[] pages)
 		{
-			if (Platform.CurrentPage?.PageType != page)
+			if (!pages.Any(OnPage))
 			{
-				throw new InvalidOperationException("this command is for " + page.Name + ", but " + (Platform.CurrentPage?.PageType.Name ?? "no page") + " is on screen");
+				throw new InvalidOperationException("this command is for " + string.Join(" or ", pages.Select(p => p.Name)) + ", but " + (Platform.CurrentPage?.PageType.Name ?? "no page") + " is on screen");
 			}
 		}
 

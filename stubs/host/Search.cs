@@ -27,7 +27,6 @@ namespace FoodAppHost
 			commands["search"] = w =>
 			{
 				string text = string.Join(" ", w.Skip(1));
-				RequirePage(typeof(WST4WGRActivity));
 				WST4WGRDetails4WGRTransaction tx = WGRTransaction();
 				WST7ViewDetails4WST4WGRTransaction view = tx.getViewDetailsTransaction();
 				_ = view.FilteredModel;
