@@ -9,12 +9,12 @@ namespace android.content
 
 		public virtual void put(string id, long l)
 		{
-			_dictionary.Add(id, l);
+			_dictionary[id] = l;
 		}
 
 		public virtual void put(string id, string s)
 		{
-			_dictionary.Add(id, s);
+			_dictionary[id] = s;
 		}
 
 		public object Value(string key)
