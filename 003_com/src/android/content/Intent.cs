@@ -177,7 +177,7 @@ namespace android.content
 		}
 
 		public virtual ComponentName resolveActivity(PackageManager pm) {
-			return Component;
+			return (cls != null) ? Component : null;
         }
 
 		public virtual int describeContents()
@@ -361,7 +361,7 @@ namespace android.content
 				(Hashtable<String, String[]>)values[7]){
 				action = (String)values[8],
 				flags = (Int32)values[9],
-				cls = (Type)values[10]
+				cls = typeof(Intent).IsAssignableFrom((Type)values[10]) ? null : (Type)values[10]
 			};
 		}
 		#endregion
