@@ -57,8 +57,10 @@ namespace android.database.sqlite
 				SQLite.Net.SQLiteConnection sqlitec = new SQLite.Net.SQLiteConnection(
 										(SQLite.Net.Interop.ISQLitePlatform)this.ctx.getSystemService(Context.SQLITE_PLATFORM_SERVICE),
 										this.getDBSorageFilePath(),
-										SQLite.Net.Interop.SQLiteOpenFlags.ReadOnly);
-				connection = new SQLiteDatabase(sqlitec, false);
+										SQLite.Net.Interop.SQLiteOpenFlags.ReadWrite | SQLite.Net.Interop.SQLiteOpenFlags.Create);
+				connection = new SQLiteDatabase(sqlitec, true);
+				connection.execSQL("PRAGMA foreign_keys=\"1\";");
+				connection.execSQL("PRAGMA auto_vacuum=\"1\";");
 				return connection;
 			}
 		}
