@@ -102,7 +102,7 @@ namespace com.selriro.brarivan.app.model
 			const int prime = 31;
 			int result = 1;
 			result = prime * result + ((host == null) ? 0 : host.GetHashCode());
-			result = prime * result + ((usr == null) ? 0 : usr.GetHashCode());
+			result = prime * result + ((usr == null) ? 0 : StringComparer.OrdinalIgnoreCase.GetHashCode(usr));
 			return result;
 		}
 
