@@ -86,7 +86,7 @@ namespace com.selriro.brarivan.cloud
 		{
 		}
 
-		protected void onResume0()
+		protected virtual void onResume0()
 		{
 		}
 
