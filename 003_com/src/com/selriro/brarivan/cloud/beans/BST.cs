@@ -268,16 +268,18 @@ namespace com.selriro.brarivan.cloud.beans
 			}
 
 			double dsum = 0;
+			int dcount = 0;
 			foreach (BSP bsp in bsps)
 			{
 				if (bsp.bstId.Equals(id))
 				{
 					dsum += bsp.getME().Value * bsp.PRSE.Value;
+					dcount++;
 				}
 			}
 
 			this.sumBSPs = dsum;
-			this.countBSPs = bsps.Count;
+			this.countBSPs = dcount;
 		}
 
 		public virtual void setLDate(int selectedYear, int selectedMonth, int selectedDay)
