@@ -294,11 +294,11 @@ namespace com.selriro.brarivan.cloud.beans
 
 		private static string[] createStringArrayFromPreference(string flattenedString)
 		{
-			StringTokenizer stk = new StringTokenizer(flattenedString, ";");
+			string[] parts = flattenedString.Length == 0 ? new string[0] : flattenedString.Split(';');
 			J2CVector<string> result = new J2CVector<string>();
-			while (stk.hasMoreTokens())
+			foreach (string part in parts)
 			{
-				result.Add(stk.nextToken().Replace("{#003B}", ";"));
+				result.Add(part.Replace("{#003B}", ";"));
 			}
 			return result.ToArray();
 		}
@@ -321,7 +321,7 @@ namespace com.selriro.brarivan.cloud.beans
 		{
 			int prime = 31;
 			int result = 1;
-			result = prime * result + watchedArticleCount;
+			result = prime * result + wstPrseUpdatedEKLs.Length;
 			result = prime * result + updatedArticleCount;
 			return result;
 		}
