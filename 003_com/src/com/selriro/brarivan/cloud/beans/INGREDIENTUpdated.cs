@@ -112,7 +112,7 @@ namespace com.selriro.brarivan.cloud.beans
 		{
 			get
 			{
-				return FoodAppUtils.getAgeInDays(ageInMillis);
+				return FoodAppUtils.getAgeInDays(AgeInMillis);
 			}
 		}
 
