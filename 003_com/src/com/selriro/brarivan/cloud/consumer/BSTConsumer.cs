@@ -61,7 +61,7 @@ namespace com.selriro.brarivan.cloud.consumer
 				BST checkbst = com.selriro.brarivan.cloud.beans.BST.instance(executedLISId, newBstmodel.List);
 				for (int i = 0; i < idarray.Length; ++i)
 				{
-					if(lkfids != null && !BigDecimal.ZERO.Equals(lkfids))
+					if(lkfids != null && !BigDecimal.ZERO.Equals(lkfids[i]))
 					{
 						BST newbst = new BST(idarray[i], lkfids[i], namevec[i], nrVector[i], dateVector[i], value[i], wrgarray[i], infos[i]);
 						LIF lif4bst = newbst.getLIF(ellmodel.List);
