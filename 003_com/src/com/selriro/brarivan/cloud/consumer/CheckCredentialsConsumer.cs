@@ -38,7 +38,7 @@ namespace com.selriro.brarivan.cloud.consumer
 				string Searchitem = (string) fieldResponseProperties[3].Value;
 
 
-				if (loggedOn.Value && registered.Value)
+				if (loggedOn == true && registered == true)
 				{
 					UserCredentials othercred = new UserCredentials(username, null, true, sellyapplet.ServletWriter.defaultHost);
 					//this situation only happens when a session of another user is running, simply logout then
