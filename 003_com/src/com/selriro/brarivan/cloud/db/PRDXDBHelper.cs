@@ -58,14 +58,6 @@ namespace com.selriro.brarivan.cloud.db
             {
                 ((FoodApp)this.ctx).handleException(e);
             }
-            try
-            {
-                db.setTransactionSuccessful();
-            }
-            catch (Exception e)
-            {
-                ((FoodApp)this.ctx).handleException(e);
-            }
         }
 
         
