@@ -236,15 +236,6 @@ namespace com.selriro.brarivan.cloud.db
 			{
 				((FoodApp)ctx).handleException(e);
 			}
-
-			try
-			{
-				db.setTransactionSuccessful();
-			}
-			catch (Exception e)
-			{
-				((FoodApp)ctx).handleException(e);
-			}
 		}
 
 		public override void onDowngrade(SQLiteDatabase db, int oldVersion, int newVersion)
