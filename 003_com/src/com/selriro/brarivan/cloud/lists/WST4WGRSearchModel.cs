@@ -114,7 +114,7 @@ namespace com.selriro.brarivan.cloud.lists
             // and add a list with the headers to the list;
             // headers are not uniquly identfied therefore its not
             // possible to find and select a selected header item in the list
-            base.addAll(newlist, asList[0], pk);
+            base.addAll(newlist, (selected == null || selected.RemarkOrHeader) ? asList[0] : selected, pk);
         }
 
         protected override ObservableSearchModel<WST> createObservableViewModel(SearchModelList<WST> _items)
