@@ -136,7 +136,7 @@ namespace com.selriro.brarivan.cloud.model
 
                 try
                 {
-                    if (p1 > p2 && p2 >= 0)
+                    if (p1 > p2)
                     {
                         return new BigDecimal(avalue.Replace(".", "").Replace(",", ".")).doubleValue();        
                     }
@@ -304,7 +304,7 @@ namespace com.selriro.brarivan.cloud.model
                     };
             
             String ret;
-            if(days[0] > 1)
+            if(days[0] >= 1)
             {
                 switch(hours[0])
                 {
@@ -316,7 +316,7 @@ namespace com.selriro.brarivan.cloud.model
                         ret = label[0];break;
                 }
             }
-            else if(hours[0] > 1)
+            else if(hours[0] >= 1)
             {
                 switch(mins[0])
                 {
@@ -743,7 +743,7 @@ namespace com.selriro.brarivan.cloud.model
                     return false;
             
                 string q = aquery.Trim();
-                Regex regex1 = new Regex("\\d{7,14}");
+                Regex regex1 = new Regex("^\\d{7,14}$");
                 if(!regex1.IsMatch(q.Trim()))
                     return false;
             
