@@ -462,6 +462,17 @@ namespace com.selriro.brarivan.cloud.model {
                     ,BSP4MNC_PROTOCOL_COMPLETED
                     ,PRDX_COMPLAIN_COMPLETED
                     ,EDITEKLLIST_REFRESH
+                    ,ELL_SELECTED_FROMLGP4LGBDETAILS
+                    ,LKD_SELECTED_FROMLGP4LGBDETAILS
+                    ,LGL_INITIALIZE
+                    ,LGL_REFRESH
+                    ,LGP_SEARCHED_FROMLGP4LGBDETAILS
+                    ,LGP_DML
+                    ,BrarivanReportHTML_REFRESH
+                    ,BrandShopLIST_REFRESH
+                    ,BST_SYNCHRONIZE_FROMBSP4BSTDETAILS
+                    ,BST_SELECTED_FROMBSP4BSTDETAILS
+                    ,PRD7_SEARCH
         };
 
 
