@@ -13,7 +13,7 @@ namespace com.selriro.brarivan.cloud.receiver
 			{
 				AlarmReceiver.Alarm = context;
 			}
-			else if (intent.Action.Equals("android.intent.action.ACTION_EXTERNAL_APPLICATIONS_AVAILABLE"))
+			else if (intent.Action.Equals("android.intent.action.EXTERNAL_APPLICATIONS_AVAILABLE"))
 			{
 				AlarmReceiver.Alarm = context;
 			}
