@@ -56,7 +56,7 @@ namespace com.selriro.brarivan.cloud.service
 
                 if (credentials != null)
                 {
-					brarivanApp.setUserCredentials(credentials[0], credentials[1], true, host);
+					brarivanApp.setUserCredentials(credentials[0], credentials[1], true, Host);
                 }
 
                 if (cmd == null) throw new Exception("No command!");
