@@ -725,6 +725,10 @@ this.SetEnvironmentProperty }, dowait, true);
                 {
                     this.outerInstance.handleException(exception);
                 }
+                finally
+                {
+                    this.outerInstance.setExecutionStatus(this.dowait, false);
+                }
         }
         internal void onConsumerExecuted0(PLB[] plbs, PLB[] cachedplbs)
         {
