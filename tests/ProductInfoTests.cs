@@ -1,4 +1,6 @@
 using System.Text.RegularExpressions;
+using android.content;
+using com.selriro.brarivan.cloud.db;
 using Xunit;
 
 namespace FoodApp.Tests
@@ -33,6 +35,32 @@ namespace FoodApp.Tests
 			}
 			Assert.Equal(2, Regex.Matches(server.ToString(), "product XML 5001 sent").Count);
 			Assert.Matches("device statistics with the sign-in of demo: (.|\\n)*statistics.count=0;", server.ToString());
+		}
+
+		[Fact]
+		public void AnExpiredProductIsFetchedAgainAndStoredFresh()
+		{
+			using ServerConsole server = new ServerConsole();
+			string dir;
+			using (Run run = new Run())
+			{
+				dir = run.DataDir;
+				run.Do("login demo secret", "productinfo F-100");
+				ContentValues stale = new ContentValues();
+				stale.put("stmp", 0L);
+				stale.put("xml", "<prdx erzId=\"701\" picId=\"7001\"><allergens></allergens><additives></additives></prdx>");
+				new PRDXDBHelper(run.Host.App).WritableDatabase.update("prdx", stale, "_id=?", new[] { "5001" });
+			}
+			// expired: fetched again with the next search, and stored
+			using (Run run = new Run(dir))
+			{
+				run.Do("login demo secret", "productinfo F-100");
+			}
+			using (Run run = new Run(dir))
+			{
+				Assert.Contains("allergens: Sulphites (traces)", run.Do("productinfo F-100"));
+			}
+			Assert.Equal(2, Regex.Matches(server.ToString(), "product XML 5001 sent").Count);
 		}
 	}
 }

@@ -182,7 +182,12 @@ namespace com.selriro.brarivan.cloud.service
 				scdb.beginTransaction();
 				checkPRDDatabase0(scdb, prdss.ToArray(), 0, toBeInserted, updateVector);
 				doInsertPRDDatabase0(scdb, toBeInserted, prds);
-				doUpdatePRDDatabase0(scdb, updateVector);
+				J2CVector<PRD> freshVector = new J2CVector<PRD>();
+				foreach (PRD oldprd in updateVector)
+				{
+					freshVector.Add(prds.getItem(oldprd));
+				}
+				doUpdatePRDDatabase0(scdb, freshVector);
 				scdb.setTransactionSuccessful();
 			}
 			catch (Exception exc)
