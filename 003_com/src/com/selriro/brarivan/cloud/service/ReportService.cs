@@ -304,7 +304,7 @@ namespace com.selriro.brarivan.cloud.service
                     {
                         if (!rcloggedon[0])
                         {
-                            outerInstance.sendBroadcast(null, "failed to login", false, null, null);
+                            outerInstance.sendBroadcast(null, "failed to login", true, null, null);
                             return;
                         }
                     }
@@ -334,7 +334,7 @@ namespace com.selriro.brarivan.cloud.service
                 {
                     LIF searchLIF = LIF.instance(FoodAppUtils.makeId(@params[i]), brarivanApp.PresentationModel.ELLSearchModel.List);
                     LIF cachedLIF;
-                    if ((cachedLIF = lifModel.getItem(searchLIF)) != null)
+                    if ((cachedLIF = lifModel.getItem(searchLIF)) != null && cachedLIF.BeanStmp >= DateTimeHelperClass.CurrentUnixTimeMillis() - FoodAppConstant.LIF_CACHE_DELAY)
                     {
                         cachedVector.Add(cachedLIF);
                     }
@@ -485,7 +485,7 @@ namespace com.selriro.brarivan.cloud.service
                     {
                         if (!rcloggedon[0])
                         {
-                            outerInstance.sendBroadcast(null, "failed to login", false, null, null);
+                            outerInstance.sendBroadcast(null, "failed to login", true, null, null);
                             return;
                         }
                     }
@@ -834,7 +834,7 @@ namespace com.selriro.brarivan.cloud.service
                     {
                         if (!rcloggedon[0])
                         {
-                            outerInstance.sendBroadcast(null, "failed to login", false, null, null);
+                            outerInstance.sendBroadcast(null, "failed to login", true, null, null);
                             return;
                         }
                     }
@@ -1015,7 +1015,7 @@ namespace com.selriro.brarivan.cloud.service
                     {
                         if (!rcloggedon[0])
                         {
-                            outerInstance.sendBroadcast(null, "failed to login", false, null, null);
+                            outerInstance.sendBroadcast(null, "failed to login", true, null, null);
                             return;
                         }
                     }
@@ -1253,7 +1253,7 @@ namespace com.selriro.brarivan.cloud.service
                     {
                         if (!rcloggedon[0])
                         {
-                            outerInstance.sendBroadcast(null, "failed to login", false, null, null);
+                            outerInstance.sendBroadcast(null, "failed to login", true, null, null);
                             return;
                         }
                     }
