@@ -321,7 +321,7 @@ namespace com.selriro.brarivan.cloud.transactions{
 					currentCopyCount++;
 				}
 				
-				if (currentCopyCount <= MAX_COPYCOUNT_PER_TRANSACTION)
+				if (oldid == null || currentCopyCount <= MAX_COPYCOUNT_PER_TRANSACTION)
 				{
 					ekldata.@add(new string[] {state.ToString(), state == ((int) servereventtype_dml_logic.UPDATE)?ekl.id.toPlainString():oldid, ekl.Name, ekl.Sort.ToString(), ekl.lifid.toPlainString(), BigDecimal.ZERO.Equals(ekl.lkdid)?(string)null:ekl.lfknr, BigDecimal.ZERO.Equals(ekl.lkdid)?(string)null:ekl.lkdid.toPlainString()});
 				}
