@@ -401,7 +401,10 @@ namespace com.selriro.brarivan.cloud.transactions
 			newBean.Sort = oldsortvalue;
 			fillActionLog(oldBean, _action, oldBean);
 			_observedSortModel.Move(oldPos, newPos);
-			_observedModel[_observedModel.IndexOf(oldBean)] = oldBean;
+			if (_observedModel != null)
+			{
+				_observedModel[_observedModel.IndexOf(oldBean)] = oldBean;
+			}
 			anyItemsSortedYet = true;
 			filteredModel.Selected = filteredModel.getItem(oldBean);
 			latestTouchedBean = filteredModel.Selected;
