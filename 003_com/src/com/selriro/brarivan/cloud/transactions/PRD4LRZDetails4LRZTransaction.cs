@@ -342,7 +342,7 @@ namespace com.selriro.brarivan.cloud.transactions
         {
             try
             {
-                if (alrz == null)
+                if (alrz == null || filteredModel == null)
                 {
                     return;
                 }
@@ -391,7 +391,7 @@ namespace com.selriro.brarivan.cloud.transactions
         {
             get
             {
-                return ObservedLRZSearchModel.Count >= 0 ? true : false;
+                return ObservedLRZSearchModel.Count > 1 ? true : false;
             }
             set
             {
