@@ -352,12 +352,14 @@ namespace com.selriro.brarivan.cloud.transactions
         {
             WSTDBHelper mOpenHelper = new WSTDBHelper(brarivanApp);
             SQLiteDatabase db = null;
+            bool removed = false;
             try
             {
                 db = mOpenHelper.WritableDatabase;
                 db.beginTransaction();
                 removeBSPTfromDB0(absp != null ? absp.id.toPlainString() : "0", clearallbsps, truncatewst, db, aell, alkd);
                 db.setTransactionSuccessful();
+                removed = true;
             }
             catch (System.Exception exc)
             {
@@ -386,7 +388,7 @@ namespace com.selriro.brarivan.cloud.transactions
                 }
                 try
                 {
-                    if (quickOrderObserver != null)
+                    if (removed && quickOrderObserver != null)
                     {
                         quickOrderObserver.onNotifyBSPTRemovedOrderEx(new BSP[] { absp }, clearallbsps);
                     }
@@ -517,6 +519,7 @@ namespace com.selriro.brarivan.cloud.transactions
         {
             WSTDBHelper mOpenHelper = new WSTDBHelper(brarivanApp);
             SQLiteDatabase db = null;
+            bool recorded = false;
 
             J2CList<BSP> absps = new J2CVector<BSP>();
             J2CList<string> asearchs = new J2CVector<string>();
@@ -655,6 +658,7 @@ namespace com.selriro.brarivan.cloud.transactions
                     asearchs.Add(astrdb);
                 }
                 db.setTransactionSuccessful();
+                recorded = true;
                 rowcount = absps.Count();
                 return true;
             }
@@ -686,7 +690,7 @@ namespace com.selriro.brarivan.cloud.transactions
 
                 try
                 {
-                    if (aobserver != null)
+                    if (recorded && aobserver != null)
                     {
                         aobserver.onNotifyQuickOrderEx(absps.ToArray(), asearchs.ToArray());
                     }
@@ -2095,6 +2099,11 @@ namespace com.selriro.brarivan.cloud.transactions
                     }
 
                     if (atgroup == null)
+                    {
+                        continue;
+                    }
+
+                    if (positions[g] == null)
                     {
                         continue;
                     }
