@@ -339,7 +339,7 @@ namespace com.selriro.brarivan.cloud.transactions
 		{
 			get
 			{
-				return ObservedELLSearchModel.Count >= 0;
+				return ObservedELLSearchModel.Count > 0;
 			}
 			set
 			{
@@ -399,7 +399,7 @@ namespace com.selriro.brarivan.cloud.transactions
 		{
 			get
 			{
-				return ObservedLRZSearchModel.Count >= 0;
+				return ObservedLRZSearchModel.Count > 0;
 			}
 			set
 			{
