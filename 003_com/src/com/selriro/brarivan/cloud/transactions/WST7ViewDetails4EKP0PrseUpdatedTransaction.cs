@@ -81,34 +81,6 @@ namespace com.selriro.brarivan.cloud.transactions
 		}
 		protected internal override void fillFilteredModel(SearchModelIf<EKP, EKL> destModel2, BeanTransporter<EKP> filter)
 		{
-			if (filtermodelell != null && !dashboardmode)
-			{
-				EKP0SearchModel sourceModel = sellyapp.PresentationModel.EKP0SearchModel;
-				for (int i = sourceModel.size() - 1;i >= 0;i--)
-				{
-					EKP _ekp = sourceModel.getItem(i);
-					if (_ekp == null)
-					{
-						sourceModel.List.remove(i);
-						continue;
-					}
-					if (_ekp.RemarkOrHeader)
-					{
-						sourceModel.List.remove(i);
-						continue;
-					}
-					if (_ekp.WST0 == null)
-					{
-						sourceModel.List.remove(i);
-						continue;
-					}
-					if (!filtermodelell.Equals(_ekp.WST0.LIF))
-					{
-						sourceModel.List.remove(i);
-						continue;
-					}
-				}
-			}
 			if (dashboardmode)
 			{
 				if (sellyapp.PresentationModel.EKL04EKP0SearchModel == null || !sellyapp.PresentationModel.EKL04EKP0SearchModel.id.Equals(sellyapp.PresentationModel.EKSStatistics.wstPrseUpdatedEKLId))
@@ -250,6 +222,10 @@ namespace com.selriro.brarivan.cloud.transactions
 				int index = 1;
 				foreach (EKP ekp in source)
 				{
+					if (ekp == null || ekp.RemarkOrHeader || ekp.WST0 == null || !filterell.Equals(ekp.WST0.LIF))
+					{
+						continue;
+					}
 					for (int k = 0; k < filteredWstPrses.Count; k++)
 					{
 						WSTPRSEUpdated wstPrse = filteredWstPrses[k];
