@@ -205,6 +205,7 @@ namespace com.selriro.brarivan.cloud.transactions
             try
             {
                 ((EKPSearchModel)filteredModel).NotifyObservers = false;
+                resetEmptyResultMessageInfo();
                 ((EKPSearchModel)filteredModel).clear(SearchModel.Parent);
                 fillFilteredModel((EKPSearchModel)filteredModel, new BeanTransporterAnonymousInnerClassHelper(SearchModel, (EKPSearchModel)filteredModel));
                 addEmptyResultMsg(_observedArtSearch);
