@@ -393,7 +393,7 @@ namespace com.selriro.brarivan.cloud.transactions
 	  {
 		  get
 		  {
-			return ObservedELLSearchModel.Count >= 0;
+			return ObservedELLSearchModel.Count > 0;
 		  }
 		  set
 		  {
@@ -453,7 +453,7 @@ namespace com.selriro.brarivan.cloud.transactions
 	  {
 		  get
 		  {
-			return ObservedLRZSearchModel.Count >= 0;
+			return ObservedLRZSearchModel.Count > 0;
 		  }
 		  set
 		  {
