@@ -27,7 +27,7 @@ namespace com.selriro.brarivan.j2pcl.io
 		}
 		public virtual void write(int b)
 		{
-			base.WriteByte(Convert.ToByte(b));
+			base.WriteByte(unchecked((byte)b));
 		}
 		public virtual void write(sbyte[] buff)
 		{
