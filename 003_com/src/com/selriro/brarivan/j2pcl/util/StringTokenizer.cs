@@ -13,7 +13,7 @@ namespace com.selriro.brarivan.j2pcl.util
             {
                 @string = "";
             }
-            vector.AddRange(Regex.Split(@string, delimiters));
+            vector.AddRange(@string.Split(delimiters.ToCharArray(), StringSplitOptions.RemoveEmptyEntries));
             position = -1;
         }
         internal bool hasMoreTokens()
