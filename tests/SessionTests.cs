@@ -1,3 +1,4 @@
+using System.Globalization;
 using Xunit;
 
 namespace FoodApp.Tests
@@ -15,6 +16,23 @@ namespace FoodApp.Tests
 			string signedOut = run.Do("logout");
 			Assert.Contains("page: LoginActivity2", signedOut);
 			Assert.Contains("user: (none)", signedOut);
+		}
+
+		[Fact]
+		public void SignInWorksUnderALanguageWithNoRegion()
+		{
+			CultureInfo culture = CultureInfo.CurrentCulture, threads = CultureInfo.DefaultThreadCurrentCulture;
+			CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = new CultureInfo("en");
+			try
+			{
+				using Run run = new Run();
+				Assert.Contains("user: demo", run.Do("login demo secret"));
+			}
+			finally
+			{
+				CultureInfo.CurrentCulture = culture;
+				CultureInfo.DefaultThreadCurrentCulture = threads;
+			}
 		}
 
 		[Fact]

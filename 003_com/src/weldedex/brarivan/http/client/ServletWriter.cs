@@ -362,6 +362,10 @@ namespace weldedex.brarivan.http.client{
 
 					ins = null;
 				}
+				else
+				{
+					throw new IOException("Test connection failed with http response: " + responsecode + "; httpMsg: " + responsemessage);
+				}
 			}
 				finally
 				{
@@ -573,9 +577,16 @@ namespace weldedex.brarivan.http.client{
 				sysvaluearr[q++] = invoker.VersionName;
 
 				CultureInfo cul = CultureInfo.CurrentCulture;
-				RegionInfo reg = new RegionInfo(cul.Name);
+				RegionInfo reg = null;
+				try
+				{
+					reg = new RegionInfo(cul.Name);
+				}
+					catch(ArgumentException)
+					{
+					}
 				string lang = cul.TwoLetterISOLanguageName;
-				string country = reg.TwoLetterISORegionName;
+				string country = reg != null ? reg.TwoLetterISORegionName : "";
 
 				objs.insertRequestElement(new Property("ENVIRONMENT", "SET_APPLET_SYSMSG", sysproparr, sysvaluearr), 0);
 				objs.insertRequestElement(new Property("ENVIRONMENT", "SET_APPLET_TIMEZONE", null), 0);
