@@ -18,6 +18,7 @@ namespace weldedex.brarivan.toolkit
             if (b != null && b.Length != 0 && b[0] == 10)
             {
                 base.write(StringHelperClass.GetBytes(separator));
+                base.write(b, 1, b.Length - 1);
             }
             else
             {
