@@ -621,15 +621,11 @@ namespace com.selriro.brarivan.cloud.transactions
 			}
 		}
 
-		/// <summary>
-		/// The Count of an ObservableCollection is never negative, so this reads true for any list,
-		/// an empty one included. The other Visible properties work the same way.
-		/// </summary>
 		public bool ObservedELLVisible
 		{
 			get
 			{
-				return this.ObservedELLSearchModel.Count >= 0;
+				return this.ObservedELLSearchModel.Count > 0;
 			}
 			set
 			{
@@ -672,7 +668,7 @@ namespace com.selriro.brarivan.cloud.transactions
 		{
 			get
 			{
-				return this.ObservedLKDSearchModel.Count >= 0;
+				return this.ObservedLKDSearchModel.Count > 0;
 			}
 			set
 			{
@@ -720,7 +716,7 @@ namespace com.selriro.brarivan.cloud.transactions
         {
             get
             {
-                return this.ObservedReportPeriodSearchModel.Count >= 0;
+                return this.ObservedReportPeriodSearchModel.Count > 0;
             }
             set
             {
@@ -763,7 +759,7 @@ namespace com.selriro.brarivan.cloud.transactions
         {
             get
             {
-                return this.ObservedReportRangeSearchModel.Count >= 0;
+                return this.ObservedReportRangeSearchModel.Count > 0;
             }
             set
             {
@@ -809,7 +805,7 @@ namespace com.selriro.brarivan.cloud.transactions
         {
             get
             {
-                return ObservedEKGSearchModel.Count >= 0;
+                return ObservedEKGSearchModel.Count > 0;
             }
             set
             {
@@ -854,7 +850,7 @@ namespace com.selriro.brarivan.cloud.transactions
         {
             get
             {
-                return ObservedEKFSearchModel.Count >= 0;
+                return ObservedEKFSearchModel.Count > 0;
             }
             set
             {
@@ -899,7 +895,7 @@ namespace com.selriro.brarivan.cloud.transactions
         {
             get
             {
-                return ObservedWGRSearchModel.Count >= 0;
+                return ObservedWGRSearchModel.Count > 0;
             }
             set
             {
@@ -944,7 +940,7 @@ namespace com.selriro.brarivan.cloud.transactions
         {
             get
             {
-                return ObservedWUGSearchModel.Count >= 0;
+                return ObservedWUGSearchModel.Count > 0;
             }
             set
             {
