@@ -129,7 +129,7 @@ namespace com.selriro.brarivan.order.consumer
                 {
                     sellyapplet.removePreference("autologin.pwd");
                 }
-                if (LOGGED_ON.Value && REGISTERED.Value)
+                if (LOGGED_ON == true && REGISTERED == true)
                 {
                     S4U[] S4Us = null;
                     if (S4U_S4U_ID != null)
