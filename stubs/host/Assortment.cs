@@ -20,7 +20,7 @@ namespace FoodAppHost
 		private WST4WGRDetails4WGRTransaction wgrTransaction;
 		private SearchSuggestionAdapter suggestionAdapter;
 
-		// issue 10: browse the assortment by goods group, search suggestions; the suppliers of the signed-in user
+		// browse the assortment by goods group, search suggestions; the suppliers of the signed-in user
 		// suppliers: the suppliers (ELLSearchModel) with the selected account; open wst4wgr: the goods-group page from the
 		// dashboard; select ell|lkd|lst|wgr N: the Nth supplier, account, assortment or goods group shown on that page (from 0);
 		// artsearch [TEXT]: the article search of the page; more: the next page of articles, if the page's list has more (the

@@ -22,7 +22,7 @@ namespace FoodAppHost
 		// the basket page's transaction, as the page's UI keeps it
 		private WST7ViewDetails4BSPTransaction basketPage;
 
-		// issue 14: basket and orders, quick order
+		// basket and orders, quick order
 		// open bsp4bst: the basket page of the supplier and account selected (another basket: `open wst4wgr`, `select ell|lkd N`,
 		// then `open bsp4bst`); baskets: the user's baskets;
 		// tobasket ARTICLE [QTY]: an article (number, id or GTIN) of the list of the page on screen (basket, assortment or extended

@@ -22,7 +22,7 @@ namespace FoodAppHost
 		// the cold-store records the basket page found for its supplier and account (offered for transfer)
 		private BSPSearchModel coldStoreRecordsFound;
 
-		// issue 15: cold store: record items offline, look them up, transfer them
+		// cold store: record items offline, look them up, transfer them
 		// open coldstore: the cold-store page (local data only); record GTIN|TEXT [QTY]: a scan (one more; QTY sets the
 		// quantity); records: the records of the page's supplier and account by group; clearrecords: clears them;
 		// transfer: on the basket page of the same supplier and account, uploads the records found and prints the basket.

@@ -25,7 +25,7 @@ namespace FoodAppHost
 		private WST4MNCDetails4FITransaction wst4mncTransaction;
 		private BSP4MNCDetails4FITransaction bsp4mncTransaction;
 
-		// issue 16: food inspection
+		// food inspection
 		// open wst4mnc: the inspection article page (its components); fisearch TEXT: the article search on it;
 		// fiadd ARTICLE COMPONENT: adds a hit to the items to inspect under the component (swipe menu);
 		// open bsp4mnc: the inspection page with the items, their allergens and additives;

@@ -27,7 +27,7 @@ namespace FoodAppHost
 		private EKP4EKLDetails4EKLTransaction eklPage;
 		private EKLEditTransaction eklEditPage;
 
-		// issue 11: shopping lists EKL/EKP
+		// shopping lists EKL/EKP
 		// open ekp4ekl: the lists of the selected supplier and account and the selected list's positions; select ekl|supplier|account N
 		// on that page (N from 0, or a list id); open editekl: the lists to edit, from the lists page; ekl new NAME, ekl rename N NAME,
 		// ekl copy N, ekl remove N on the edit page; addtolist ARTICLE LIST: an article (number, id or gtin) shown on the page on

@@ -33,7 +33,7 @@ namespace FoodAppHost
 
 	public partial class Host
 	{
-		// issue 22: statistics, accounts, report rows
+		// statistics, accounts, report rows
 		// alarm: the armed alarm goes off: the background app (AlarmReceiverApp) refreshes the statistics, then the dashboard
 		// queries them; statistics: the app's price and product statistics; accounts: the supplier accounts mirrored into wst.db;
 		// reportrows ARTICLE: the price watches (ESP) of an article on the page on screen; reportaccept ARTICLE: its current prices

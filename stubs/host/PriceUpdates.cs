@@ -17,7 +17,7 @@ namespace FoodAppHost
 	{
 		private WST7ViewDetails4EKP0PrseUpdatedTransaction prseUpdatedPage;
 
-		// issue 19: price updates of the articles in lists
+		// price updates of the articles in lists
 		// open priceupdates: the dashboard's page of the list articles whose price changed (the price-change list, id in the
 		// price statistics), filtered by the page to the selected supplier's selected account and the changed prices
 		private void PriceUpdatesCommands()

@@ -13,7 +13,7 @@ namespace FoodAppHost
 {
 	public partial class Host
 	{
-		// issue 17: product information PRDX
+		// product information PRDX
 		// productinfo ARTICLE…: opens the extended search page (unless it is on screen), finds each article (order number
 		// or name) with the page's search, selects it in the page's hit list (which prefetches its product information from
 		// the local cache prdx.db or the server) and prints its allergens and additives; prdx cleanup [DAYS]: hands the

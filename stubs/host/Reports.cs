@@ -23,7 +23,7 @@ namespace FoodAppHost
 	{
 		private WSTDetails4BrarivanReportTransaction reportPage;
 
-		// issue 21: reports
+		// reports
 		// open report: the report page, which asks the report service for its filter lists; report range|period|ekg|ekf|lif|lfk|wgr|wug N:
 		// the Nth entry of that filter list (as printed), which queries again; open reporthtml N: the Nth report row (as printed) is
 		// queried, then its HTML page opens at the report host's address. Each prints the filter lists and the report rows.

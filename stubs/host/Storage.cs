@@ -19,7 +19,7 @@ namespace FoodAppHost
 	{
 		private LGP4LGBDetails4LGBTransaction storagePage;
 
-		// issue 20: storage lists LGO/LGB/LGS/LGP
+		// storage lists LGO/LGB/LGS/LGP
 		// open lgp4lgb: the storage page; select lgo|lgs|lgb|lgplif|lgplkd N: the Nth entry of the page's locations,
 		// shelves, areas, suppliers, accounts (as printed); lgp: print; lgp search TEXT: the page's article search;
 		// lgp next: the next page of positions, if the page's list has more; lgp refresh: the page's refresh; setlgp POS QTY:

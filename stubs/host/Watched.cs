@@ -27,7 +27,7 @@ namespace FoodAppHost
 		private WST7ViewDetails4ABOTransaction aboPage;
 		private bool aboPageUpdates;
 
-		// issue 18: watched products ABO
+		// watched products ABO
 		private void WatchedCommands()
 		{
 			pages["watched"] = w => OpenABOPage(false);

@@ -8,7 +8,7 @@ namespace FoodAppServer
 {
 	public partial class Server
 	{
-		// issue 10: browse the assortment by goods group, search suggestions; also the supplier (LIF) and account (LKD)
+		// browse the assortment by goods group, search suggestions; also the supplier (LIF) and account (LKD)
 		// selection every sign-in answer asks for. Session state: "lif", "lkd", "lst", "wgr" (the selected ids), "offset" (the
 		// first article row asked), "ART_SEARCH" (the article search, also read in Login.cs), "keyword" (of the suggestions),
 		// "psw" and "artPos".

@@ -10,7 +10,7 @@ namespace FoodAppServer
 {
 	public partial class Server
 	{
-		// issue 14: basket and orders, quick order
+		// basket and orders, quick order
 		// E_BSK_TV: the signed-in user's baskets (data BST: one per supplier and customer account); ORDER: the positions
 		// (data BSP) of the session's current basket, s.state["BST_ID"], which _WSTXX.WSTXROW_E_BSK_TV_PING picks for
 		// the supplier and account selected in Assortment.cs (creating it when there is none yet).

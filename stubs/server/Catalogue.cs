@@ -8,7 +8,7 @@ namespace FoodAppServer
 {
 	public partial class Server
 	{
-		// issue 13: catalogue and brand products (PRD_PRINS)
+		// catalogue and brand products (PRD_PRINS)
 		// the catalogue host: the SET_SUCHE_PRODUKT_* commands set the search (maker, name words or EAN, brand, max rows),
 		// the SUCHE_ERG_* columns answer the products found (PRINS rows, promoted ones first), MRK_* the brands (LRZ) of
 		// the maker asked by MRK_WEBSEARCH_ERZ_ID and SUCHE_PRODUKT_MARKE the brand names found. The app sends every search

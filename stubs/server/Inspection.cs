@@ -8,7 +8,7 @@ namespace FoodAppServer
 {
 	public partial class Server
 	{
-		// issue 16: food inspection
+		// food inspection
 		// _WSTXX.WSTXX_BSP4MNC_PROTOCOL_INS (BSP4MNCProtocolConsumer) and _WSTXX.WSTXX_PRDX_COMPLAIN_INS (PRDXComplainConsumer):
 		// input {subject, xml}; a signed-in user's well-formed XML with the expected root is filed in the table BSP4MNC_PROTOCOL
 		// or PRDX_COMPLAIN, and the answer is its id (string); anything else is refused with null.

@@ -9,7 +9,7 @@ namespace FoodAppServer
 {
 	public partial class Server
 	{
-		// issue 11: shopping lists EKL/EKP. Data: "EKL" (id, usr, lifId, lkdId ("" for every account), name, sort, the flags
+		// shopping lists EKL/EKP. Data: "EKL" (id, usr, lifId, lkdId ("" for every account), name, sort, the flags
 		// below) and "EKP" (id, eklId, wstId, qty, price (the price when added), sort). Session state: "ekl" (the selected
 		// list), "ekl.last" (the list last edited on the list page).
 		private const string DynEkl = "-1";

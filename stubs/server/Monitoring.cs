@@ -9,7 +9,7 @@ namespace FoodAppServer
 {
 	public partial class Server
 	{
-		// issue 22: statistics, accounts, report rows
+		// statistics, accounts, report rows
 		private void Monitoring()
 		{
 			// statistics of the watched prices: {watched, updated, id of the price-change list, duplicates, updated rows (17 columns),

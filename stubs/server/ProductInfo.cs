@@ -6,7 +6,7 @@ namespace FoodAppServer
 {
 	public partial class Server
 	{
-		// issue 17: product information PRDX
+		// product information PRDX
 		// _WSTXX.WSTX4AS_C_PDX_XML111 (PRDXConsumer, one query per product): input {prdId, lang}; the answer is the
 		// product XML from data.json PRDX, or null for a product without one.
 		private void ProductInfo()

@@ -11,7 +11,7 @@ namespace FoodAppServer
 		// the eight filter lists of the report page, in the order of SELECTED_POS and of the SET_*_BY_POS commands
 		private static readonly string[] ReportLists = { "QUERYRANGE", "PERIOD", "EKG", "EKF", "LIF", "LFK", "WGR", "WUG" };
 
-		// issue 21: reports (report host, after CUSTOMER_SELLYREPORT.RE_LOGIN): the filter lists of data.json's REPORT
+		// reports (report host, after CUSTOMER_SELLYREPORT.RE_LOGIN): the filter lists of data.json's REPORT
 		// section, LIF, LKD and WGR. A period belongs to the range, an EKF to the EKG, the accounts (LFK) and goods groups to
 		// the supplier, a WUG to the goods group; all lists but range and period start with "All" (id 0). Session state:
 		// "rep.N" (the id selected in list N), "rep.sent.N" (the ids of list N as last sent: positions count in those).

@@ -8,7 +8,7 @@ namespace FoodAppServer
 {
 	public partial class Server
 	{
-		// issue 12: article search and extended search
+		// article search and extended search
 		// _WSTXX.WSTX4AS_*: the request commands set pattern, page size, ELL-only flag and the filter ids
 		// [lifids, wgrids, wugids, lrzids, wstid, tag, all ELLs] (comma lists); each answer block starts with
 		// WSTX4AS_C_INJECT_PARAMS, whose input (the block's own ids, or null for the request's ids) selects the

@@ -10,7 +10,7 @@ namespace FoodAppServer
 	{
 		private const int LgpPage = 100; // LGPConsumer's rangeMaxRows: a shorter page is the last one
 
-		// issue 20: storage lists LGO (locations), LGB (areas), LGS (shelves), LGP (positions) from data.json.
+		// storage lists LGO (locations), LGB (areas), LGS (shelves), LGP (positions) from data.json.
 		// Session state: "lgl.lgo", "lgl.lgb", "lgl.lgs" (the filters: absent = all, "0" = none, else the id),
 		// "lgl.lgbOf" (the location whose areas the app was last sent: an LGB position counts only while that is the location),
 		// "lgl.alllif" (all suppliers), "lgl.text", "lgl.sort" ("manual": by position sort, else by name),

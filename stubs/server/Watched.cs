@@ -11,7 +11,7 @@ namespace FoodAppServer
 		// ABO row state bits: 1 = ingredients changed, not yet acknowledged; 32 = not watched
 		private const int ABO_UPDATED = 1, ABO_UNSUBSCRIBED = 32;
 
-		// issue 18: watched products ABO
+		// watched products ABO
 		private void Watched()
 		{
 			// {prdId, dml}: 3 watches the product (or acknowledges its change), 4 unwatches it
