@@ -308,7 +308,7 @@ namespace com.selriro.brarivan.cloud.transactions
 
 		public bool doPerformSearch(string asearch, bool extendedSearch)
 		{
-			bool service1_true = false;
+			bool searchStarted = false;
 			try
 			{
 				if (extendedSearch)
@@ -317,15 +317,15 @@ namespace com.selriro.brarivan.cloud.transactions
 				}
 				if (extendedSearch)
 				{
-					service1_true |= this.doPerformPrinsSearch(asearch, false, null);
-					service1_true |= this.doPerformWST7Search(asearch, false, null);
+					searchStarted |= this.doPerformPrinsSearch(asearch, false, null);
+					searchStarted |= this.doPerformWST7Search(asearch, false, null);
 				}
 			}
 			catch (Exception ex)
 			{
 				sellyapp.handleException(ex);
 			}
-			return service1_true;
+			return searchStarted;
 		}
 
 		private bool doPerformSearch0(string asearch)
@@ -625,19 +625,19 @@ namespace com.selriro.brarivan.cloud.transactions
 				return null;
 			}
 
-			J2CVector<IFoodAppMenueAction> service1_true = null;
+			J2CVector<IFoodAppMenueAction> menueactions = null;
 			if (eventsource == DataBeanMenuActionEvent.LEFTCELL_SWIPED)
 			{
 				if (artBean.Added2BasketME >= 0)
 				{
-					service1_true = LEFT_CELL_SWIPED_ACTIONS_ADDED2BASKET;
+					menueactions = LEFT_CELL_SWIPED_ACTIONS_ADDED2BASKET;
 				}
 				else
 				{
-					service1_true = LEFT_CELL_SWIPED_ACTIONS_NOT_ADDED2BASKET;
+					menueactions = LEFT_CELL_SWIPED_ACTIONS_NOT_ADDED2BASKET;
 				}
 			}
-			return service1_true;
+			return menueactions;
 		}
 
 		private readonly ServerEvent[] fetchMoreItemsBusy = new ServerEvent[1];
