@@ -11,13 +11,13 @@ namespace com.selriro.brarivan.android
     public sealed class AlarmReceiverApp:DefaultFoodApp, EKSStatisticsObserver, ABOStatisticsObserver
     {
 
-        private readonly object sqliteiplattform;
+        private readonly object sqlitePlatform;
         private readonly com.selriro.brarivan.cloud.model.FoodAppDistributionChannel _distrchannel;
         private readonly global::android.util.IDeferredPlatformHandler _deferredStorage;
 
-        public AlarmReceiverApp(object sqliteiplattform, com.selriro.brarivan.cloud.model.FoodAppDistributionChannel distrchannel, global::android.util.IDeferredPlatformHandlerFactory _deferredStorageFactory) : base(":BrarivanFoodCloudApp", false)
+        public AlarmReceiverApp(object sqlitePlatform, com.selriro.brarivan.cloud.model.FoodAppDistributionChannel distrchannel, global::android.util.IDeferredPlatformHandlerFactory _deferredStorageFactory) : base(":BrarivanFoodCloudApp", false)
         {
-            this.sqliteiplattform = sqliteiplattform;
+            this.sqlitePlatform = sqlitePlatform;
             this._distrchannel = distrchannel;
             _deferredStorage = _deferredStorageFactory.instance(this);
             try
@@ -47,7 +47,7 @@ namespace com.selriro.brarivan.android
 
         public override object getSQLiteIPlatform()
         {
-           return sqliteiplattform;
+           return sqlitePlatform;
         }
 
         protected override global::android.util.IDeferredPlatformHandler DeferredPlatformHandlerOverride

@@ -19,14 +19,14 @@ namespace com.selriro.brarivan.android
             }
         }
 
-        public void d(string str1, string str2)
+        public void d(string tag, string msg)
         {
             int processID = _foodapp.getCurrentProcessID();
             int threadID = _foodapp.getCurrentThreadID();
         }
 
 
-        public void e(string str1, string str2, Exception t)
+        public void e(string tag, string msg, Exception t)
         {
             int processID = _foodapp.getCurrentProcessID();
             int threadID = _foodapp.getCurrentThreadID();

@@ -9,22 +9,22 @@ namespace android.util
 	 */
 	public abstract class Log
 	{
-		public static void d(string @string, string string2)
+		public static void d(string tag, string msg)
 		{
 			if (logHelper == null)
 			{
 				return;
 			}
-			logHelper.d(@string, string2);
+			logHelper.d(tag, msg);
 		}
 
-		public static void e(string @string, string string2, Exception exc)
+		public static void e(string tag, string msg, Exception exc)
 		{
 			if (logHelper == null)
 			{
 				return;
 			}
-			logHelper.e(@string, string2, exc);
+			logHelper.e(tag, msg, exc);
 		}
 		
 		/*

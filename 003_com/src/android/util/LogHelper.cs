@@ -5,7 +5,7 @@ namespace android.util
     // Interface to Log to keep Brarivan projects platform independent
     public interface LogHelper
     {
-        void d(String @string, String string2);
-        void e(String @string, String string2, Exception exc);
+        void d(String tag, String msg);
+        void e(String tag, String msg, Exception exc);
     }
 }

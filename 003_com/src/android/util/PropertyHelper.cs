@@ -9,9 +9,9 @@ namespace android.util
 	 */
 	public sealed class PropertyHelper
 	{
-		public static Property getStringResponse(string str1, string str2)
+		public static Property getStringResponse(string remoteObjectReference, string param)
 		{
-			return new Property(str1, TypeHelper.TYPEOF_S, str2);
+			return new Property(remoteObjectReference, TypeHelper.TYPEOF_S, param);
 		}
 
 	}

@@ -91,7 +91,7 @@ namespace android.database.sqlite
 					if (adb != null)
 						adb.endTransaction();
 				}
-				catch (Exception localException1)
+				catch (Exception)
 				{
 				}
 				try
@@ -99,7 +99,7 @@ namespace android.database.sqlite
 					if (adb != null)
 						adb.close();
 				}
-				catch (Exception localException2)
+				catch (Exception)
 				{
 				}
 			}
@@ -138,60 +138,60 @@ namespace android.database.sqlite
 		}
 		private static bool checkIfTableExists(SQLiteDatabase adb, string atable)
 		{
-			Cursor localCursor = adb.query<BrarivanDBContract>("sqlite_master", new string[] { "name as tablename" }, "type=? AND name=?", new string[] { "table", atable });
+			Cursor cursor = adb.query<BrarivanDBContract>("sqlite_master", new string[] { "name as tablename" }, "type=? AND name=?", new string[] { "table", atable });
 			try
 			{
-				if (localCursor.Count > 0)
+				if (cursor.Count > 0)
 				{
-					localCursor.moveToFirst();
+					cursor.moveToFirst();
 					do
 					{
-						string str = localCursor.getString(localCursor.getColumnIndex("tablename"));
-						if (atable.Equals(str, StringComparison.CurrentCultureIgnoreCase))
+						string tableName = cursor.getString(cursor.getColumnIndex("tablename"));
+						if (atable.Equals(tableName, StringComparison.CurrentCultureIgnoreCase))
 							return true;
-					} while (localCursor.moveToNext());
+					} while (cursor.moveToNext());
 				}
 				return false;
 			}
 			finally
 			{
-				localCursor.close();
+				cursor.close();
 			}
 		}
 		private static void insertTableVersion(SQLiteDatabase adb, string atable, long aversion)
 		{
-			ContentValues localContentValues = new ContentValues();
-			localContentValues.put("tablename", atable);
-			localContentValues.put("version", aversion);
-			localContentValues.put("stmp", DateTimeHelperClass.CurrentUnixTimeMillis());
-			adb.insert("sellytables", null, localContentValues);
+			ContentValues values = new ContentValues();
+			values.put("tablename", atable);
+			values.put("version", aversion);
+			values.put("stmp", DateTimeHelperClass.CurrentUnixTimeMillis());
+			adb.insert("sellytables", null, values);
 		}
 		private static void updateOrInsertTableVersion(SQLiteDatabase adb, string atable, long aversion)
 		{
-			ContentValues localContentValues = new ContentValues();
-			localContentValues.put("tablename", atable);
-			localContentValues.put("version", aversion);
-			localContentValues.put("stmp", DateTimeHelperClass.CurrentUnixTimeMillis());
-			if (adb.update("sellytables", localContentValues, "tablename=?", new string[] { atable }) <= 0)
+			ContentValues values = new ContentValues();
+			values.put("tablename", atable);
+			values.put("version", aversion);
+			values.put("stmp", DateTimeHelperClass.CurrentUnixTimeMillis());
+			if (adb.update("sellytables", values, "tablename=?", new string[] { atable }) <= 0)
 			{
 				SQLiteOpenHelper.insertTableVersion(adb, atable, aversion);
 			}
 		}
 		private static long checkTableVersion(SQLiteDatabase adb, string atable)
 		{
-			Cursor localCursor = adb.query<BrarivanDBContract>("sellytables", new string[] { "tablename", "version" }, "tablename=?", new string[] { atable });
+			Cursor cursor = adb.query<BrarivanDBContract>("sellytables", new string[] { "tablename", "version" }, "tablename=?", new string[] { atable });
 			try
 			{
-				if (localCursor.Count > 0)
+				if (cursor.Count > 0)
 				{
-					localCursor.moveToFirst();
-					return localCursor.getLong(localCursor.getColumnIndex("version"));
+					cursor.moveToFirst();
+					return cursor.getLong(cursor.getColumnIndex("version"));
 				}
 				return -1L;
 			}
 			finally
 			{
-				localCursor.close();
+				cursor.close();
 			}
 		}
 

@@ -844,11 +844,11 @@ public abstract class FoodApp : BrarivanApp<FoodAppPresentationModel>
         return (int) (size * afactor + 0.5F);
     }
 
-    public virtual void  adaptThemeByUserSetting(int int1)
+    public virtual void  adaptThemeByUserSetting(int prefValue)
     {
         PresentationModel.clearDefaultSwipeableButtonWidth();
-        PresentationModel.putPrefLong("i.foodapp.app.theme.usr", int1);
-        adaptTheme(int1);
+        PresentationModel.putPrefLong("i.foodapp.app.theme.usr", prefValue);
+        adaptTheme(prefValue);
     }
 
     private void  adaptTheme(int prefValue)
@@ -1537,21 +1537,21 @@ public abstract class FoodApp : BrarivanApp<FoodAppPresentationModel>
         return 0;
     }
 
-    public virtual void  adaptMonitorIntervalFactor(int int1, bool refreshmonitorservice)
+    public virtual void  adaptMonitorIntervalFactor(int prefValue, bool refreshmonitorservice)
     {
         int factor;
-        switch (int1)
+        switch (prefValue)
         {
             case 1:
-                factor = int1;
+                factor = prefValue;
                 break;
 
             case 2:
-                factor = int1;
+                factor = prefValue;
                 break;
 
             case 4:
-                factor = int1;
+                factor = prefValue;
                 break;
 
             default:

@@ -456,16 +456,16 @@ namespace com.selriro.brarivan.cloud.service
         {
             private readonly ReportService outerInstance;
             internal readonly bool[] resetAlarm;
-            internal readonly J2CVector<WSTPRSEUpdated> resetAlarm2;
+            internal readonly J2CVector<WSTPRSEUpdated> resetAlarmList;
             internal readonly EKSStatistics oldprefseksstats;
             internal readonly bool[] dowait;
             internal readonly SharedPreferences localprefs;
             internal readonly bool[] rcloggedon;
-            internal EKSStatisticsConsumerCallBackI2N(ReportService outerInstance, bool[] resetAlarm, J2CVector<WSTPRSEUpdated> resetAlarm2, EKSStatistics oldprefseksstats, bool[] dowait, SharedPreferences localprefs, bool[] rcloggedon)
+            internal EKSStatisticsConsumerCallBackI2N(ReportService outerInstance, bool[] resetAlarm, J2CVector<WSTPRSEUpdated> resetAlarmList, EKSStatistics oldprefseksstats, bool[] dowait, SharedPreferences localprefs, bool[] rcloggedon)
             {
                 this.outerInstance = outerInstance;
                 this.resetAlarm = resetAlarm;
-                this.resetAlarm2 = resetAlarm2;
+                this.resetAlarmList = resetAlarmList;
                 this.oldprefseksstats = oldprefseksstats;
                 this.dowait = dowait;
                 this.localprefs = localprefs;
@@ -502,11 +502,11 @@ namespace com.selriro.brarivan.cloud.service
                         {
                             outerInstance.sendNotificationUpdated(newprefseksstats);
                         }
-                        outerInstance.sendNotificationAlarmBelow(newprefseksstats, resetAlarm2);
-                        outerInstance.sendNotificationAlarmAbove(newprefseksstats, resetAlarm2);
+                        outerInstance.sendNotificationAlarmBelow(newprefseksstats, resetAlarmList);
+                        outerInstance.sendNotificationAlarmAbove(newprefseksstats, resetAlarmList);
                         lock (resetAlarm)
                         {
-                            resetAlarm[0] = resetAlarm2.Count > 0;
+                            resetAlarm[0] = resetAlarmList.Count > 0;
                         }
                     }
                     outerInstance.sendBroadcast(null, "eks statistic read from server", false, null, new Parcelable[] { newprefseksstats });
