@@ -44,7 +44,7 @@ namespace SQLite.Net
 
 		public SQLiteConnection(ISQLitePlatform sqlitePlatform, string databasePath, SQLiteOpenFlags openFlags)
 		{
-			conn = new global::SQLite.SQLiteConnection(databasePath, (global::SQLite.SQLiteOpenFlags)(int)openFlags);
+			conn = new global::SQLite.SQLiteConnection(databasePath, (global::SQLite.SQLiteOpenFlags)openFlags);
 		}
 
 		public SQLiteCommand CreateCommand(string cmdText, params object[] ps)

@@ -395,7 +395,7 @@ namespace FoodAppHost
 						"Boolean" => bool.Parse(f[2]),
 						"Int32" => int.Parse(f[2]),
 						"Int64" => long.Parse(f[2]),
-						_ => (object)f[2].Replace("\\n", "\n")
+						_ => f[2].Replace("\\n", "\n")
 					};
 				}
 			}

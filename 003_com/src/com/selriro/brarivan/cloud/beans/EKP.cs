@@ -118,7 +118,7 @@ namespace com.selriro.brarivan.cloud.beans
 					return false;
 				}
 			}
-			else if (!id.Equals((object) other.id))
+			else if (!id.Equals(other.id))
 			{
 				return false;
 			}

@@ -2521,7 +2521,7 @@ namespace com.selriro.brarivan.cloud.model
                 
                 public virtual void onStartService(Intent intent)
                 {
-                    intent.putExtra("report.service.cmd", ConvertX.ToString((object)ServerEventType4FoodAppConst.REPORT_SERVICE_QUERY_LKDS4LIF));
+                    intent.putExtra("report.service.cmd", ConvertX.ToString(ServerEventType4FoodAppConst.REPORT_SERVICE_QUERY_LKDS4LIF));
                     intent.putExtra("report.service.query.params", prefetch.ToArray());
                     intent.putExtra("report.service.result.msg", ReportService.REPORT_SERVICE_RESULT_MSG_4_REFRESH_LKD);
                 }
@@ -2583,7 +2583,7 @@ namespace com.selriro.brarivan.cloud.model
 
                 public virtual void onStartService(Intent intent)
                 {
-                    intent.putExtra("order.service.cmd", ConvertX.ToString((object)ServerEventType4FoodAppConst.ORDER_SERVICE_ABO_REFRESH));
+                    intent.putExtra("order.service.cmd", ConvertX.ToString(ServerEventType4FoodAppConst.ORDER_SERVICE_ABO_REFRESH));
                     intent.putExtra("order.query.result.msg", OrderService.ORDER_SERVICE_RESULT_MSG_4_REFRESH_ABO);
                 }
             }

@@ -1053,7 +1053,7 @@ namespace com.selriro.brarivan.cloud.transactions
             {
                 return;
             }
-            if ((!((object)scurrent is android.app.Activity)))
+            if ((!(scurrent is android.app.Activity)))
             {
                 return;
             }

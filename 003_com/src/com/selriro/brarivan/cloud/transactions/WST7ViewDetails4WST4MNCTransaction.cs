@@ -158,7 +158,7 @@ namespace com.selriro.brarivan.cloud.transactions
 				if (extendedSearch)
 				{
                     result |= doPerformPrinsSearch(asearch, false, null);
-                    result |= doPerformWST7Search(asearch, true, new WST7FISearch(BigDecimal.valueOf(FoodAppUtils.nextUniqueID()), (string)null, (string)null, (string)null, (string)null, (string)null, (BigDecimal)null, (string)null, (string)asearch, 100));
+                    result |= doPerformWST7Search(asearch, true, new WST7FISearch(BigDecimal.valueOf(FoodAppUtils.nextUniqueID()), (string)null, (string)null, (string)null, (string)null, (string)null, (BigDecimal)null, (string)null, asearch, 100));
 				}
 			}
 			catch (Exception x)

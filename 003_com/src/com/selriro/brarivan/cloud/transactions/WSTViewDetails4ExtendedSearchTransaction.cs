@@ -140,9 +140,9 @@ namespace com.selriro.brarivan.cloud.transactions
 			crc.Append(((WST)@base).id.toPlainString());
 		  }
 		}
-		bool result = ((object)crc).ToString().Equals(crcWSTId);
+		bool result = crc.ToString().Equals(crcWSTId);
 
-		crcWSTId = ((object)crc).ToString();
+		crcWSTId = crc.ToString();
 		return result;
 	  }
 
@@ -412,7 +412,7 @@ namespace com.selriro.brarivan.cloud.transactions
 		  {
 			if (this.eklSelectSearchModel == null)
 			{
-				this.eklSelectSearchModel = new EKLSearchModel(sellyapp, (IBrarivanDataBeanContext)null);
+				this.eklSelectSearchModel = new EKLSearchModel(sellyapp, null);
 				this._EKLSelect4DedicatedSupplierConsumer = new EKLSelect4DedicatedSupplierConsumer(sellyapp, this.eklSelectSearchModel);
 				this._EKLClear4DedicatedSupplierConsumer = new EKLClear4DedicatedSupplierConsumer(sellyapp);
 			  sellyapp.PresentationModel.registerServerEventConsumer(this._EKLSelect4DedicatedSupplierConsumer, EVENTS4EKLSELECTRefresh);
