@@ -1,5 +1,5 @@
 // Stand-in for the SQLite.Net library (SQLite.Net-PCL), which no registry serves here.
-// Only the members that 003_com calls; the work is handed on to sqlite-net-pcl (namespace SQLite).
+// Only the members that com.selriro.brarivan calls; the work is handed on to sqlite-net-pcl (namespace SQLite).
 // Insert/Update/Delete of an object read this library's own [PrimaryKey]/[AutoIncrement]
 // (sqlite-net matches only its own attribute types), so they build their SQL here, with parameters.
 using System;
