@@ -7,6 +7,10 @@ using System.Runtime.Serialization.Json;
 using System.Threading;
 using android.database;
 using android.database.sqlite;
+using android.content;
+using com.selriro.brarivan.app.transfer;
+using com.selriro.brarivan.cloud.beans;
+using com.selriro.brarivan.j2pcl.math;
 using com.selriro.brarivan.cloud.db;
 using com.selriro.brarivan.cloud.model;
 using weldedex.brarivan.transfer;
@@ -82,6 +86,51 @@ namespace FoodApp.Tests
 			{
 				listener.Close();
 			}
+		}
+
+		[Fact]
+		public void AnIntentHandedOnInsideAnotherKeepsItsActionAndExtras()
+		{
+			Intent next = new Intent("open.basket", null);
+			next.putExtra("since", 1700000000000L);
+			next.putExtra("ids", new[] { "F-100", "F-101" });
+			next.putExtra("bean", (android.os.Parcelable)new MNC(BigDecimal.valueOf(3), "Kitchen", BigDecimal.ZERO));
+			Intent pending = new Intent();
+			pending.putExtra("followup", (android.os.Parcelable)next);
+			Intent back = (Intent)pending.getParcelableExtra("followup");
+			Assert.Equal("open.basket", back.Action);
+			Assert.Equal(1700000000000L, back.getLongExtra("since", 0));
+			Assert.Equal(new[] { "F-100", "F-101" }, back.getStringArrayExtra("ids"));
+			Assert.Equal(BigDecimal.valueOf(3), ((MNC)back.getParcelableExtra("bean")).id);
+		}
+
+		[Fact]
+		public void AFailingRequestLeavesTheRestOfItsBatchToRun()
+		{
+			using Run run = new Run();
+			ManualResetEventSlim gate = new ManualResetEventSlim();
+			DefaultServerEvent last = new DefaultServerEvent(null, ServerEventType4FoodAppConst.START_NEXT_ACTIVITY);
+			var connector = run.Host.App.ServerConnector;
+			connector.executeRequest(run.Host.App, new Property[0], null, new IfDataConsumer[] { new Consumer(() => gate.Wait()) }, null, false, null);
+			connector.executeRequest(run.Host.App, new Property[0], null, new IfDataConsumer[] { new Consumer(() => throw new InvalidOperationException("first")) }, null, false, null);
+			connector.executeRequest(run.Host.App, new Property[0], null, new IfDataConsumer[] { new Consumer(() => throw new InvalidOperationException("second")) }, null, false, last);
+			gate.Set();
+			Assert.True(SpinWait.SpinUntil(() => last.IsFinished, 10000));
+		}
+
+		private sealed class Consumer : IfDataConsumer
+		{
+			private readonly Action gather;
+
+			public Consumer(Action gather)
+			{
+				this.gather = gather;
+			}
+
+			public void createResponseProperties() { }
+			public void executeResponse() { }
+			public Property[] getResponseProperties(bool datarequestahead) { gather(); return null; }
+			public int setResponseProperties(Property[] props, int startpos) { return 0; }
 		}
 	}
 }

@@ -36,6 +36,14 @@ namespace FoodApp.Tests
 		}
 
 		[Fact]
+		public void WithNoServerSetThePasswordGoesOnlyOverHttps()
+		{
+			FoodAppHost.Host host = new FoodAppHost.Host(null, System.IO.Path.Combine(System.IO.Path.GetTempPath(), "foodapp-test-" + System.Guid.NewGuid().ToString("N")), System.IO.TextWriter.Null);
+			Assert.StartsWith("https://", host.App.OrderHost);
+			Assert.StartsWith("https://", host.App.ReportHost);
+		}
+
+		[Fact]
 		public void WithTheServerUnreachableTheErrorShowsInThePagesWarningBox()
 		{
 			using Run run = new Run();

@@ -211,6 +211,37 @@ namespace android.content
 			dest.writeStringArray(bKeys);
 			for (Int32 i = 0; i < bKeys.Length; i++)
 				dest.writeBooleanArray(new bool[] { booleanValues[bKeys[i]].Value });
+
+			dest.writeString(action);
+			dest.writeInt(this.flags);
+
+			String[] lKeys = new String[longValues.Keys.Count];
+			longValues.Keys.CopyTo(lKeys, 0);
+
+			dest.writeStringArray(lKeys);
+			for (Int32 i = 0; i < lKeys.Length; i++)
+				dest.writeLong(longValues[lKeys[i]].Value);
+
+			String[] saKeys = new String[stringArrayValues.Keys.Count];
+			stringArrayValues.Keys.CopyTo(saKeys, 0);
+
+			dest.writeStringArray(saKeys);
+			for (Int32 i = 0; i < saKeys.Length; i++)
+				dest.writeStringArray(stringArrayValues[saKeys[i]]);
+
+			String[] pKeys = new String[parcelableValues.Keys.Count];
+			parcelableValues.Keys.CopyTo(pKeys, 0);
+
+			dest.writeStringArray(pKeys);
+			for (Int32 i = 0; i < pKeys.Length; i++)
+				dest.writeParcelable(getParcelableExtra(pKeys[i]), 0);
+
+			String[] paKeys = new String[parcelArrayValues.Keys.Count];
+			parcelArrayValues.Keys.CopyTo(paKeys, 0);
+
+			dest.writeStringArray(paKeys);
+			for (Int32 i = 0; i < paKeys.Length; i++)
+				dest.writeTypedArray(getParcelableArrayExtra(paKeys[i]), 0);
 		}
 
 		public Intent(android.os.Parcel @in)
@@ -242,6 +273,25 @@ namespace android.content
 			String[] bKeys = @in.createStringArray();
 			for (Int32 i = 0; i < bKeys.Length; i++)
 				booleanValues[bKeys[i]] = @in.createBooleanArray()[0];
+
+			action = @in.readString();
+			flags = @in.readInt();
+
+			String[] lKeys = @in.createStringArray();
+			for (Int32 i = 0; i < lKeys.Length; i++)
+				longValues[lKeys[i]] = @in.readLong();
+
+			String[] saKeys = @in.createStringArray();
+			for (Int32 i = 0; i < saKeys.Length; i++)
+				stringArrayValues[saKeys[i]] = @in.createStringArray();
+
+			String[] pKeys = @in.createStringArray();
+			for (Int32 i = 0; i < pKeys.Length; i++)
+				putExtra(pKeys[i], @in.readParcelable(null));
+
+			String[] paKeys = @in.createStringArray();
+			for (Int32 i = 0; i < paKeys.Length; i++)
+				putExtra(paKeys[i], @in.createTypedArray(null));
 		}
 
 		public virtual Parcelable getParcelableExtra(String key)

@@ -108,17 +108,17 @@ namespace weldedex.brarivan.toolkit
                     // execute the task
                     // execution blocks the other request until completeness 
 
-                    try
+                    foreach (ServerConnectorTask ct in currentTasks )
                     {
-                        foreach (ServerConnectorTask ct in currentTasks )
+                        try
                         {
                             invoker = ct.applet;
                             instance._executeRequest(ct.applet, ct.request, ct.response, ct.consumer, ct.rpclistener, ct.serverevent);
                         }
-                    }
-                    catch (Exception ex)
-                    {
-                        instance.handleException(invoker, ex);
+                        catch (Exception ex)
+                        {
+                            instance.handleException(invoker, ex);
+                        }
                     }
 
                     // do the while loop, if vTask is not empty 

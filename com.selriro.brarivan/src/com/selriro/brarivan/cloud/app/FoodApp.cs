@@ -42,9 +42,9 @@ public abstract class FoodApp : BrarivanApp<FoodAppPresentationModel>
 
 
 
-    public const string CODEBASE_ORDER = "http://srv4.orderhost.example:80";
+    public const string CODEBASE_ORDER = "https://srv4.orderhost.example:443";
 
-   public const string CODEBASE_REPORT = "http://srv8.reporthost.example:80";
+   public const string CODEBASE_REPORT = "https://srv8.reporthost.example:443";
 
    public const string CODEBASE_PRINS = "http://srv1.cataloghost.example:80";
 
